@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections;
+
+public class TimeLights : MonoBehaviour
+{
+	public float CicleTime = 2;
+	public float OnTime = 1;
+	
+	private bool LightsOn;
+	private GameObject LightsGroup;
+	
+	void Start ()
+	{	
+		// Blinking starts only when a level and its aircraft exist; otherwise child 0 keeps its
+		// initial state.
+		if (Level.ActiveLevel != null && Level.ActiveLevel.ActiveAircraft.gameObject != null )
+		{
+			LightsGroup = transform.GetChild(0).gameObject;
+			StartCoroutine(updateValue());
+		}
+	}
+
+	IEnumerator updateValue() 
+	{
+		while (true)
+		{
+			LightsOn = true;
+			LightsGroup.SetActive(LightsOn);
+			// Each cycle starts its own off timer. With OnTime at or above CicleTime the lights
+			// never go dark. The defaults give 1 s on, 1 s off.
+			StartCoroutine(updateValueOff());			
+			yield return new WaitForSeconds(CicleTime);
+		}
+	}
+
+	IEnumerator updateValueOff() 
+	{
+		yield return new WaitForSeconds(OnTime);
+		LightsOn = false;
+		LightsGroup.SetActive(LightsOn);
+	}
+
+}
