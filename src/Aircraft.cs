@@ -1,0 +1,493 @@
+using UnityEngine;
+
+/// <summary>
+/// L'aereo del giocatore e il suo modello di volo (semplice ma reale). Ogni passo fisso: la spinta
+/// viene dai motori (EnginesManager, niente carburante niente spinta), la resistenza cresce col
+/// quadrato della velocità secondo CoefficienteAerodinamica (più carrello e aerofreno), la
+/// portanza massima secondo (velocità / StallSpeed)^2 e CoefficientePortanzaFlap; sotto la
+/// velocità di stallo la portanza non regge il peso e il muso scende. Le ruote (Wheel) chiamano
+/// Atterraggio al contatto; il gancio (Hook) chiama AgganciatoCavo. Velocità in m/s, angoli in
+/// gradi, Altitude è la quota sul livello del mare (y).
+/// </summary>
+public class Aircraft : ReplayObject
+{
+	const float g = 9.81f;
+	/// <summary>
+	/// Resistenza per unità di coefficiente: a 330 m/s un coefficiente 2.8 frena di 12 m/s^2.
+	/// </summary>
+	const float dragScale = 0.00004f;
+	/// <summary>
+	/// Strati del terreno, della pista e del ponte (13 e 15), come nel resto del gioco.
+	/// </summary>
+	const int groundLayers = 1 << 13 | 1 << 15;
+
+	#region Parametri del velivolo (prefab)
+	/// <summary>
+	/// Accelerazione della spinta a piena potenza, m/s^2.
+	/// </summary>
+	public float MaxThrust = 12;
+	public float StallSpeed = 80;
+	public float CoefficienteAerodinamica = 2.8f;
+	public float CoefficientePortanzaFlap;
+	public float GearDrag = 1;
+	public float AirbrakeDrag = 6;
+	/// <summary>
+	/// Decelerazione dei freni delle ruote (a terra l'aerofreno frena anche le ruote), m/s^2.
+	/// </summary>
+	public float WheelBrake = 8;
+	public float InitialFuel = 4000;
+	/// <summary>
+	/// Carburante consumato al secondo a piena potenza.
+	/// </summary>
+	public float FuelConsumption = 6;
+	/// <summary>
+	/// Massima velocità di discesa al contatto, m/s; oltre è un atterraggio duro.
+	/// </summary>
+	public float MaxLandingVerticalSpeed = 5;
+	/// <summary>
+	/// Decelerazione del cavo d'arresto, m/s^2.
+	/// </summary>
+	public float ArrestDeceleration = 25;
+	public float PitchRate = 30;
+	public float RollRate = 90;
+	public bool ExponentialThrottle = true;
+	public bool HookEnabled;
+	/// <summary>
+	/// Punto del gancio dove si attacca il cavo.
+	/// </summary>
+	public Transform Wire;
+	#endregion
+
+	#region Stato
+	public eAereoState Stato = eAereoState.INVOLO;
+	public eGearState LandingGearState = eGearState.DOWN;
+	public float FuelLeft;
+	public float Potenza;
+	public float Airbrake;
+	public float Flaps = -1;
+	public bool Vertical;
+	public float Velocita;
+	public Vector3 Velocity;
+	public float Altitude;
+	public bool Stallo;
+	public bool Agganciato;
+	public int WireNumber;
+	/// <summary>
+	/// Comandi: AsseH rollio (destra +), AsseV beccheggio (muso su +), da -1 a 1.
+	/// </summary>
+	public float AsseH;
+	public float AsseV;
+	public GameObject goCarrierShip;
+	public EnginesManager goEngineManager;
+	#endregion
+
+	float pitch;
+	float heading;
+	float roll;
+	float gearHeight;
+	bool onGround;
+	bool sea;
+	bool started;
+	bool frozen;
+	float touchdownSink;
+	float catapultSpeed;
+	float catapultAcceleration;
+	float cleanStallSpeed;
+	float cleanDrag;
+	Vector3 lastReplayPosition;
+	float lastReplayTime;
+
+	void Awake()
+	{
+		goEngineManager = GetComponentInChildren<EnginesManager>();
+		goCarrierShip = GameObject.Find("Carrier");
+		FuelLeft = InitialFuel;
+		cleanStallSpeed = StallSpeed;
+		cleanDrag = CoefficienteAerodinamica;
+		rigidbody.useGravity = false;
+
+		// The resting height of the root above the ground is set by the lowest wheel.
+		foreach (WheelCollider wheel in GetComponentsInChildren<WheelCollider>())
+			gearHeight = Mathf.Max(gearHeight, wheel.radius - transform.InverseTransformPoint(wheel.transform.position).y);
+	}
+
+	protected override void Start()
+	{
+		base.Start();
+		SetFlaps(0);
+		if (!HookEnabled)
+			MeshHelper.HideMesh(Wire);
+	}
+
+	/// <summary>
+	/// Memorizza i flap; i tipi di aereo impostano poi stallo, resistenza e portanza della loro
+	/// fascia. Qui una regola generica per i tipi senza classe: 40 gradi abbassano lo stallo del
+	/// 10%, triplicano la resistenza e aggiungono 0.2 di portanza.
+	/// </summary>
+	public virtual void SetFlaps(float Value)
+	{
+		Flaps = Value;
+		StallSpeed = cleanStallSpeed * (1 - Value / 400f);
+		CoefficienteAerodinamica = cleanDrag * (1 + Value / 20f);
+		CoefficientePortanzaFlap = Value / 200f;
+	}
+
+	protected virtual void FixedUpdate()
+	{
+		if (Master.Replay || Stato == eAereoState.ESPLOSO || Stato == eAereoState.COLLISIONETERRA)
+			return;
+
+		// Outside play the aircraft holds still and keeps its speed for when play resumes.
+		if (Master.GameState != eGameState.PLAYING)
+		{
+			if (!frozen)
+			{
+				Velocity = rigidbody.velocity;
+				rigidbody.velocity = Vector3.zero;
+				frozen = true;
+			}
+			return;
+		}
+		if (frozen)
+		{
+			rigidbody.velocity = Velocity;
+			frozen = false;
+		}
+
+		float dt = Time.deltaTime;
+		float groundY = GroundHeight();
+
+		if (!started)
+			StartFlight(groundY);
+
+		ReadControls();
+
+		// Joints and the catapult act on the body between steps, so the step starts from it.
+		Velocity = rigidbody.velocity;
+
+		EnginesManager.EnginePowerResult power = goEngineManager.getPowerFactor();
+		float thrust = MaxThrust * power.powerFactor;
+		if (FuelLeft > 0)
+			FuelLeft -= FuelConsumption * power.powerFactor * dt;
+
+		Attitude(dt);
+		Vector3 fwd = transform.forward;
+		Vector3 up = transform.up;
+		Vector3 right = transform.right;
+		float f = Vector3.Dot(Velocity, fwd);
+		float u = Vector3.Dot(Velocity, up);
+		float s = Vector3.Dot(Velocity, right);
+
+		float coefficient = CoefficienteAerodinamica + AirbrakeDrag * Airbrake;
+		if (LandingGearState != eGearState.UP)
+			coefficient += GearDrag;
+		float drag = dragScale * coefficient * f * Mathf.Abs(f);
+
+		float liftMax = Mathf.Min(g * (f / StallSpeed) * (f / StallSpeed) * (1 + CoefficientePortanzaFlap), 7 * g);
+		// The wing gives what keeps the path on the nose, as far as the speed allows.
+		float lift = Mathf.Clamp(g * up.y - 2 * u, -liftMax, liftMax);
+		Stallo = !onGround && f < StallSpeed;
+
+		Vector3 acceleration = new Vector3(0, -g, 0) + fwd * (thrust - drag) + up * lift - right * (2 * s);
+		if (Vertical)
+		{
+			// Hover: the thrust points up and the air slows the aircraft down.
+			acceleration = new Vector3(0, -g, 0) + up * thrust - Velocity * 0.5f;
+		}
+		Velocity = Velocity + acceleration * dt;
+
+		// A banked wing turns the flight path.
+		if (!onGround && f > 20)
+			heading += Mathf.Rad2Deg * lift * Mathf.Sin(roll * Mathf.Deg2Rad) / f * dt;
+
+		Ground(groundY, dt);
+
+		Velocita = Velocity.magnitude;
+		Altitude = transform.position.y;
+		rigidbody.velocity = Velocity;
+	}
+
+	/// <summary>
+	/// Prima del primo passo di gioco: un aereo posato (entro un metro) resta a terra, uno in aria
+	/// parte a una volta e mezza la velocità di stallo.
+	/// </summary>
+	void StartFlight(float groundY)
+	{
+		started = true;
+		Vector3 angles = transform.eulerAngles;
+		pitch = -Mathf.DeltaAngle(0, angles.x);
+		heading = angles.y;
+		roll = -Mathf.DeltaAngle(0, angles.z);
+		if (transform.position.y - gearHeight - groundY < 1)
+		{
+			onGround = true;
+			transform.position = new Vector3(transform.position.x, groundY + gearHeight, transform.position.z);
+		}
+		else
+		{
+			Stato = eAereoState.INVOLO;
+			rigidbody.velocity = transform.forward * StallSpeed * 1.5f;
+		}
+	}
+
+	void ReadControls()
+	{
+		InputManager input = InputManager.ActiveInputManager;
+		Potenza = input.Potenza;
+		Airbrake = input.Airbrake;
+		LandingGearState = input.StatoLandingGear;
+		if (input.Flaps != Flaps)
+			SetFlaps(input.Flaps);
+		goEngineManager.setAveragePowerRequested(Potenza);
+
+		AsseV = (Input.GetKey(KeyCode.DownArrow) ? 1 : 0) - (Input.GetKey(KeyCode.UpArrow) ? 1 : 0);
+		AsseH = (Input.GetKey(KeyCode.RightArrow) ? 1 : 0) - (Input.GetKey(KeyCode.LeftArrow) ? 1 : 0);
+	}
+
+	/// <summary>
+	/// Beccheggio e rollio dai comandi. A terra niente rollio, il muso si alza solo vicino alla
+	/// velocità di stallo e AsseH sterza il ruotino. In stallo il muso cade.
+	/// </summary>
+	void Attitude(float dt)
+	{
+		float f = Vector3.Dot(Velocity, transform.forward);
+		if (onGround)
+		{
+			roll = 0;
+			if (f > StallSpeed * 0.8f)
+				pitch += AsseV * PitchRate * dt;
+			pitch = Mathf.Clamp(pitch, 0, 15);
+			heading += AsseH * 20 * dt * Mathf.Clamp01(f / 10);
+		}
+		else
+		{
+			pitch = Mathf.Clamp(pitch + AsseV * PitchRate * dt, -89, 89);
+			roll = Mathf.Clamp(roll + AsseH * RollRate * dt, -85, 85);
+			if (Stallo)
+				pitch -= 15 * dt;
+		}
+		transform.eulerAngles = new Vector3(-pitch, heading, -roll);
+	}
+
+	/// <summary>
+	/// Contatto col suolo. Al primo contatto si decide: il mare, carrello non giù, ala o muso che toccano,
+	/// oppure dentro il terreno (un pendio preso in pieno) è una collisione; la velocità di discesa
+	/// resta per Atterraggio. A terra l'aereo poggia sulle ruote, rotola, frena e si ferma col cavo.
+	/// </summary>
+	void Ground(float groundY, float dt)
+	{
+		float bottom = transform.position.y - gearHeight;
+		if (bottom > groundY + 0.05f)
+		{
+			onGround = false;
+			if (Stato != eAereoState.INVOLO && bottom > groundY + 3)
+			{
+				Stato = eAereoState.INVOLO;
+				Agganciato = false;
+			}
+			return;
+		}
+		if (Velocity.y > 0.5f && bottom > groundY - 0.05f)
+		{
+			onGround = false;
+			return;
+		}
+
+		if (!onGround)
+		{
+			touchdownSink = -Velocity.y;
+			if (sea || LandingGearState != eGearState.DOWN || Mathf.Abs(roll) > 25 || pitch < -10 || groundY - bottom > 2)
+			{
+				crash(eAereoState.COLLISIONETERRA, "msg_crash");
+				return;
+			}
+			onGround = true;
+		}
+
+		transform.position = new Vector3(transform.position.x, groundY + gearHeight, transform.position.z);
+		Vector3 fwd = transform.forward;
+		float f = Vector3.Dot(Velocity, fwd);
+		float rise = Mathf.Max(Velocity.y, 0);
+
+		float slowing = 0.3f + WheelBrake * Airbrake;
+		if (Agganciato)
+			slowing += ArrestDeceleration;
+		if (catapultSpeed > 0)
+		{
+			slowing = 0;
+			f += catapultAcceleration * dt;
+			if (f >= catapultSpeed)
+				catapultSpeed = 0;
+		}
+		f = f > 0 ? Mathf.Max(f - slowing * dt, 0) : Mathf.Min(f + slowing * dt, 0);
+
+		// The wheels keep the aircraft rolling along its nose.
+		Vector3 flat = new Vector3(fwd.x, 0, fwd.z).normalized;
+		Velocity = flat * f + new Vector3(0, rise, 0);
+
+		if (Agganciato && f < 0.5f)
+		{
+			Velocity = Vector3.zero;
+			Stato = eAereoState.APPONTATO;
+		}
+	}
+
+	float GroundHeight()
+	{
+		RaycastHit hit;
+		sea = !Physics.Raycast(new Ray(transform.position + Vector3.up * 5, Vector3.down), out hit, 5000, groundLayers);
+		// Nothing below: the sea, at height 0.
+		return sea ? 0 : hit.point.y;
+	}
+
+	/// <summary>
+	/// Chiamata dalle ruote a ogni contatto: la prima volta dopo il volo decide se il contatto è
+	/// sul ponte della portaerei o a terra, o se la discesa era troppo forte.
+	/// </summary>
+	public void Atterraggio(Collider other)
+	{
+		if (Stato != eAereoState.INVOLO)
+			return;
+		if (touchdownSink > MaxLandingVerticalSpeed)
+		{
+			crash(eAereoState.COLLISIONETERRA, "msg_hardlanding");
+			return;
+		}
+		Stato = OnCarrier(other.transform) ? eAereoState.INPONTE : eAereoState.ATERRA;
+	}
+
+	bool OnCarrier(Transform t)
+	{
+		for (; t != null; t = t.parent)
+			if (goCarrierShip != null && t == goCarrierShip.transform)
+				return true;
+		return false;
+	}
+
+	/// <summary>
+	/// Il gancio ha preso il cavo wireNumber: il cavo frena l'aereo fino a fermarlo.
+	/// </summary>
+	public virtual void AgganciatoCavo(int wireNumber)
+	{
+		if (Agganciato)
+			return;
+		Agganciato = true;
+		WireNumber = wireNumber;
+	}
+
+	/// <summary>
+	/// La catapulta spinge l'aereo lungo la sua direzione fino alla velocità di lancio.
+	/// </summary>
+	public void Catapulta(Transform catapult, float speed, float acceleration)
+	{
+		heading = catapult.eulerAngles.y;
+		transform.position = new Vector3(catapult.position.x, transform.position.y, catapult.position.z);
+		catapultSpeed = speed;
+		catapultAcceleration = acceleration;
+	}
+
+	/// <summary>
+	/// Fine del volo (per esempio un'esplosione vicina); reason è la chiave del messaggio di fine.
+	/// </summary>
+	public void Collisione(string reason)
+	{
+		crash(eAereoState.ESPLOSO, reason);
+	}
+
+	void crash(eAereoState state, string reason)
+	{
+		if (Stato == eAereoState.ESPLOSO || Stato == eAereoState.COLLISIONETERRA)
+			return;
+		Stato = state;
+		Velocity = Vector3.zero;
+		Velocita = 0;
+		rigidbody.velocity = Vector3.zero;
+		rigidbody.isKinematic = true;
+		AddPendingReplayEvents("explosion");
+		Level.ActiveLevel.EndMessage = reason;
+		Level.ActiveLevel.GameOver();
+	}
+
+	/// <summary>
+	/// In pausa la replay ferma i suoni dell'aereo, alla ripresa li riavvia.
+	/// </summary>
+	public void ReplayPauseChanged(bool paused)
+	{
+		foreach (AudioSource source in GetComponentsInChildren<AudioSource>())
+		{
+			if (paused)
+				source.Pause();
+			else
+				source.Play();
+		}
+	}
+
+	public override ObjectFrame RecordReplayFrame()
+	{
+		ObjectFrameAircraft frame = new ObjectFrameAircraft();
+		frame.Position = transform.position;
+		frame.EulerAngles = transform.eulerAngles;
+		frame.Events = PendingReplayEvents;
+		PendingReplayEvents = string.Empty;
+		frame.StatoAereo = Stato;
+		frame.AsseH = AsseH;
+		frame.AsseV = AsseV;
+		frame.Potenza = Potenza;
+		frame.Airbrake = Airbrake;
+		frame.Vertical = Vertical;
+		frame.HookVisible = HookEnabled;
+		frame.GearState = LandingGearState;
+		frame.Agganciato = Agganciato;
+		frame.Flaps = Flaps;
+		return frame;
+	}
+
+	/// <summary>
+	/// All'inizio della replay il corpo diventa cinematico: lo muovono solo i frame.
+	/// </summary>
+	public override void InitReplay(ObjectFrame Frame)
+	{
+		rigidbody.velocity = Vector3.zero;
+		rigidbody.isKinematic = true;
+		lastReplayPosition = Frame.Position;
+		lastReplayTime = Time.timeSinceLevelLoad;
+		Velocita = 0;
+		Velocity = Vector3.zero;
+		SetFrame(Frame as ObjectFrameAircraft);
+	}
+
+	public override void SetReplayFrame(ObjectFrame Frame)
+	{
+		// Speed comes from the distance between frames over the time between them.
+		float elapsed = Time.timeSinceLevelLoad - lastReplayTime;
+		if (elapsed > 0)
+		{
+			Velocity = (Frame.Position - lastReplayPosition) / elapsed;
+			Velocita = Velocity.magnitude;
+		}
+		lastReplayPosition = Frame.Position;
+		lastReplayTime = Time.timeSinceLevelLoad;
+		SetFrame(Frame as ObjectFrameAircraft);
+	}
+
+	void SetFrame(ObjectFrameAircraft frame)
+	{
+		transform.position = frame.Position;
+		transform.eulerAngles = frame.EulerAngles;
+		Altitude = frame.Position.y;
+		Stato = frame.StatoAereo;
+		AsseH = frame.AsseH;
+		AsseV = frame.AsseV;
+		Potenza = frame.Potenza;
+		Airbrake = frame.Airbrake;
+		Vertical = frame.Vertical;
+		LandingGearState = frame.GearState;
+		Agganciato = frame.Agganciato;
+		Flaps = frame.Flaps;
+		if (frame.HookVisible)
+			MeshHelper.ShowMesh(Wire);
+		else
+			MeshHelper.HideMesh(Wire);
+		goEngineManager.setAveragePowerRequested(Potenza);
+	}
+}

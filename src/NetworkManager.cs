@@ -1,0 +1,341 @@
+using UnityEngine;
+
+/// <summary>
+/// Remote control. One copy of the game is the server (Settings, Server): the flight runs there.
+/// The other is the remote (Settings, Remote): it looks for the server, then picks the levels,
+/// and its controls and its Start/Pause/Win/End/Replay views drive the server's flight; its HUD
+/// (StateManager) shows the server's flight. Kept across scenes; messages are RPCs on the
+/// NetworkView it adds to its object.
+/// </summary>
+public class NetworkManager : MonoBehaviour
+{
+	public static NetworkManager ActiveNetworkManager;
+
+	public int Port = 25000;
+	// Seconds between two tries while the remote looks for the server.
+	public float SearchInterval = 1;
+
+	// Server: the remote connected to it.
+	[HideInInspector]
+	public NetworkPlayer clientPlayer;
+	// Remote: the address of the server it found; empty until then.
+	[HideInInspector]
+	public string ServerIP;
+
+	NetworkView view;
+
+	bool searching;
+	float nextSearch;
+	string searchAddress;
+
+	// Remote: the level the server was last told to load.
+	Level sentLevel;
+
+	// Server: the view the remote was last told to show, and the view the remote last showed.
+	MenuView shownView;
+	string remoteView;
+
+	void Awake ()
+	{
+		// The menu scene brings a new one each time it loads; the first one stays.
+		if (ActiveNetworkManager != null) {
+			Destroy (gameObject);
+			return;
+		}
+		ActiveNetworkManager = this;
+		DontDestroyOnLoad (gameObject);
+		view = gameObject.AddComponent<NetworkView> ();
+	}
+
+	// ---- Server ----
+
+	public void StartServer ()
+	{
+		if (Network.peerType != NetworkPeerType.Disconnected)
+			Network.Disconnect ();
+		Network.InitializeServer (1, Port, false);
+	}
+
+	public void CloseServer ()
+	{
+		Network.Disconnect ();
+	}
+
+	void OnPlayerConnected (NetworkPlayer player)
+	{
+		clientPlayer = player;
+		Master.RemoteControlled = true;
+		shownView = null;
+		remoteView = null;
+	}
+
+	void OnPlayerDisconnected (NetworkPlayer player)
+	{
+		clientPlayer = new NetworkPlayer ();
+		Master.RemoteControlled = false;
+	}
+
+	// ---- Remote ----
+
+	/// <summary>Looks for the server at this machine's network address (the network setting).</summary>
+	public void StartClient ()
+	{
+		if (Network.isClient)
+			return;
+		if (Network.peerType != NetworkPeerType.Disconnected)
+			Network.Disconnect ();
+		ServerIP = string.Empty;
+		searching = true;
+		nextSearch = 0;
+	}
+
+	public void StopClient ()
+	{
+		searching = false;
+		if (Network.peerType != NetworkPeerType.Disconnected)
+			Network.Disconnect ();
+		ServerIP = string.Empty;
+	}
+
+	/// <summary>Ends the flight on the server, as the pause view's Exit does there.</summary>
+	public void EndClient ()
+	{
+		view.RPC ("EndServer", RPCMode.Server);
+	}
+
+	public void LoadNetworkMenuServer ()
+	{
+		view.RPC ("LoadMenuServer", RPCMode.Server);
+	}
+
+	public void LoadReplayServer ()
+	{
+		view.RPC ("ReplayServer", RPCMode.Server, "Load");
+	}
+
+	public void ReplayBackServer ()
+	{
+		view.RPC ("ReplayServer", RPCMode.Server, "Back");
+	}
+
+	public void ReplayRestartServer ()
+	{
+		view.RPC ("ReplayServer", RPCMode.Server, "Restart");
+	}
+
+	public void ReplayPlayPauseServer ()
+	{
+		view.RPC ("ReplayServer", RPCMode.Server, "PlayPause");
+	}
+
+	public void ReplayViewServer ()
+	{
+		view.RPC ("ReplayServer", RPCMode.Server, "View");
+	}
+
+	void OnConnectedToServer ()
+	{
+		searching = false;
+		ServerIP = searchAddress;
+		sentLevel = Level.ActiveLevel;
+	}
+
+	void OnDisconnectedFromServer (NetworkDisconnection info)
+	{
+		ServerIP = string.Empty;
+		clientPlayer = new NetworkPlayer ();
+		Master.RemoteControlled = false;
+	}
+
+	// ---- Every frame ----
+
+	void Update ()
+	{
+		if (searching && Network.peerType == NetworkPeerType.Disconnected && Time.realtimeSinceStartup >= nextSearch) {
+			nextSearch = Time.realtimeSinceStartup + SearchInterval;
+			searchAddress = Network.player.ipAddress;
+			Network.Connect (searchAddress, Port);
+		}
+
+		if (Network.isClient)
+			UpdateRemote ();
+		else if (Network.isServer && Master.RemoteControlled)
+			UpdateServer ();
+	}
+
+	void UpdateRemote ()
+	{
+		// A level loaded here (chosen in the menu, restarted) is loaded on the server too.
+		if (Level.ActiveLevel != sentLevel) {
+			sentLevel = Level.ActiveLevel;
+			if (sentLevel != null)
+				view.RPC ("LoadLevelServer", RPCMode.Server, Application.loadedLevelName, Master.SelectedLevelName, Master.Aircraft);
+		}
+
+		if (Level.ActiveLevel != null && InputManager.ActiveInputManager != null) {
+			var input = InputManager.ActiveInputManager;
+			var shown = MenuMaster.instance.ActiveMenuView;
+			view.RPC ("ControlsServer", RPCMode.Server, input.Potenza, input.Flaps, input.Airbrake, (int)input.StatoLandingGear, (int)input.StatoWings,
+				shown != null ? shown.gameObject.name : string.Empty);
+		}
+	}
+
+	void UpdateServer ()
+	{
+		if (Level.ActiveLevel == null)
+			return;
+
+		// The remote shows the remote version of the view shown here (PauseRemote for Pause ...).
+		if (MenuMaster.instance != null && MenuMaster.instance.ActiveMenuView != shownView) {
+			shownView = MenuMaster.instance.ActiveMenuView;
+			if (shownView != null)
+				view.RPC ("ShowViewClient", RPCMode.Others, shownView.gameObject.name);
+		}
+
+		var state = StateManager.ActiveStateManager;
+		if (state != null) {
+			view.RPC ("StateClient", RPCMode.Others, state.AircraftPosition, state.AircraftEulerAngles, state.Speed, state.Altitude, state.VerticalSpeed,
+				state.DeltaSpeed, state.FuelLeft, state.Vertical, state.LevelTime, state.TargetName ?? string.Empty, state.TargetPosition, state.TargetEulerAngles,
+				state.TargetAlt, state.TargetSpeed, state.ILSState, state.IflolsState, state.ControlModeFull);
+		}
+	}
+
+	// ---- Messages run on the server ----
+
+	[RPC]
+	void LoadLevelServer (string sceneName, string levelName, string aircraft)
+	{
+		Master.SelectedSceneName = sceneName;
+		Master.SelectedLevelName = levelName;
+		Master.Aircraft = aircraft;
+		Master.Replay = false;
+		remoteView = null;
+		view.RPC ("ShowViewClient", RPCMode.Others, "Loading");
+		MenuMaster.PlaySceneLevel (sceneName);
+	}
+
+	[RPC]
+	void LoadMenuServer ()
+	{
+		// The server's menu opens on the Server view, which shows the connection.
+		Master.Replay = false;
+		Master.ActiveMenu = "Server";
+		MenuMaster.PlaySceneLevel ("menu");
+	}
+
+	[RPC]
+	void ControlsServer (float potenza, float flaps, float airbrake, int gear, int wings, string shownView)
+	{
+		var input = InputManager.ActiveInputManager;
+		if (Level.ActiveLevel == null || input == null)
+			return;
+
+		input.Potenza = potenza;
+		input.Flaps = flaps;
+		input.Airbrake = airbrake;
+
+		bool gearDown = (eGearState)gear == eGearState.DOWN || (eGearState)gear == eGearState.TODOWN;
+		bool serverGearDown = input.StatoLandingGear == eGearState.DOWN || input.StatoLandingGear == eGearState.TODOWN;
+		if (gearDown && !serverGearDown)
+			input.AnimLandingGearDown ();
+		else if (!gearDown && serverGearDown)
+			input.AnimLandingGearUp ();
+
+		bool wingsDown = (eGearState)wings == eGearState.DOWN || (eGearState)wings == eGearState.TODOWN;
+		bool serverWingsDown = input.StatoWings == eGearState.DOWN || input.StatoWings == eGearState.TODOWN;
+		if (wingsDown && !serverWingsDown)
+			input.AnimWingsDown ();
+		else if (!wingsDown && serverWingsDown)
+			input.AnimWingsUp ();
+
+		// The remote pausing (its Pause view opens) or going back to the flight (its InGame view
+		// opens) does the same here; back to the flight from the Start view starts the mission.
+		if (shownView != remoteView) {
+			remoteView = shownView;
+			var active = MenuMaster.instance.ActiveMenuView;
+			if (shownView == "InGame") {
+				if (active is MenuViewStart)
+					((MenuViewStart)active).StartLevel ();
+				else if (Master.Paused)
+					input.SetResumed ();
+			} else if (shownView == "Pause" && !Master.Paused && active is MenuViewInGame)
+				input.SetPaused ();
+		}
+	}
+
+	[RPC]
+	void EndServer ()
+	{
+		// What the pause view's Exit does, which it leaves to the remote here.
+		Master.Paused = false;
+		Time.timeScale = 1;
+		var step = Level.ActiveLevel.CurrentStep as LevelStep_FreeFlight;
+		if (step != null) {
+			step.Accomplished = true;
+			Level.ActiveLevel.Win ();
+		} else
+			Level.ActiveLevel.GameOver ();
+	}
+
+	[RPC]
+	void ReplayServer (string action)
+	{
+		if (action == "Load") {
+			MenuMaster.instance.LoadView ("Replay");
+			return;
+		}
+		var replay = MenuMaster.instance.ActiveMenuView as MenuViewReplay;
+		if (replay == null)
+			return;
+		if (action == "Back")
+			replay.Back ();
+		else if (action == "Restart")
+			replay.Restart ();
+		else if (action == "PlayPause")
+			replay.PlayPause ();
+		else
+			replay.View ();
+	}
+
+	// ---- Messages run on the remote ----
+
+	[RPC]
+	void ShowViewClient (string name)
+	{
+		var menu = MenuMaster.instance;
+		if (menu == null)
+			return;
+		if (menu.GetView (name + "Remote") != null)
+			name = name + "Remote";
+		if (menu.GetView (name) != null && (menu.ActiveMenuView == null || menu.ActiveMenuView.gameObject.name != name))
+			menu.LoadView (name);
+	}
+
+	[RPC]
+	void StateClient (Vector3 aircraftPosition, Vector3 aircraftEulerAngles, float speed, float altitude, float verticalSpeed,
+		float deltaSpeed, float fuelLeft, bool vertical, float levelTime, string targetName, Vector3 targetPosition, Vector3 targetEulerAngles,
+		float targetAlt, float targetSpeed, int ilsState, int iflolsState, bool controlModeFull)
+	{
+		var state = StateManager.ActiveStateManager;
+		if (state == null)
+			return;
+		state.AircraftPosition = aircraftPosition;
+		state.AircraftEulerAngles = aircraftEulerAngles;
+		state.Speed = speed;
+		state.Altitude = altitude;
+		state.VerticalSpeed = verticalSpeed;
+		state.DeltaSpeed = deltaSpeed;
+		state.FuelLeft = fuelLeft;
+		state.Vertical = vertical;
+		state.LevelTime = levelTime;
+		if (state.TargetName != targetName)
+			state.SetTargetName (targetName);
+		state.TargetPosition = targetPosition;
+		state.TargetEulerAngles = targetEulerAngles;
+		state.TargetAlt = targetAlt;
+		state.TargetSpeed = targetSpeed;
+		state.ILSState = ilsState;
+		state.IflolsState = iflolsState;
+		state.ControlModeFull = controlModeFull;
+	}
+}

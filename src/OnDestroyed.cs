@@ -1,0 +1,2 @@
+/// <summary>Called by TimeDestroyer when its object is destroyed.</summary>
+public delegate void OnDestroyed ();

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Ruota la telecamera principale attorno all'aereo secondo l'angolo di panoramica impostato con
+/// CameraGroupReplayController.SetPanAngle (un input pieno vale 180 gradi di imbardata e 20 di
+/// beccheggio); senza input torna alla posa di riposo. La replay lo spegne.
+/// </summary>
+public class RotateAR2 : MonoBehaviour
+{
+	public float Speed = 3;
+
+	CameraGroupReplayController controller;
+	float currentX;
+	float currentY;
+
+	void Awake()
+	{
+		controller = GetComponent<CameraGroupReplayController>();
+	}
+
+	void LateUpdate()
+	{
+		Transform cameraObject = Level.ActiveLevel.MainCamera.transform;
+		// Only the follow view hangs the camera on this group; the other views are left alone.
+		if (cameraObject.parent != transform)
+			return;
+
+		currentX = Mathf.Lerp(currentX, controller.AngleX * 180, Time.deltaTime * Speed);
+		currentY = Mathf.Lerp(currentY, controller.AngleY * 20, Time.deltaTime * Speed);
+
+		Transform aircraft = Level.ActiveLevel.ActiveAircraft.transform;
+		cameraObject.localPosition = Vector3.zero;
+		cameraObject.localRotation = Quaternion.identity;
+		cameraObject.RotateAround(aircraft.position, aircraft.right, currentY);
+		cameraObject.RotateAround(aircraft.position, transform.up, -currentX);
+	}
+}

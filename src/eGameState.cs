@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// The phase a level is in (Master.GameState): INTRO before the mission starts, PLAYING while
+/// flying, WIN once it is won.
+/// </summary>
+public enum eGameState
+{
+    INTRO,
+    PLAYING,
+    WIN
+}

@@ -1,0 +1,54 @@
+// Stand-in for NGUI's EventDelegate: a method to call on a target behaviour (or a C# callback).
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+public class EventDelegate
+{
+	public delegate void Callback();
+
+	public MonoBehaviour target;
+	public string methodName;
+	Callback mCallback;
+
+	public EventDelegate() { }
+
+	public EventDelegate(Callback call) { mCallback = call; }
+
+	public EventDelegate(MonoBehaviour target, string methodName)
+	{
+		this.target = target;
+		this.methodName = methodName;
+	}
+
+	/// <summary>Calls the parameterless method methodName (any access level) on target, or the callback.</summary>
+	public void Execute()
+	{
+		if (mCallback != null)
+		{
+			mCallback();
+			return;
+		}
+		if (target == null || string.IsNullOrEmpty(methodName)) return;
+
+		for (System.Type t = target.GetType(); t != null; t = t.BaseType)
+		{
+			MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public |
+				BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
+			if (m != null)
+			{
+				m.Invoke(target, null);
+				return;
+			}
+		}
+		Debug.Log("EventDelegate: " + target.GetType() + " has no method " + methodName);
+	}
+
+	public static void Execute(List<EventDelegate> list)
+	{
+		if (list == null) return;
+		// A copy, so a delegate may change the list it is called from.
+		foreach (EventDelegate del in list.ToArray())
+			if (del != null) del.Execute();
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for NGUI's UIPanel: groups widgets and fades them all with its alpha.
+using UnityEngine;
+
+public class UIPanel : UIRect
+{
+	float mAlpha = 1f;
+
+	public override float alpha
+	{
+		get { return mAlpha; }
+		set { mAlpha = Mathf.Clamp01(value); }
+	}
+}

@@ -1,0 +1,17 @@
+// Stand-in for NGUI's UIScrollView: a dragged area; ResetPosition scrolls back to where it started.
+using UnityEngine;
+
+public class UIScrollView : MonoBehaviour
+{
+	Vector3 mStartPosition;
+
+	void Awake()
+	{
+		mStartPosition = transform.localPosition;
+	}
+
+	public void ResetPosition()
+	{
+		transform.localPosition = mStartPosition;
+	}
+}

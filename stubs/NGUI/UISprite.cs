@@ -1,0 +1,13 @@
+// Stand-in for NGUI's UISprite: a widget showing the atlas sprite named by spriteName.
+using UnityEngine;
+
+public class UISprite : UIBasicSprite
+{
+	string mSpriteName;
+
+	public string spriteName
+	{
+		get { return mSpriteName; }
+		set { mSpriteName = value; }
+	}
+}

@@ -1,0 +1,28 @@
+// Stands in for Unity 4's WWW: there is no internet here, so every request ends one frame later with an error and no data.
+namespace UnityEngine
+{
+    public class WWW : IYieldWait
+    {
+        private readonly string url;
+        private readonly int startedAt;
+
+        public WWW(string url)
+        {
+            this.url = url;
+            startedAt = Time.frameCount;
+        }
+
+        // Done from the next frame on.
+        public bool isDone { get { return Time.frameCount > startedAt; } }
+
+        public string error { get { return isDone ? "Could not resolve host: no network (" + url + ")" : null; } }
+
+        public string text { get { return ""; } }
+
+        // Nothing was downloaded.
+        public Texture2D texture { get { return null; } }
+
+        // A coroutine that yields this WWW resumes once it is done.
+        bool IYieldWait.keepWaiting { get { return !isDone; } }
+    }
+}
