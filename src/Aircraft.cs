@@ -73,7 +73,7 @@ public class Aircraft : ReplayObject
 	public bool Agganciato;
 	public int WireNumber;
 	/// <summary>
-	/// Comandi: AsseH rollio (destra +), AsseV beccheggio (muso su +), da -1 a 1.
+	/// La cloche presa dall'InputManager: AsseH rollio (destra +), AsseV beccheggio (muso su +).
 	/// </summary>
 	public float AsseH;
 	public float AsseV;
@@ -81,8 +81,6 @@ public class Aircraft : ReplayObject
 	public EnginesManager goEngineManager;
 	#endregion
 
-	float pitch;
-	float heading;
 	float roll;
 	float gearHeight;
 	bool onGround;
@@ -198,7 +196,7 @@ public class Aircraft : ReplayObject
 
 		// A banked wing turns the flight path.
 		if (!onGround && f > 20)
-			heading += Mathf.Rad2Deg * lift * Mathf.Sin(roll * Mathf.Deg2Rad) / f * dt;
+			transform.Rotate(0, Mathf.Rad2Deg * lift * Mathf.Sin(roll * Mathf.Deg2Rad) / f * dt, 0, Space.World);
 
 		Ground(groundY, dt);
 
@@ -214,10 +212,6 @@ public class Aircraft : ReplayObject
 	void StartFlight(float groundY)
 	{
 		started = true;
-		Vector3 angles = transform.eulerAngles;
-		pitch = -Mathf.DeltaAngle(0, angles.x);
-		heading = angles.y;
-		roll = -Mathf.DeltaAngle(0, angles.z);
 		if (transform.position.y - gearHeight - groundY < 1)
 		{
 			onGround = true;
@@ -240,8 +234,8 @@ public class Aircraft : ReplayObject
 			SetFlaps(input.Flaps);
 		goEngineManager.setAveragePowerRequested(Potenza);
 
-		AsseV = (Input.GetKey(KeyCode.DownArrow) ? 1 : 0) - (Input.GetKey(KeyCode.UpArrow) ? 1 : 0);
-		AsseH = (Input.GetKey(KeyCode.RightArrow) ? 1 : 0) - (Input.GetKey(KeyCode.LeftArrow) ? 1 : 0);
+		AsseH = input.AsseH;
+		AsseV = input.AsseV;
 	}
 
 	/// <summary>
@@ -250,6 +244,11 @@ public class Aircraft : ReplayObject
 	/// </summary>
 	void Attitude(float dt)
 	{
+		// The attitude is taken from the transform, so whoever places the aircraft turns it too.
+		Vector3 angles = transform.eulerAngles;
+		float pitch = -Mathf.DeltaAngle(0, angles.x);
+		float heading = angles.y;
+		roll = -Mathf.DeltaAngle(0, angles.z);
 		float f = Vector3.Dot(Velocity, transform.forward);
 		if (onGround)
 		{
@@ -263,7 +262,8 @@ public class Aircraft : ReplayObject
 		{
 			pitch = Mathf.Clamp(pitch + AsseV * PitchRate * dt, -89, 89);
 			roll = Mathf.Clamp(roll + AsseH * RollRate * dt, -85, 85);
-			if (Stallo)
+			// Stalled, the nose drops until it is 10 degrees below the flight path.
+			if (Stallo && pitch > Mathf.Asin(Mathf.Clamp(Velocity.y / Mathf.Max(Velocity.magnitude, 1), -1, 1)) * Mathf.Rad2Deg - 10)
 				pitch -= 15 * dt;
 		}
 		transform.eulerAngles = new Vector3(-pitch, heading, -roll);
@@ -376,12 +376,10 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// La catapulta spinge l'aereo lungo la sua direzione fino alla velocità di lancio.
+	/// La catapulta spinge l'aereo lungo il muso fino alla velocità di lancio.
 	/// </summary>
-	public void Catapulta(Transform catapult, float speed, float acceleration)
+	public void Catapulta(float speed, float acceleration)
 	{
-		heading = catapult.eulerAngles.y;
-		transform.position = new Vector3(catapult.position.x, transform.position.y, catapult.position.z);
 		catapultSpeed = speed;
 		catapultAcceleration = acceleration;
 	}

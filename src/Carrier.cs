@@ -1,16 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// La portaerei: due catapulte. Launch lancia l'aereo del giocatore fermo sul ponte lungo la
-/// catapulta 1; Launch2 spara la catapulta 2, quella del gregario (la velocità gliela dà il suo
-/// TrajectoryControllerAircraft).
+/// La portaerei: due catapulte. Launch lancia l'aereo del giocatore fermo sul ponte (il livello lo
+/// mette sulla catapulta 1, il TakeoffTag) nella direzione del muso; Launch2 spara la catapulta 2,
+/// quella del gregario (la velocità gliela dà il suo TrajectoryControllerAircraft).
 /// </summary>
 public class Carrier : MonoBehaviour
 {
-	/// <summary>
-	/// Punto di partenza della catapulta 1, orientato nella direzione del lancio.
-	/// </summary>
-	public Transform Catapult;
 	/// <summary>
 	/// La catapulta 2; il suo vapore (ParticleSystem) parte a ogni lancio.
 	/// </summary>
@@ -32,7 +28,7 @@ public class Carrier : MonoBehaviour
 		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
 		if (aircraft.Stato != eAereoState.INPONTE || aircraft.Velocita > 5)
 			return;
-		aircraft.Catapulta(Catapult, aircraft.StallSpeed * LaunchSpeedFactor, LaunchAcceleration);
+		aircraft.Catapulta(aircraft.StallSpeed * LaunchSpeedFactor, LaunchAcceleration);
 	}
 
 	public void Launch2()

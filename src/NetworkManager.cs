@@ -39,6 +39,7 @@ public class NetworkManager : MonoBehaviour
 	{
 		// The menu scene brings a new one each time it loads; the first one stays.
 		if (ActiveNetworkManager != null) {
+			enabled = false;
 			Destroy (gameObject);
 			return;
 		}

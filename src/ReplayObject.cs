@@ -18,7 +18,9 @@ public class ReplayObject : MonoBehaviour
 	/// </summary>
 	protected virtual void Start()
 	{
-		Level.ActiveLevel.ReplayObjectList.Add(gameObject);
+		// One entry per object: a frame keys its object frames by GameObject.
+		if (!Level.ActiveLevel.ReplayObjectList.Contains(gameObject))
+			Level.ActiveLevel.ReplayObjectList.Add(gameObject);
 	}
 
 	public void AddPendingReplayEvents(string replayEvent)

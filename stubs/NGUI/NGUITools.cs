@@ -40,13 +40,10 @@ public static class NGUITools
 		return comp;
 	}
 
-	/// <summary>Whether go is active together with all its parents.</summary>
+	/// <summary>Whether go is active in the scene, together with all its parents.</summary>
 	public static bool GetActive(GameObject go)
 	{
-		if (go == null) return false;
-		for (Transform t = go.transform; t != null; t = t.parent)
-			if (!t.gameObject.activeSelf) return false;
-		return true;
+		return go != null && go.activeInHierarchy;
 	}
 
 	/// <summary>Whether the behaviour is enabled and its object active in the scene.</summary>

@@ -91,7 +91,7 @@ namespace UnityEngine
             Deactivate();
             if (m_awoken) Messages.Call(this, "OnDestroy");
             m_destroyed = true;
-            m_gameObject.m_components.Remove(this);
+            m_gameObject.m_components.RemoveAll(c => ReferenceEquals(c, this));
         }
     }
 

@@ -181,12 +181,11 @@ namespace UnityEngine
 
         private static void RunDestroys()
         {
-            foreach (PendingDestroy d in pendingDestroys.ToArray())
-            {
-                if (d.time > Time.time) continue;
-                pendingDestroys.Remove(d);
+            float now = Time.time;
+            List<PendingDestroy> due = pendingDestroys.FindAll(d => d.time <= now);
+            pendingDestroys.RemoveAll(d => d.time <= now);
+            foreach (PendingDestroy d in due)
                 if (!d.target.m_destroyed) d.target.DestroyNow();
-            }
         }
 
         private static void LoadPendingLevel()

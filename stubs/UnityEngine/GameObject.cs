@@ -268,13 +268,10 @@ namespace UnityEngine
                     c.m_destroyed = true;
                 }
             Transform parent = m_transform.m_parent;
-            if (parent != null) parent.m_children.Remove(m_transform);
+            if (!ReferenceEquals(parent, null)) parent.m_children.RemoveAll(t => ReferenceEquals(t, m_transform));
             m_transform.m_parent = null;
-            foreach (GameObject go in tree)
-            {
-                go.m_destroyed = true;
-                EngineLoop.objects.Remove(go);
-            }
+            foreach (GameObject go in tree) go.m_destroyed = true;
+            EngineLoop.objects.RemoveAll(go => go.m_destroyed);
         }
     }
 }

@@ -146,7 +146,7 @@ namespace UnityEngine
                 if (t == this) return;
             Vector3 p = position, s = lossyScale;
             Quaternion r = rotation;
-            if (m_parent != null) m_parent.m_children.Remove(this);
+            if (!ReferenceEquals(m_parent, null)) m_parent.m_children.RemoveAll(c => ReferenceEquals(c, this));
             m_parent = parent;
             if (parent != null) parent.m_children.Add(this);
             if (worldPositionStays)
