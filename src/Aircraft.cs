@@ -296,7 +296,7 @@ public class Aircraft : ReplayObject
 		if (!onGround)
 		{
 			touchdownSink = -Velocity.y;
-			if (sea || LandingGearState != eGearState.DOWN || Mathf.Abs(roll) > 25 || pitch < -10 || groundY - bottom > 2)
+			if (sea || LandingGearState != eGearState.DOWN || Mathf.Abs(roll) > 25 || Mathf.DeltaAngle(0, transform.eulerAngles.x) > 10 || groundY - bottom > 2)
 			{
 				crash(eAereoState.COLLISIONETERRA, "msg_crash");
 				return;

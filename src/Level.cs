@@ -119,9 +119,6 @@ public class Level : MonoBehaviour
 	/// </summary>
 	protected virtual void Start()
 	{
-		foreach (ReplayObject o in FindObjectsOfType(typeof(ReplayObject)))
-			ReplayObjectList.Add(o.gameObject);
-
 		PlaceAircraft();
 		CameraView = Master.CameraView;
 		SetView(CameraView);
