@@ -87,6 +87,7 @@ public class Aircraft : ReplayObject
 	bool sea;
 	bool started;
 	bool frozen;
+	bool onCatapult;
 	float touchdownSink;
 	float catapultSpeed;
 	float catapultAcceleration;
@@ -206,17 +207,26 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// Prima del primo passo di gioco: un aereo posato (entro un metro) resta a terra, uno in aria
-	/// parte a una volta e mezza la velocità di stallo.
+	/// Prima del primo passo di gioco: un aereo le cui ruote toccano resta a terra (sul ponte della
+	/// portaerei lo tiene la catapulta fino al lancio), uno in aria parte a una volta e mezza la
+	/// velocità di stallo.
 	/// </summary>
 	void StartFlight(float groundY)
 	{
 		started = true;
-		if (transform.position.y - gearHeight - groundY < 1)
+		WheelHit hit;
+		foreach (WheelCollider wheel in GetComponentsInChildren<WheelCollider>())
 		{
-			onGround = true;
-			transform.position = new Vector3(transform.position.x, groundY + gearHeight, transform.position.z);
+			if (wheel.GetGroundHit(out hit))
+			{
+				onGround = true;
+				Atterraggio(hit.collider);
+				onCatapult = Stato == eAereoState.INPONTE;
+				break;
+			}
 		}
+		if (onGround)
+			transform.position = new Vector3(transform.position.x, groundY + gearHeight, transform.position.z);
 		else
 		{
 			Stato = eAereoState.INVOLO;
@@ -271,15 +281,18 @@ public class Aircraft : ReplayObject
 
 	/// <summary>
 	/// Contatto col suolo. Al primo contatto si decide: il mare, carrello non giù, ala o muso che toccano,
-	/// oppure dentro il terreno (un pendio preso in pieno) è una collisione; la velocità di discesa
-	/// resta per Atterraggio. A terra l'aereo poggia sulle ruote, rotola, frena e si ferma col cavo.
+	/// oppure dentro il terreno (un pendio preso in pieno) è una collisione; l'ultima velocità di
+	/// discesa resta per Atterraggio. A terra l'aereo poggia sulle ruote, rotola, frena e si ferma col cavo.
 	/// </summary>
 	void Ground(float groundY, float dt)
 	{
 		float bottom = transform.position.y - gearHeight;
 		if (bottom > groundY + 0.05f)
 		{
+			// The wheels may reach the ground before the body does: they take this sink rate.
+			touchdownSink = -Velocity.y;
 			onGround = false;
+			catapultSpeed = 0;
 			if (Stato != eAereoState.INVOLO && bottom > groundY + 3)
 			{
 				Stato = eAereoState.INVOLO;
@@ -305,8 +318,9 @@ public class Aircraft : ReplayObject
 		}
 
 		transform.position = new Vector3(transform.position.x, groundY + gearHeight, transform.position.z);
-		Vector3 fwd = transform.forward;
-		float f = Vector3.Dot(Velocity, fwd);
+		// The wheels keep the aircraft rolling along its heading.
+		Vector3 flat = new Vector3(transform.forward.x, 0, transform.forward.z).normalized;
+		float f = Vector3.Dot(Velocity, flat);
 		float rise = Mathf.Max(Velocity.y, 0);
 
 		float slowing = 0.3f + WheelBrake * Airbrake;
@@ -320,9 +334,9 @@ public class Aircraft : ReplayObject
 				catapultSpeed = 0;
 		}
 		f = f > 0 ? Mathf.Max(f - slowing * dt, 0) : Mathf.Min(f + slowing * dt, 0);
+		if (onCatapult)
+			f = 0;
 
-		// The wheels keep the aircraft rolling along its nose.
-		Vector3 flat = new Vector3(fwd.x, 0, fwd.z).normalized;
 		Velocity = flat * f + new Vector3(0, rise, 0);
 
 		if (Agganciato && f < 0.5f)
@@ -376,10 +390,11 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// La catapulta spinge l'aereo lungo il muso fino alla velocità di lancio.
+	/// La catapulta lascia l'aereo e lo spinge lungo il muso fino alla velocità di lancio.
 	/// </summary>
 	public void Catapulta(float speed, float acceleration)
 	{
+		onCatapult = false;
 		catapultSpeed = speed;
 		catapultAcceleration = acceleration;
 	}

@@ -36,7 +36,7 @@ public class CockpitMove : MonoBehaviour
 		{
 			if (!base.audio.isPlaying)
 			{
-				base.audio.Pause();
+				base.audio.Play();
 			}
 			if (this.xtarget == 0f)
 			{

@@ -139,11 +139,23 @@ public class InputManager : MonoBehaviour
 	public void AnimLandingGearDown()
 	{
 		StatoLandingGear = eGearState.TODOWN;
+		FlapsFollowGear(40);
 	}
 
 	public void AnimLandingGearUp()
 	{
 		StatoLandingGear = eGearState.TOUP;
+		FlapsFollowGear(0);
+	}
+
+	/// <summary>
+	/// The reduced controls have no flaps slider: the flaps follow the gear, 40 down and 0 up (as
+	/// GUI_Gear_NGUI sets them at start).
+	/// </summary>
+	private void FlapsFollowGear(float flaps)
+	{
+		if (!StateManager.ActiveStateManager.ControlModeFull)
+			Flaps = flaps;
 	}
 
 	public void AnimWingsDown()

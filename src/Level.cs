@@ -154,23 +154,26 @@ public class Level : MonoBehaviour
 	}
 
 	/// <summary>
-	/// "levelNMission0M" leads to mission M+1 (up to 6), "TutorialN" to tutorial N+1 (up to 5);
-	/// other levels have no next level.
+	/// "levelNMission0M" leads to mission M+1 and "TutorialN" to tutorial N+1 when the game has
+	/// that level; other levels have no next level.
 	/// </summary>
 	protected static string GetNextLevelName(string levelName)
 	{
 		int i = levelName.IndexOf("Mission");
-		if (i >= 0)
-		{
-			int n = int.Parse(levelName.Substring(i + 7));
-			return n < 6 ? levelName.Substring(0, i + 7) + (n + 1).ToString("00") : string.Empty;
-		}
-		if (levelName.StartsWith("Tutorial"))
-		{
-			int n = int.Parse(levelName.Substring(8));
-			return n < 5 ? "Tutorial" + (n + 1) : string.Empty;
-		}
-		return string.Empty;
+		string next = levelName.StartsWith("Tutorial") ? "Tutorial" + (int.Parse(levelName.Substring(8)) + 1)
+			: i >= 0 ? levelName.Substring(0, i + 7) + (int.Parse(levelName.Substring(i + 7)) + 1).ToString("00")
+			: null;
+		return next != null && LevelClass(next) != null ? next : string.Empty;
+	}
+
+	/// <summary>
+	/// The class that plays a level: "levelNMission0M" is LevelN_Mission0M, any other name X
+	/// Level_X; null when the game has no such class.
+	/// </summary>
+	public static System.Type LevelClass(string levelName)
+	{
+		string name = levelName.StartsWith("level") ? "L" + levelName.Substring(1).Replace("Mission", "_Mission") : "Level_" + levelName;
+		return typeof(Level).Assembly.GetType(name);
 	}
 
 	/// <summary>

@@ -123,8 +123,8 @@ public class LevelStep_FlyTo : LevelStep
 }
 
 /// <summary>
-/// Ends when the aircraft is below AltLimit; the level is lost if timeLeft seconds pass first.
-/// The altitude limit does not end the level during this step, since it asks to get under it.
+/// Low flight under the radars: ends after timeLeft seconds; meanwhile exceeding AltLimit ends
+/// the level, as on any step.
 /// </summary>
 public class LevelStep_FlyUnder : LevelStep
 {
@@ -134,15 +134,8 @@ public class LevelStep_FlyUnder : LevelStep
 
 	public override bool IsCompleted()
 	{
-		return Aircraft.Altitude < AltLimit;
-	}
-
-	public override string FailureMessage()
-	{
 		timeLeft -= Time.deltaTime;
-		if (timeLeft <= 0)
-			return "msg_altitudelimit";
-		return null;
+		return timeLeft <= 0;
 	}
 }
 
@@ -182,7 +175,7 @@ public class LevelStep_FreeFlight : LevelStep
 
 /// <summary>
 /// Records the target: RecoinssanceTimeLeft counts down from 10 seconds while the aircraft is
-/// within Distance (and below AltLimit when set); the step ends at 0.
+/// within Distance; the step ends at 0.
 /// </summary>
 public class LevelStep_Recoinssance : LevelStep
 {
@@ -197,7 +190,7 @@ public class LevelStep_Recoinssance : LevelStep
 
 	public override bool IsCompleted()
 	{
-		if (TargetDistance < Distance && (AltLimit <= 0 || Aircraft.Altitude < AltLimit))
+		if (TargetDistance < Distance)
 			RecoinssanceTimeLeft = Mathf.Max(0f, RecoinssanceTimeLeft - Time.deltaTime);
 		return RecoinssanceTimeLeft <= 0;
 	}

@@ -34,6 +34,9 @@ public class NetworkManager : MonoBehaviour
 	// Server: the view the remote was last told to show, and the view the remote last showed.
 	MenuView shownView;
 	string remoteView;
+	// Server: the remote's throttle, flaps, airbrake and stick (AsseH, AsseV) in this level; null
+	// until it sends them.
+	float[] remoteControls;
 
 	void Awake ()
 	{
@@ -173,12 +176,36 @@ public class NetworkManager : MonoBehaviour
 				view.RPC ("LoadLevelServer", RPCMode.Server, Application.loadedLevelName, Master.SelectedLevelName, Master.Aircraft);
 		}
 
-		if (Level.ActiveLevel != null && InputManager.ActiveInputManager != null) {
+		var level = Level.ActiveLevel;
+		if (level != null && InputManager.ActiveInputManager != null) {
 			var input = InputManager.ActiveInputManager;
 			var shown = MenuMaster.instance.ActiveMenuView;
-			view.RPC ("ControlsServer", RPCMode.Server, input.Potenza, input.Flaps, input.Airbrake, (int)input.StatoLandingGear, (int)input.StatoWings,
-				shown != null ? shown.gameObject.name : string.Empty);
+			// The flight runs on the server: here the level only gives the remote its controls and
+			// HUD when the flight starts (StartMission does that on the server), the controls shown
+			// while the InGame view is open (that view leaves them hidden on a client).
+			if (level.Controls == null && shown is MenuViewInGame) {
+				level.InitMission ();
+				level.SetGUIEnabled (true);
+			}
+			if (level.Controls != null)
+				level.Controls.SetActive (shown is MenuViewInGame);
+			view.RPC ("ControlsServer", RPCMode.Server, input.Potenza, input.Flaps, input.Airbrake, input.AsseH, input.AsseV,
+				(int)input.StatoLandingGear, (int)input.StatoWings, shown != null ? shown.gameObject.name : string.Empty);
 		}
+	}
+
+	// The remote's controls, set after this device's own controls and tilt have set theirs, so
+	// the aircraft takes the remote's at its next physics step.
+	void LateUpdate ()
+	{
+		var input = InputManager.ActiveInputManager;
+		if (!Network.isServer || !Master.RemoteControlled || remoteControls == null || input == null)
+			return;
+		input.Potenza = remoteControls [0];
+		input.Flaps = remoteControls [1];
+		input.Airbrake = remoteControls [2];
+		input.AsseH = remoteControls [3];
+		input.AsseV = remoteControls [4];
 	}
 
 	void UpdateServer ()
@@ -211,6 +238,7 @@ public class NetworkManager : MonoBehaviour
 		Master.Aircraft = aircraft;
 		Master.Replay = false;
 		remoteView = null;
+		remoteControls = null;
 		view.RPC ("ShowViewClient", RPCMode.Others, "Loading");
 		MenuMaster.PlaySceneLevel (sceneName);
 	}
@@ -225,15 +253,13 @@ public class NetworkManager : MonoBehaviour
 	}
 
 	[RPC]
-	void ControlsServer (float potenza, float flaps, float airbrake, int gear, int wings, string shownView)
+	void ControlsServer (float potenza, float flaps, float airbrake, float asseH, float asseV, int gear, int wings, string shownView)
 	{
 		var input = InputManager.ActiveInputManager;
 		if (Level.ActiveLevel == null || input == null)
 			return;
 
-		input.Potenza = potenza;
-		input.Flaps = flaps;
-		input.Airbrake = airbrake;
+		remoteControls = new[] { potenza, flaps, airbrake, asseH, asseV };
 
 		bool gearDown = (eGearState)gear == eGearState.DOWN || (eGearState)gear == eGearState.TODOWN;
 		bool serverGearDown = input.StatoLandingGear == eGearState.DOWN || input.StatoLandingGear == eGearState.TODOWN;

@@ -1,26 +1,29 @@
 using UnityEngine;
 
 /// <summary>
-/// Telecamera fissa della scena usata nella replay. Quando viene abilitata prende la telecamera
-/// principale; AnimationStep la tiene puntata sull'aereo a ogni frame della replay.
+/// A fixed scene camera for replays. Enabled during a replay, it takes the main camera;
+/// AnimationStep keeps it aimed at the aircraft on each replay frame.
 /// </summary>
 public class ReplayCamera : MonoBehaviour
 {
 	/// <summary>
-	/// La prima telecamera importante è quella scelta all'inizio della replay.
+	/// The first Important camera is the one a replay starts with.
 	/// </summary>
 	public bool Important;
 	/// <summary>
-	/// Inclusa nel giro delle telecamere anche se lontana dall'aereo.
+	/// Taken in the camera cycle even when far from the aircraft.
 	/// </summary>
 	public bool AlwaysInclude;
 	public bool UseLowShadows;
 	public string ReplayCameraName = string.Empty;
+	/// <summary>
+	/// The main camera's field of view from here; the follow view sets it back to 60.
+	/// </summary>
 	public float FieldOfView = 30;
 
 	void OnEnable()
 	{
-		// Fuori dalla replay le telecamere della scena restano ferme.
+		// Outside a replay the scene cameras stay idle.
 		if (!Master.Replay)
 			return;
 

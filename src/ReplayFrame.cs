@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Un frame della replay: lo stato registrato di ogni oggetto della replay.
+/// One replay frame: the recorded state of each replay object, keyed by its GameObject.
 /// </summary>
 public class ReplayFrame
 {

@@ -1,26 +1,24 @@
 using UnityEngine;
 
 /// <summary>
-/// Oggetto registrato nella replay. Di base registra posizione, rotazione e gli eventi in attesa;
-/// le sottoclassi registrano di più.
+/// An object the replay records and plays back. By default it records its position, its angles
+/// and the events pending since the last frame; subclasses record more.
 /// </summary>
 public class ReplayObject : MonoBehaviour
 {
 	/// <summary>
-	/// Eventi accaduti dall'ultimo frame registrato, separati da ';'. Ogni frame li prende e li
-	/// svuota, così un evento finisce in un solo frame.
+	/// Events since the last recorded frame, separated by ';'. Recording a frame takes them and
+	/// clears them, so each event lands in exactly one frame.
 	/// </summary>
 	[HideInInspector]
 	public string PendingReplayEvents = string.Empty;
 
 	/// <summary>
-	/// Ogni oggetto si iscrive alla lista della replay del livello quando parte.
+	/// Each object joins the level's replay list when it starts.
 	/// </summary>
 	protected virtual void Start()
 	{
-		// One entry per object: a frame keys its object frames by GameObject.
-		if (!Level.ActiveLevel.ReplayObjectList.Contains(gameObject))
-			Level.ActiveLevel.ReplayObjectList.Add(gameObject);
+		Level.ActiveLevel.ReplayObjectList.Add(gameObject);
 	}
 
 	public void AddPendingReplayEvents(string replayEvent)
@@ -42,8 +40,7 @@ public class ReplayObject : MonoBehaviour
 
 	public virtual void InitReplay(ObjectFrame Frame)
 	{
-		transform.position = Frame.Position;
-		transform.eulerAngles = Frame.EulerAngles;
+		SetReplayFrame(Frame);
 	}
 
 	public virtual void SetReplayFrame(ObjectFrame Frame)

@@ -100,6 +100,12 @@ public class StateManager : MonoBehaviour
 			targetStep = step;
 			stepTargetGO = stepTarget;
 			SetTargetName(stepTargetName);
+			// The HUD's target mark follows the step's radar waypoint (a step without one hides it).
+			if (Level.ActiveLevel.RadarCurrentWaypoint != null)
+			{
+				foreach (GUITargetMark mark in Level.ActiveLevel.Gui.GetComponentsInChildren<GUITargetMark>(true))
+					mark.SetTargetTag(Level.ActiveLevel.RadarCurrentWaypoint);
+			}
 		}
 
 		if (targetObject != null)
@@ -167,12 +173,19 @@ public class StateManager : MonoBehaviour
 
 	/// <summary>
 	/// Makes name the current target: the current step's target object, or for a step that gives
-	/// only a name, the scene object of that name. Its speed is measured anew.
+	/// only a name, the scene object of that name. Its speed is measured anew, and the HUD's target
+	/// labels (those marked with GUILabelTarget) show the name.
 	/// </summary>
 	public void SetTargetName(string name)
 	{
 		TargetName = name;
-		LevelStep step = Level.ActiveLevel != null ? Level.ActiveLevel.CurrentStep : null;
+		LevelStep step = null;
+		if (Level.ActiveLevel != null)
+		{
+			step = Level.ActiveLevel.CurrentStep;
+			foreach (GUILabelTarget label in Level.ActiveLevel.Gui.GetComponentsInChildren<GUILabelTarget>(true))
+				label.GetComponent<UILabel>().text = name;
+		}
 		if (string.IsNullOrEmpty(name))
 		{
 			targetObject = null;

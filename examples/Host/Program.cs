@@ -3,6 +3,7 @@
 //   Home.Campaign     presses a view's handler (the view's object name, then its method)
 //   key G down|up     holds or releases a key
 //   tilt X Y Z        tilts the device
+//   slide Settings.SldRemote 1   moves a view's slider
 //   2.5               runs that many seconds
 using System;
 using System.Globalization;
@@ -47,6 +48,13 @@ public static class Program
         else if (words[0] == "tilt" && words.Length == 4)
         {
             Input.acceleration = new Vector3(Parse(words[1]), Parse(words[2]), Parse(words[3]));
+        }
+        else if (words[0] == "slide" && words.Length == 3)
+        {
+            // A slide-to-confirm: View.SliderField moved to the value.
+            string[] names = words[1].Split('.');
+            MenuView target = MenuMaster.instance.GetView(names[0]);
+            ((UISlider)target.GetType().GetField(names[1]).GetValue(target)).value = Parse(words[2]);
         }
         else if (words[0].Contains("."))
         {

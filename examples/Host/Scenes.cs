@@ -56,30 +56,42 @@ public static class Scenes
         SceneBuilder.Add<StoreManager>(root, "StoreManager");
         if (NetworkManager.ActiveNetworkManager == null)
         {
-            // It keeps itself across scenes, so it is a scene root like the music.
-            new GameObject("NetworkManager").AddComponent<NetworkManager>();
+            // It keeps itself across scenes, so it is a scene root like the music. Its port is
+            // the GAME_SERVER_PORT setting when there is one.
+            var network = new GameObject("NetworkManager").AddComponent<NetworkManager>();
+            string port = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
+            if (!string.IsNullOrEmpty(port))
+            {
+                network.Port = int.Parse(port);
+            }
         }
         MenuMaster master = SceneBuilder.Views(root, "Home", MenuViews);
         master.Loading = SceneBuilder.Child(root, "Loading");
         SceneBuilder.Child(master.GetView("Home").Main.transform, "Sun").AddComponent<Light>();
 
-        // Campaign and free flight: one slide per scenario, six mission boxes on each.
+        // Campaign and free flight: one titled slide per scenario (the view's arrows press Next and
+        // Previous), six buttons on each; the campaign's are mission boxes and it adds Training.
         foreach (string view in new[] { "Campaign", "FreeFlight" })
         {
-            Transform main = master.GetView(view).Main.transform;
-            SlideScenario slide = view == "Campaign" ? main.gameObject.AddComponent<SlideCampaign>() : main.gameObject.AddComponent<SlideFreeFlight>();
-            slide.Scenarios = new[] { "Training" }.Concat(Master.Scenarios.Select(a => a.ID)).Select(id =>
+            MenuView menuView = master.GetView(view);
+            bool campaign = view == "Campaign";
+            SlideScenario slide = campaign ? menuView.gameObject.AddComponent<SlideCampaign>() : menuView.gameObject.AddComponent<SlideFreeFlight>();
+            slide.Scenarios = (campaign ? new[] { "Training" } : new string[0]).Concat(Master.Scenarios.Select(a => a.ID)).Select(id =>
             {
-                var menu = SceneBuilder.Add<ScenarioMenu>(main, id);
+                var menu = SceneBuilder.Add<ScenarioMenu>(menuView.Main.transform, id);
                 menu.ScenarioID = id;
+                menu.gameObject.AddComponent<UILabel>().text = Localization.Get(id);
                 string level = id == "Training" ? "Tutorial" : Master.Scenarios.First(a => a.ID == id).Level + "Mission0";
                 for (int i = 1; i <= 6; i++)
                 {
                     var button = (GameObject)typeof(ScenarioMenu).GetField("Btn" + i).GetValue(menu);
                     button.AddComponent<UIButton>();
-                    var box = button.AddComponent<MissionBox>();
-                    SceneBuilder.Wire(box, 0);
-                    box.MissionID = level + i;
+                    if (campaign)
+                    {
+                        var box = button.AddComponent<MissionBox>();
+                        SceneBuilder.Wire(box, 0);
+                        box.MissionID = level + i;
+                    }
                 }
                 return menu;
             }).ToArray();
@@ -97,13 +109,16 @@ public static class Scenes
 
         var more = (MenuViewMore)master.GetView("More");
         more.Panels = Panels(more.Main.transform, "Store", "Moregames");
+        more.grid.transform.parent = more.Panels[0].transform;
+        more.grid1.transform.parent = more.Panels[1].transform;
         more.CrossFade.Target = more.gameObject;
         more.CrossFade.gameObject.AddComponent<UIPanel>();
-        foreach (GameObject button in new[] { more.BtnStore, more.BtnMore, more.BtnBack })
+        var moregames = (MenuViewMoregames)master.GetView("Moregames");
+        foreach (GameObject button in new[] { more.BtnStore, more.BtnMore, more.BtnBack, moregames.BtnBack })
         {
             button.AddComponent<UIButtonKeysE>();
         }
-        foreach (GameObject grid in new[] { more.grid, more.grid1, ((MenuViewMoregames)master.GetView("Moregames")).grid })
+        foreach (GameObject grid in new[] { more.grid, more.grid1, moregames.grid })
         {
             grid.AddComponent<UIGrid>();
         }
@@ -129,17 +144,15 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The level class a level name's prefab carries: "levelNMission0M" is LevelN_Mission0M,
-    /// "FlyOver_X" Level_FlyOver, the landing competitions the carrier landing, and a name with no
-    /// class of its own the scenario's free flight.
+    /// The level class a level name's prefab carries: the game's class of that name
+    /// (Level.LevelClass), "FlyOver_X" Level_FlyOver, the landing competitions the carrier
+    /// landing, and a name with no class of its own the scenario's free flight.
     /// </summary>
     public static Type LevelType(string levelName)
     {
-        string name = levelName.StartsWith("level") ? "L" + levelName.Substring(1).Replace("Mission", "_Mission")
-            : levelName.Contains("LandingCompetition") ? "Level_CarrierLanding"
-            : levelName.StartsWith("FlyOver_") ? "Level_FlyOver"
-            : "Level_" + levelName;
-        return SceneBuilder.Game.GetType(name) ?? typeof(Level_Scenario);
+        return levelName.Contains("LandingCompetition") ? typeof(Level_CarrierLanding)
+            : levelName.StartsWith("FlyOver_") ? typeof(Level_FlyOver)
+            : global::Level.LevelClass(levelName) ?? typeof(Level_Scenario);
     }
 
     /// <summary>
@@ -148,6 +161,7 @@ public static class Scenes
     /// </summary>
     static void Level(Transform root, Type levelType)
     {
+        Music();
         GameObject managers = SceneBuilder.Child(root, "GameManager");
         managers.AddComponent<StateManager>();
         managers.AddComponent<InputManager>();
@@ -161,9 +175,9 @@ public static class Scenes
         group.AddComponent<RotateAR2>();
         SceneBuilder.Child(root, "CockpitCamera").AddComponent<Camera>().enabled = false;
         SceneBuilder.Child(root, "AircraftCamera").AddComponent<Camera>().enabled = false;
-        var replayCamera = SceneBuilder.Child(root, "ReplayCamera1").AddComponent<ReplayCamera>();
-        replayCamera.Important = true;
-        replayCamera.transform.position = new Vector3(200, 50, 200);
+        // Replay cameras: the tower by the main airbase, taken first, and one by the carrier.
+        ReplayCameraAt(root, "TOWER", new Vector3(200, 50, 200)).Important = true;
+        ReplayCameraAt(root, "CARRIER", new Vector3(150, 40, 11900));
 
         Airbase(root, "ARP1", new Vector3(0, 0, 0));
         Airbase(root, "ARP2", new Vector3(8000, 0, 8000));
@@ -177,19 +191,52 @@ public static class Scenes
             GameObject target = SceneBuilder.Child(root, targets[i]);
             target.transform.position = new Vector3(Mathf.Cos(angle) * 6000, 0, Mathf.Sin(angle) * 6000);
             target.AddComponent<TargetTag>().Name = targets[i];
+            if (targets[i] == "JP1" || targets[i] == "HAN")
+            {
+                // The field and the hangar the missions land near: a strip through the target.
+                Ground(target.transform, "Strip", target.transform.position + new Vector3(0, -1, 0), new Vector3(60, 2, 3000), 13);
+            }
         }
-        GameObject wingman = Wingman(root, "F182", new Vector3(300, 500, 0));
+        // The wingman's loop lies north of the carrier, ahead of its catapults.
+        GameObject wingman = Wingman(root, "F182", new Vector3(-1500, 150, 15000));
+        // The airliner cruises straight on, high above its target tag's place.
+        GameObject airliner = SceneBuilder.Child(root, "767");
+        airliner.transform.position += new Vector3(0, 3000, 0);
+        airliner.AddComponent<E767>();
 
         // The level's object, as its prefab holds it, with its own trajectory.
         GameObject levelObject = SceneBuilder.Child(root, Master.SelectedLevelName + "(Clone)");
-        Trajectory(SceneBuilder.Child(levelObject.transform, "Trajectory").transform, "TRJ260", new Vector3(0, 500, 2000));
+        // After its loop the wingman passes the level's point TRJ260, north of the carrier, which
+        // lowers its gear and sends it round again (Level1_Mission02 sends it on to the carrier).
+        Transform loop = wingman.GetComponent<TrajectoryControllerAircraft>().Trajectory.transform;
+        loop.GetChild(3).GetComponent<TrajectoryTrigger>().NextTarget = Point<TrajectoryTriggerAircraft2>(SceneBuilder.Child(levelObject.transform, "Trajectory").transform,
+            "TRJ260", new Vector3(1300, 150, 13800), "GearDown", loop.GetChild(0)).transform;
         SceneBuilder.Child(levelObject.transform, "TakeoffTag");
         var level = (Level)levelObject.AddComponent(levelType);
         FieldInfoSet(level, "F182", wingman);
         FieldInfoSet(level, "TargetName", Master.SelectedLevelName.Replace("FlyOver_", ""));
 
         MenuMaster views = SceneBuilder.Views(root, "Start", LevelViews);
+        // The replay view places its progress thumb in the UI root's units.
+        views.gameObject.AddComponent<UIRoot>();
         ((MenuViewStart)views.GetView("Start")).Background.gameObject.AddComponent<ScreenBlurInGame>().enabled = false;
+        ((MenuViewPause)views.GetView("Pause")).Background.gameObject.AddComponent<ScreenBlurInGame>();
+        ((MenuViewPause)views.GetView("Pause")).Grid.gameObject.AddComponent<UIGrid>();
+        // The Win and End summaries appear when their views have waited.
+        var win = (MenuViewWin)views.GetView("Win");
+        var end = (MenuViewEnd)views.GetView("End");
+        foreach (GameObject hidden in new[] { win.SummaryGo, win.SummaryPanel.gameObject, win.Stats1, win.Stats2, end.SummaryGo, end.SummaryPanel.gameObject })
+        {
+            hidden.SetActive(false);
+        }
+    }
+
+    static ReplayCamera ReplayCameraAt(Transform root, string name, Vector3 position)
+    {
+        var camera = SceneBuilder.Child(root, "ReplayCamera" + name).AddComponent<ReplayCamera>();
+        camera.ReplayCameraName = name;
+        camera.transform.position = position;
+        return camera;
     }
 
     static void FieldInfoSet(Component c, string field, object value)
@@ -234,7 +281,8 @@ public static class Scenes
         ship.AddComponent<TargetTag>().Name = "CAR";
         ship.GetComponent<TargetTag>().HasIflols = true;
         GameObject deck = Ground(ship.transform, "CAR", position + new Vector3(0, 19, 0), new Vector3(70, 2, 330), 15);
-        SceneBuilder.Child(deck.transform, "TRJCAR").transform.position = position + new Vector3(0, 20, 200);
+        // The wingman's landing point at the stern: the level takes it on board (F182Carrier).
+        Point<TrajectoryTrigger>(deck.transform, "TRJCAR", position + new Vector3(0, 21, -120), "F182Carrier");
         SceneBuilder.Child(ship.transform, "TakeoffTag").transform.position = position + new Vector3(0, 20, 60);
         var carrier = ship.AddComponent<Carrier>();
         carrier.Catapult2 = SceneBuilder.Child(ship.transform, "Catapult2");
@@ -259,8 +307,9 @@ public static class Scenes
     }
 
     /// <summary>
-    /// An AI aircraft that flies its trajectory: a body, the trigger collider its trajectory's
-    /// points react to, and the trajectory itself.
+    /// An AI aircraft that flies its trajectory: a body (child 0, the part that banks), the
+    /// trigger collider its trajectory's points react to, its gear, smoke and afterburner flames,
+    /// and the trajectory itself. It waits, gear down, until its level gives it a speed.
     /// </summary>
     static GameObject Wingman(Transform root, string name, Vector3 position)
     {
@@ -270,27 +319,51 @@ public static class Scenes
         SceneBuilder.Child(wingman.transform, "Body");
         GameObject sensor = SceneBuilder.Child(wingman.transform, "Trigger");
         sensor.AddComponent<BoxCollider>().isTrigger = true;
+        var aircraft = SceneBuilder.Add<Aircraft2>(root, name);
+        aircraft.GearsGo = new[] { SceneBuilder.Child(wingman.transform, "Gear") };
+        aircraft.LandingGearState = eGearState.DOWN;
+        aircraft.Smoke.AddComponent<ParticleSystem>();
+        aircraft.SetBurnsOff();
         var controller = wingman.AddComponent<TrajectoryControllerAircraft>();
-        controller.Trajectory = Trajectory(root, name + "Trajectory", position);
+        controller.TargetSpeed = 0;
+        controller.Trajectory = Trajectory(root, name + "Trajectory", position).gameObject;
         return wingman;
     }
 
     /// <summary>
-    /// A closed loop of four points, each sending the aircraft on to the next.
+    /// The wingman's loop: four corners of a square flown in a Z, each sending it on to the next.
+    /// At the first it raises its gear, at the second the missions that fly low get StartAltitude,
+    /// at the last the follow is over (FollowCompleted); the level's trajectory takes it on from there.
     /// </summary>
-    static GameObject Trajectory(Transform parent, string name, Vector3 start)
+    static Transform Trajectory(Transform parent, string name, Vector3 start)
     {
-        GameObject trajectory = SceneBuilder.Child(parent, name);
-        var points = Enumerable.Range(0, 4).Select(i => SceneBuilder.Child(trajectory.transform, "P" + i)).ToArray();
-        for (int i = 0; i < points.Length; i++)
+        Transform trajectory = SceneBuilder.Child(parent, name).transform;
+        string[] messages = { "GearUp", "StartAltitude", string.Empty, "FollowCompleted" };
+        for (int i = 0; i < messages.Length; i++)
         {
-            points[i].transform.position = start + new Vector3(i % 2 * 3000, 0, i / 2 * 3000);
-            points[i].AddComponent<BoxCollider>().size = new Vector3(200, 200, 200);
-            points[i].GetComponent<BoxCollider>().isTrigger = true;
-            var trigger = points[i].AddComponent<TrajectoryTrigger>();
-            trigger.TriggerColliderName = "Trigger";
-            trigger.NextTarget = points[(i + 1) % points.Length].transform;
+            Point<TrajectoryTrigger>(trajectory, "P" + i, start + new Vector3(i % 2 * 3000, 0, i / 2 * 3000), messages[i]);
+        }
+        for (int i = 1; i < messages.Length; i++)
+        {
+            trajectory.GetChild(i - 1).GetComponent<TrajectoryTrigger>().NextTarget = trajectory.GetChild(i);
         }
         return trajectory;
+    }
+
+    /// <summary>
+    /// A trajectory point: a trigger box that sends an aircraft whose "Trigger" collider flies in
+    /// on to next and gives message to the level and to the aircraft.
+    /// </summary>
+    static T Point<T>(Transform parent, string name, Vector3 position, string message, Transform next = null) where T : TrajectoryTrigger
+    {
+        GameObject point = SceneBuilder.Child(parent, name);
+        point.transform.position = position;
+        point.AddComponent<BoxCollider>().size = new Vector3(200, 200, 200);
+        point.GetComponent<BoxCollider>().isTrigger = true;
+        T trigger = point.AddComponent<T>();
+        trigger.TriggerColliderName = "Trigger";
+        trigger.Message = message;
+        trigger.NextTarget = next;
+        return trigger;
     }
 }

@@ -127,7 +127,9 @@ namespace UnityEngine
 
     public static class LightmapSettings
     {
-        public static LightmapData[] lightmaps { get; set; } = new LightmapData[0];
+        static LightmapData[] m_lightmaps = new LightmapData[0];
+        // As in Unity, null clears them: the getter never returns null.
+        public static LightmapData[] lightmaps { get { return m_lightmaps; } set { m_lightmaps = value ?? new LightmapData[0]; } }
     }
 
     public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }

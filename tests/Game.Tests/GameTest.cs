@@ -18,7 +18,11 @@ public abstract class GameTest : IDisposable
         EngineLoop.SceneBuilder = Scenes.Build;
         new Master();
         Master.SelectedLevelName = string.Empty;
+        Master.SelectedSceneName = string.Empty;
         Master.ActiveMenu = string.Empty;
+        Master.Replay = false;
+        Master.Paused = false;
+        Master.RemoteControlled = false;
         Master.LoadingTexture = null;
     }
 

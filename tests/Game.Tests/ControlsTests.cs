@@ -1,0 +1,161 @@
+using UnityEngine;
+using Xunit;
+
+public class ControlsTests : GameTest
+{
+	[Fact]
+	public void SlidersSwitchesAndKeysReachTheAircraft()
+	{
+		Load("Islands", "level1Mission01");
+		Press("Start", "StartLevel");
+		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+
+		Hold(KeyCode.W, 3.5f);
+		Run(1.5f);
+		Assert.Equal(1, aircraft.Potenza);
+		Key(KeyCode.Space);
+		Run(3);
+		Assert.Equal(eAereoState.INVOLO, aircraft.Stato);
+		Assert.True(aircraft.Velocita > aircraft.StallSpeed);
+
+		Control<UISlider>("Airbrake/Slider").value = 0.5f;
+		Control<UISlider>("Flaps/Slider").value = 0.5f;
+		Key(InputKeys.KeyGear);
+		Control<UIButton>("Vertical").Click();
+		Control<UIButton>("EngineFire").Click();
+		Input.SetKey(KeyCode.RightArrow, true);
+		Run(3);
+
+		Assert.Equal(0.25f, aircraft.Airbrake);
+		Assert.Equal(15, aircraft.Flaps);
+		Assert.Equal(eGearState.TOUP, aircraft.LandingGearState);
+		Assert.True(aircraft.Vertical);
+		Assert.Equal(0, aircraft.goEngineManager[0].getResultPower());
+		Assert.Equal(1, aircraft.AsseH);
+	}
+
+	[Fact]
+	public void TheTutorialsReducedControlsLockTheRadarAndTieTheFlapsToTheGear()
+	{
+		Load("Islands", "Tutorial0");
+		Press("Start", "StartLevel");
+		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+		var clicks = 0;
+		Control<UIButton>("RadarButton/Button").onClick.Add(new EventDelegate(() => clicks++));
+		Key(KeyCode.R);
+		Assert.Equal(0, clicks);
+		Assert.Null(Level.ActiveLevel.Controls.transform.Find("Flaps"));
+		Assert.Equal(40, aircraft.Flaps);
+
+		Hold(KeyCode.W, 3.5f);
+		Key(KeyCode.Space);
+		Run(3);
+		Key(InputKeys.KeyGear);
+		Run(1);
+
+		Assert.Equal(eGearState.TOUP, aircraft.LandingGearState);
+		Assert.Equal(0, aircraft.Flaps);
+	}
+
+	[Theory]
+	[InlineData(0.5f, 0.25f)]
+	[InlineData(0.3f, 0.09f)]
+	[InlineData(1f, 1f)]
+	public void TheThrottleSliderEasesThePowerAndBack(float slider, float power)
+	{
+		Load("Islands", "FreeFlight");
+		Press("Start", "StartLevel");
+		var throttle = Control<GUI_ThrottleSlider_NGUI>("Throttle");
+		Control<UISlider>("Throttle").value = slider;
+		Run(4);
+		Assert.Equal(power, InputManager.ActiveInputManager.Potenza, 3);
+
+		Control<UISlider>("Throttle").value = 0;
+		InputManager.ActiveInputManager.Potenza = power;
+		throttle.setByCurrentState();
+		Assert.Equal(slider, Control<UISlider>("Throttle").value, 3);
+	}
+
+	[Theory]
+	[InlineData(1f, 0f)]
+	[InlineData(0.95f, 0f)]
+	[InlineData(0.8f, 10f)]
+	[InlineData(0.5f, 15f)]
+	[InlineData(0.3f, 25f)]
+	[InlineData(0.1f, 40f)]
+	public void TheFlapsSliderPicksItsBand(float slider, float flaps)
+	{
+		Load("Islands", "FreeFlight");
+		Press("Start", "StartLevel");
+		Control<UISlider>("Flaps/Slider").value = slider;
+		Run(6);
+
+		Assert.Equal(flaps, Level.ActiveLevel.ActiveAircraft.Flaps);
+	}
+
+	[Fact]
+	public void TheGearTakesFiveSecondsItsLightSeven()
+	{
+		Load("Islands", "FreeFlight");
+		Press("Start", "StartLevel");
+		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+
+		Key(InputKeys.KeyGear);
+		Run(4.8f);
+		Assert.Equal(eGearState.TOUP, aircraft.LandingGearState);
+		Assert.True(Control<Transform>("Gear/GearMoving").gameObject.activeSelf);
+		Run(0.4f);
+		Assert.Equal(eGearState.UP, aircraft.LandingGearState);
+		Run(2);
+		Assert.False(Control<Transform>("Gear/GearMoving").gameObject.activeSelf);
+		Assert.False(Control<Transform>("Gear/GearDown").gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void PauseStopsTheFlightAndItsControlsUntilResumed()
+	{
+		Load("Islands", "FreeFlight");
+		Press("Start", "StartLevel");
+		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+		Press("InGame", "Pause");
+		Vector3 position = aircraft.transform.position;
+		Key(InputKeys.KeyGear);
+		Run(1);
+
+		Assert.Equal("Pause", ActiveView);
+		Assert.True(Master.Paused);
+		Assert.Equal(position, aircraft.transform.position);
+		Assert.False(Level.ActiveLevel.Controls.activeSelf);
+		Assert.Equal(eGearState.DOWN, InputManager.ActiveInputManager.StatoLandingGear);
+
+		Press("Pause", "Resume");
+		Key(InputKeys.KeyGear);
+		Run(1);
+
+		Assert.Equal("InGame", ActiveView);
+		Assert.False(Master.Paused);
+		Assert.NotEqual(position, aircraft.transform.position);
+		Assert.True(Level.ActiveLevel.Controls.activeSelf);
+		Assert.Equal(eGearState.TOUP, InputManager.ActiveInputManager.StatoLandingGear);
+	}
+
+	static T Control<T>(string path) where T : Component
+	{
+		return Level.ActiveLevel.Controls.transform.Find(path).GetComponent<T>();
+	}
+
+	static void Key(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		EngineLoop.Frame(Dt);
+		Input.SetKey(key, false);
+		EngineLoop.Frame(Dt);
+	}
+
+	static void Hold(KeyCode key, float seconds)
+	{
+		Input.SetKey(key, true);
+		Run(seconds);
+		Input.SetKey(key, false);
+	}
+}
