@@ -253,6 +253,9 @@ public class Level : MonoBehaviour
 			Radio.AddAudioMessage(CurrentStep.AudioClipName);
 
 		RadarCurrentWaypoint = CurrentStep.TargetGO != null ? CurrentStep.TargetGO.GetComponent<TargetTag>() : null;
+		// The recon timer only shows (and only runs) on a reconnaissance step.
+		foreach (GUITimeRec timer in Gui.GetComponentsInChildren<GUITimeRec>(true))
+			timer.gameObject.SetActive(CurrentStep is LevelStep_Recoinssance);
 	}
 
 	protected virtual void FixedUpdate()

@@ -56,6 +56,12 @@ public class MenuMaster : MonoBehaviour
         {
             LoadViewImmediate(FirstView);
         }
+
+        // The menu's music: its opening clip once, then its loop.
+        if (Application.loadedLevelName == "menu")
+        {
+            MenuMusic.instance.PlayClips(0, 1);
+        }
     }
 
     void Update()

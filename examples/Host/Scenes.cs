@@ -70,7 +70,7 @@ public static class Scenes
         SceneBuilder.Child(master.GetView("Home").Main.transform, "Sun").AddComponent<Light>();
 
         // Campaign and free flight: one titled slide per scenario (the view's arrows press Next and
-        // Previous), six buttons on each; the campaign's are mission boxes and it adds Training.
+        // Previous), six buttons on each; the campaign adds Training, and its missions are boxes.
         foreach (string view in new[] { "Campaign", "FreeFlight" })
         {
             MenuView menuView = master.GetView(view);
@@ -81,16 +81,15 @@ public static class Scenes
                 var menu = SceneBuilder.Add<ScenarioMenu>(menuView.Main.transform, id);
                 menu.ScenarioID = id;
                 menu.gameObject.AddComponent<UILabel>().text = Localization.Get(id);
-                string level = id == "Training" ? "Tutorial" : Master.Scenarios.First(a => a.ID == id).Level + "Mission0";
                 for (int i = 1; i <= 6; i++)
                 {
                     var button = (GameObject)typeof(ScenarioMenu).GetField("Btn" + i).GetValue(menu);
                     button.AddComponent<UIButton>();
-                    if (campaign)
+                    if (campaign && id != "Training")
                     {
                         var box = button.AddComponent<MissionBox>();
                         SceneBuilder.Wire(box, 0);
-                        box.MissionID = level + i;
+                        box.MissionID = Master.Scenarios.First(a => a.ID == id).Level + "Mission0" + i;
                     }
                 }
                 return menu;
@@ -146,13 +145,13 @@ public static class Scenes
     /// <summary>
     /// The level class a level name's prefab carries: the game's class of that name
     /// (Level.LevelClass), "FlyOver_X" Level_FlyOver, the landing competitions the carrier
-    /// landing, and a name with no class of its own the scenario's free flight.
+    /// landing, and a name with no class of its own free flight.
     /// </summary>
     public static Type LevelType(string levelName)
     {
         return levelName.Contains("LandingCompetition") ? typeof(Level_CarrierLanding)
             : levelName.StartsWith("FlyOver_") ? typeof(Level_FlyOver)
-            : global::Level.LevelClass(levelName) ?? typeof(Level_Scenario);
+            : global::Level.LevelClass(levelName) ?? typeof(Level_FreeFlight);
     }
 
     /// <summary>

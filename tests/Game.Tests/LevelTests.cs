@@ -1,115 +1,236 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class LevelTests : GameTest
 {
-    readonly ITestOutputHelper o;
-    public LevelTests(ITestOutputHelper o) { this.o = o; }
-
-    public static TheoryData<string, string> All()
-    {
-        var d = new TheoryData<string, string>();
-        for (int l = 1; l <= 5; l++)
-            for (int m = 1; m <= (l == 5 ? 6 : 5); m++)
-                d.Add("level" + l, "level" + l + "Mission0" + m);
-        foreach (var n in new[] { "Tutorial0", "CarrierLanding", "CarrierTakeoff", "FlyOver_PLT", "FlyOver_ARC", "FlyOver_VLC", "FreeFlight", "AirportLanding", "StreetTakeoff", "LandingCompetition", "FastLandingCompetition" })
-            d.Add("level1", n);
-        return d;
-    }
-
-    [Theory, MemberData(nameof(All))]
-    public void Explore(string scene, string name)
-    {
-        try { Load(scene, name); } catch (Exception e) { o.WriteLine("LOAD " + e); }
-        Dump("load");
-        if (MenuMaster.instance != null && ActiveView == "Start")
-        {
-            Press("Start", "StartLevel");
-            Dump("start");
-            Input.SetKey(KeyCode.W, true); Run(5); Input.SetKey(KeyCode.Space, true); Run(0.1f); Input.SetKey(KeyCode.Space, false);
-            Run(3); Input.SetKey(KeyCode.DownArrow, true); Run(1.5f); Input.SetKey(KeyCode.DownArrow, false); Run(20);
-            Dump("30s");
-            Press("InGame", "Pause"); Press("Pause", "Exit"); Run(6); Dump("exit");
-            Press(ActiveView, "Restart"); Run(1); Dump("restart");
-        }
-        EngineLoop.Errors.Clear();
-    }
-
     [Fact]
-    public void Flow()
-    {
-        Load("level1", "CarrierTakeoff");
-        Press("Start", "StartLevel"); Dump("start");
-        Input.SetKey(KeyCode.W, true); Run(4); Dump("thr");
-        Input.SetKey(KeyCode.Space, true); Run(0.1f); Input.SetKey(KeyCode.Space, false); Run(3); Dump("launch");
-        Input.SetKey(KeyCode.DownArrow, true); Run(2); Input.SetKey(KeyCode.DownArrow, false); Run(10); Dump("climb");
-        Press("InGame", "Pause"); Dump("pause");
-        Press("Pause", "Map"); Dump("map");
-        Press("Map", "Back"); Dump("back");
-        Press("Pause", "Calibrate"); Dump("calib");
-        Press("InGame", "Pause"); Press("Pause", "Exit"); Dump("exit0"); Run(6); Dump("exit");
-        o.WriteLine(SceneBuilder.Screen());
-        var w = View<MenuViewWin>("Win");
-        o.WriteLine($"win enabled={w.enabled} active={w.gameObject.activeInHierarchy} summary={w.SummaryGo.activeSelf} lbl12={w.Lbl12.text} ts={Time.timeScale} te={typeof(MenuViewWin).GetField("timeElapsed", System.Reflection.BindingFlags.NonPublic|System.Reflection.BindingFlags.Instance).GetValue(w)} path={SceneBuilder.Path(w.Lbl12.transform)} act={w.Lbl12.gameObject.activeInHierarchy}");
-        EngineLoop.Errors.Clear();
-    }
-
-    [Fact]
-    public void Landing()
+    public void StartViewBriefsTheMissionAndStartLevelStartsIt()
     {
         Load("level1", "level1Mission01");
-        Press("Start", "StartLevel"); Run(1); Dump("start");
-        var l = Level.ActiveLevel; var a = l.ActiveAircraft;
-        l.SetStep(2); Dump("step2");
-        a.transform.position = new Vector3(0, 300, 0); Run(0.5f); Dump("air");
-        a.transform.position = new Vector3(0, 2.5f, 0); a.transform.eulerAngles = Vector3.zero; a.rigidbody.velocity = new Vector3(0, -1, 10);
-        Run(0.5f); Dump("placed");
-        Run(3); Dump("after");
-        Run(6); Dump("after6");
-        o.WriteLine(SceneBuilder.Screen());
-        o.WriteLine("time=" + PlayerPrefs.GetFloat("time_level1Mission01") + " locked2=" + PlayerPrefs.GetInt("locked_level1Mission02") + " stat=" + PlayerPrefs.GetInt("StatTotalLandings") + "/" + PlayerPrefs.GetInt("StatLandingsAirbase"));
-        EngineLoop.Errors.Clear();
+        Level level = Level.ActiveLevel;
+        var start = View<MenuViewStart>("Start");
+
+        Assert.Equal("Start", ActiveView);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal("   " + Localization.Get("msg_level1mission01"), start.LblDescription.text);
+        Assert.Equal("[b]" + level.AircraftItem.Name + "[/b]\n\n" + Localization.Get("msg_level1mission01_00"), start.LblText.text);
+        Assert.Equal("day", start.SprMeteo.spriteName);
+
+        start.SldControls.value = 1;
+        Press("Start", "StartLevel");
+
+        Assert.Equal("InGame", ActiveView);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(eGameState.PLAYING, Master.GameState);
+        Assert.True(Master.ControlModeFull);
+        Assert.NotNull(Level.FindGO(level.Controls, "Flaps"));
+        Assert.True(level.Controls.activeSelf);
+        Assert.Same(level.Steps[0], level.CurrentStep);
+        Assert.Equal("takeoffcarrier", level.Radio.audio.clip.name);
+        Assert.Equal("RED2", StateManager.ActiveStateManager.TargetName);
+    }
+
+    [Theory]
+    [InlineData("level1Mission03", "ARP1", eAereoState.ATERRA)]
+    [InlineData("CarrierTakeoff", "Carrier", eAereoState.INPONTE)]
+    [InlineData("Tutorial0", "Carrier", eAereoState.INPONTE)]
+    [InlineData("FreeFlight", null, eAereoState.INVOLO)]
+    public void AircraftStartsWhereTheFirstStepSays(string levelName, string ground, eAereoState state)
+    {
+        Load("level1", levelName);
+        Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+        Vector3 start = ground == null ? new Vector3(0, 1000, 0) : Level.FindGO(GameObject.Find(ground), "TakeoffTag").transform.position;
+
+        Assert.Equal(start, aircraft.transform.position);
+        Press("Start", "StartLevel");
+        Run(1);
+        Assert.Equal(state, aircraft.Stato);
     }
 
     [Fact]
-    public void CarrierLand()
+    public void CarrierTakeoffLaunchAndClimbEndTheTakeOffAndStartFreeFlight()
     {
-        Load("level1", "LandingCompetition");
-        Press("Start", "StartLevel"); Run(1); Dump("start");
-        var l = Level.ActiveLevel; var a = l.ActiveAircraft;
-        a.transform.position = new Vector3(0, 60, 11000); a.transform.eulerAngles = Vector3.zero; 
-        Run(0.5f); Dump("near");
-        a.transform.position = new Vector3(0, 22.5f, 11850); a.transform.eulerAngles = Vector3.zero; a.rigidbody.velocity = new Vector3(0, -1, 30); o.WriteLine("hook=" + a.HookEnabled);
-        Run(0.2f); Dump("deck");
-        Run(4); Dump("after");
-        Run(6); Dump("after6");
-        o.WriteLine(SceneBuilder.Screen());
-        o.WriteLine("score=" + PlayerPrefs.GetInt("LandScore1") + " best=" + PlayerPrefs.GetInt("StatBestScore") + " wire=" + a.WireNumber);
-        EngineLoop.Errors.Clear();
+        Load("level1", "CarrierTakeoff");
+        Level level = Level.ActiveLevel;
+        Press("Start", "StartLevel");
+
+        TakeOffFromTheCarrier();
+        Run(2);
+
+        Assert.True(level.Steps[0].Accomplished);
+        Assert.IsType<LevelStep_FreeFlight>(level.CurrentStep);
+        Assert.Equal(Localization.Get("msg_freeflight"), level.GUIMessage.Label.text.Replace("\n", " "));
     }
 
     [Fact]
-    public void Dbg()
+    public void MissionWonStoresItsBestTimeUnlocksTheNextAndNextPlaysIt()
     {
-        Load("level1", "level2Mission02"); Press("Start", "StartLevel"); Dump("st");
-        var l = Level.ActiveLevel; var a = l.ActiveAircraft; l.SetStep(3); Dump("set");
-        var jp = GameObject.Find("ARP2").transform.position; o.WriteLine("arp2 " + jp);
-        a.transform.position = jp + new Vector3(0, 300, 0); a.rigidbody.velocity = new Vector3(0, -1, 100); Run(0.2f); Dump("air");
-        a.transform.position = jp + new Vector3(0, 2.5f, 0); a.transform.eulerAngles = Vector3.zero; a.rigidbody.velocity = new Vector3(0, -1, 60);
-        for (int i = 0; i < 10; i++) { Run(0.05f); Dump("t" + i); }
-        EngineLoop.Errors.Clear();
+        PlayerPrefs.SetFloat("time_level1Mission02", 999);
+        Load("level1", "level1Mission02");
+        Level level = Level.ActiveLevel;
+        Press("Start", "StartLevel");
+        level.SetStep(3);
+
+        StepTests.Land(GameObject.Find("ARP1").transform.position, 4);
+
+        Assert.Equal(eGameState.WIN, Master.GameState);
+        Assert.Equal(level.LevelTime, PlayerPrefs.GetFloat("time_level1Mission02"));
+        Assert.Equal(1, PlayerPrefs.GetInt("locked_level1Mission03"));
+        Assert.Equal(1 / 6f, PlayerPrefs.GetFloat("ach01"), 3);
+        Assert.Equal(1, PlayerPrefs.GetInt("StatLandingsAirbase"));
+        Run(5.5f);
+        var win = View<MenuViewWin>("Win");
+        Assert.Equal("Win", ActiveView);
+        Assert.Equal(Master.FormatTime(level.LevelTime), win.Lbl12.text);
+        Assert.Equal(win.Lbl12.text, win.Lbl22.text);
+
+        Press("Win", "Next");
+
+        Assert.IsType<Level1_Mission03>(Level.ActiveLevel);
+        Assert.Equal("Start", ActiveView);
     }
 
-    void Dump(string when)
+    [Theory]
+    [InlineData("Restart", "level1", "Start")]
+    [InlineData("Home", "menu", "Campaign")]
+    public void CrashEndsInTheEndViewAndItsButtonsLeaveIt(string button, string scene, string view)
     {
-        foreach (var e in EngineLoop.Errors.Select(e => e.GetType().Name + " " + e.Message + " @" + string.Join(" | ", e.StackTrace?.Split('\n').Take(4) ?? new string[0])).Distinct()) o.WriteLine(Master.SelectedLevelName + " " + when + " ! " + e);
-        EngineLoop.Errors.Clear();
-        var l = Level.ActiveLevel;
-        if (l == null) { o.WriteLine(when + " no level"); return; }
-        var a = l.ActiveAircraft;
-        o.WriteLine($"{Master.SelectedLevelName} {when}: alt={a?.Altitude} pot={a?.Potenza} view={MenuMaster.instance?.ActiveMenuView?.name} state={Master.GameState} step={l.CurrentStep?.GetType().Name} ac={(a == null ? "null" : a.Stato + " " + a.transform.position + " v=" + a.Velocita)} t={l.LevelTime} end={l.EndMessage}");
+        Load("level1", "level1Mission02");
+        Press("Start", "StartLevel");
+        Level.ActiveLevel.SetStep(3);
+
+        StepTests.Land(new Vector3(0, 0, -20000), 60);
+        Run(5.5f);
+
+        Assert.Equal("End", ActiveView);
+        Assert.Equal(Localization.Get("msg_crash"), View<MenuViewEnd>("End").LblEndText.text);
+        Assert.Equal(1, PlayerPrefs.GetInt("StatTotalLandings"));
+        Assert.False(PlayerPrefs.HasKey("StatLandingsAirbase"));
+
+        Press("End", button);
+
+        Assert.Equal(scene, Application.loadedLevelName);
+        Assert.Equal(view, ActiveView);
+    }
+
+    [Fact]
+    public void PauseShowsTheStepsCheckedAndItsButtonsWork()
+    {
+        Load("level1", "CarrierTakeoff");
+        Level level = Level.ActiveLevel;
+        Press("Start", "StartLevel");
+        TakeOffFromTheCarrier();
+        var inGame = View<MenuViewInGame>("InGame");
+        inGame.OnViewPress(true);
+        inGame.OnViewPress(false);
+        Assert.Equal(1, level.CameraView);
+        Assert.True(level.CockpitCamera.activeSelf);
+
+        Press("InGame", "Pause");
+        Assert.Equal("Pause", ActiveView);
+        Assert.Equal(0, Time.timeScale);
+        Assert.False(level.Controls.activeSelf);
+        Assert.Equal(new[] { "briefing_check_box_on", "briefing_check_box_off" },
+            View<MenuViewPause>("Pause").Grid.Cast<Transform>().Select(row => row.GetComponentInChildren<UISprite>().spriteName));
+
+        Press("Pause", "Map");
+        Assert.Equal("Map", ActiveView);
+        Assert.False(RenderSettings.fog);
+        Press("Map", "Back");
+        Assert.Equal("Pause", ActiveView);
+        Assert.True(RenderSettings.fog);
+        Assert.Equal(WeatherSet.ActiveWeatherSet.SunIntensity, GameObject.Find("Sun1").light.intensity);
+
+        Press("Pause", "Resume");
+        Assert.Equal("InGame", ActiveView);
+        Assert.Equal(1, Time.timeScale);
+        Assert.True(level.Controls.activeSelf);
+
+        Press("InGame", "Pause");
+        Press("Pause", "Exit");
+        Assert.Equal(eGameState.WIN, Master.GameState);
+        Assert.Equal("Win", ActiveView);
+    }
+
+    [Theory]
+    [InlineData("LandingCompetition", 5, true)]
+    [InlineData("LandingCompetition", 12, false)]
+    [InlineData("level1Mission01", 12, true)]
+    public void PauseRestartIsForCompetitionsOnlyEarlyAndExitLosesAMission(string levelName, float seconds, bool restart)
+    {
+        Load("level1", levelName);
+        Press("Start", "StartLevel");
+        Run(seconds);
+
+        Press("InGame", "Pause");
+        Assert.Equal(restart, View<MenuViewPause>("Pause").GoRestart.isEnabled);
+        Press("Pause", "Exit");
+
+        Assert.Equal("End", ActiveView);
+    }
+
+    [Theory]
+    [InlineData("LandingCompetition", 1)]
+    [InlineData("FastLandingCompetition", 2)]
+    public void LandingCompetitionWinScoresTheLandingByWire(string levelName, int divisor)
+    {
+        for (int i = 1; i <= 10; i++)
+        {
+            PlayerPrefs.SetInt("LandScore" + i, i);
+        }
+        PlayerPrefs.SetInt("StatBestScore", 1000);
+        Load("level1", levelName);
+        Assert.StartsWith("[FFFFFF]10: [b]10[/b] pts\n", View<MenuViewStart>("Start").LblText1.text);
+        Level level = Level.ActiveLevel;
+        Press("Start", "StartLevel");
+
+        StepTests.Place(new Vector3(0, 60, 11000), 100);
+        Run(0.2f);
+        StepTests.Place(new Vector3(0, 22.5f, 11850), 30);
+        Run(4);
+
+        int wire = level.ActiveAircraft.WireNumber;
+        int points = new[] { 3500, 5000, 7500, 10000, 5000 }[wire] / divisor;
+        int time = Mathf.FloorToInt(level.LevelTime) * 10;
+        Assert.True(wire > 0);
+        Assert.Equal(points - time, PlayerPrefs.GetInt("LandScore10"));
+        Assert.Equal(2, PlayerPrefs.GetInt("LandScore1"));
+        Assert.Equal(points - time, PlayerPrefs.GetInt("StatBestScore"));
+        Run(5.5f);
+        var win = View<MenuViewWin>("Win");
+        Assert.Equal(string.Format(Master.AppCulture, Localization.Get("landingcompetitionwincarrier"), wire, points, Master.FormatTime(level.LevelTime), -time, points - time), win.LblEndText.text);
+        Assert.Equal(string.Format(Master.AppCulture, Localization.Get("landingcompetitionscore"), 54 + points - time), win.LblText3.text);
+        Assert.Equal(Localization.Get("NEWRECORD"), win.LblTrofeoDesc.text);
+    }
+
+    [Theory]
+    [InlineData("level1Mission04", "level1Mission05")]
+    [InlineData("level1Mission05", "")]
+    [InlineData("level5Mission05", "level5Mission06")]
+    [InlineData("level5Mission06", "")]
+    [InlineData("Tutorial0", "")]
+    [InlineData("CarrierTakeoff", "")]
+    public void NextLevelIsTheFollowingOneWhenTheGameHasIt(string levelName, string next)
+    {
+        Load("level1", levelName);
+
+        Assert.Equal(next, Level.ActiveLevel.NextLevel);
+    }
+
+    /// <summary>
+    /// Full throttle, the catapult (the brake key presses the launch button), then the nose up
+    /// until the take-off step is over.
+    /// </summary>
+    static void TakeOffFromTheCarrier()
+    {
+        StepTests.Hold(KeyCode.W, 4);
+        StepTests.Hold(KeyCode.Space, 0.1f);
+        Run(3);
+        StepTests.Hold(KeyCode.DownArrow, 2);
+        while (!Level.ActiveLevel.Steps[0].Accomplished && Time.time < 60)
+        {
+            Run(0.1f);
+        }
     }
 }

@@ -17,7 +17,7 @@ public class SoundTests : GameTest
 
         Load("level1", "level1Mission01");
         AudioSource music = MenuMusic.instance.audio;
-        Run(0.5f);
+        Run(1.5f);
 
         Assert.Equal("music2", music.clip.name);
         Assert.True(music.isPlaying && music.loop);
@@ -25,31 +25,33 @@ public class SoundTests : GameTest
     }
 
     [Fact]
-    public void PlaylistFadesOutThenPlaysItsClipsInTurn()
+    public void MenuPlaysItsPlaylistAndAClipFadesTheLastOneOut()
     {
         Load("menu");
         MenuMusic menuMusic = MenuMusic.instance;
         AudioSource music = menuMusic.audio;
 
-        menuMusic.PlayClip(2);
-        EngineLoop.Frame(0.5f);
-        Assert.Equal(0f, music.volume);
-        Run(0.25f);
-        Assert.InRange(music.volume, 0.3f, 0.7f);
-        Run(0.35f);
-        Assert.Equal(1f, music.volume);
-        Assert.False(menuMusic.enabled);
-
-        menuMusic.PlayClips(0, 1);
-        Run(0.25f);
-        Assert.Equal("music2", music.clip.name);
-        Assert.InRange(music.volume, 0.3f, 0.7f);
-        Run(0.35f);
         Assert.Equal("music0", music.clip.name);
         Assert.False(music.loop);
+        float fading = music.volume;
+        EngineLoop.Frame(0.5f);
+        Assert.Equal(fading, music.volume);
+        Run(0.5f);
+        Assert.Equal(1f, music.volume);
         Run(60.5f);
         Assert.Equal("music1", music.clip.name);
         Assert.True(music.loop);
+        Assert.Equal(1f, music.volume);
+        Assert.False(menuMusic.enabled);
+
+        menuMusic.PlayClip(2);
+        Run(0.25f);
+        Assert.Equal("music1", music.clip.name);
+        Assert.InRange(music.volume, 0.3f, 0.7f);
+        Run(0.35f);
+        Assert.Equal("music2", music.clip.name);
+        Assert.True(music.loop);
+        Run(0.6f);
         Assert.Equal(1f, music.volume);
         Assert.False(menuMusic.enabled);
 

@@ -38,6 +38,7 @@ public class StepTests : GameTest
 
     [Theory]
     [InlineData("level1Mission03", 0, "rolling far from the start")]
+    [InlineData("level1Mission05", 1, "low for 20 s")]
     [InlineData("CarrierTakeoff", 1, "flying on")]
     [InlineData("level1Mission05", 3, "low far from PRT")]
     [InlineData("level2Mission02", 3, "rolling on ARP2")]
@@ -108,8 +109,9 @@ public class StepTests : GameTest
                 Run(0.5f);
                 break;
             case "low for 30 s":
+            case "low for 20 s":
                 Place(new Vector3(0, 100, 0), 100);
-                Hold(KeyCode.W, 31);
+                Hold(KeyCode.W, situation == "low for 30 s" ? 31 : 20);
                 break;
             case "follow completed":
                 Level.ActiveLevel.SendMessage("FollowCompleted");
@@ -180,7 +182,7 @@ public class StepTests : GameTest
     /// <summary>
     /// Puts the aircraft at position, level and heading north at speed.
     /// </summary>
-    static void Place(Vector3 position, float speed)
+    internal static void Place(Vector3 position, float speed)
     {
         Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
         aircraft.transform.position = position;
@@ -192,7 +194,7 @@ public class StepTests : GameTest
     /// Flies far off, then touches down on the ground at point from a little height and rolls on:
     /// a slow touchdown until it stops.
     /// </summary>
-    static void Land(Vector3 point, float speed)
+    internal static void Land(Vector3 point, float speed)
     {
         Place(point + new Vector3(0, 300, -10000), 100);
         Run(0.2f);
@@ -200,7 +202,7 @@ public class StepTests : GameTest
         Run(speed > 20 ? 0.5f : 5);
     }
 
-    static void Hold(KeyCode key, float seconds)
+    internal static void Hold(KeyCode key, float seconds)
     {
         Input.SetKey(key, true);
         Run(seconds);
