@@ -427,12 +427,7 @@ public class Level : MonoBehaviour
 	/// <summary>The object named name anywhere below parent (inactive ones included).</summary>
 	public static GameObject FindGO(GameObject parent, string name)
 	{
-		foreach (Transform child in parent.GetComponentsInChildren<Transform>(true))
-		{
-			if (child.name == name)
-				return child.gameObject;
-		}
-		return null;
+		return Master.FindGO(parent.transform, name);
 	}
 
 	public virtual void InitReplay(int index) {}
