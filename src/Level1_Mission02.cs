@@ -12,7 +12,7 @@ public class Level1_Mission02 : Level_Mission
 
     protected override void LoadWeatherSet()
     {
-        string weatherName = "WeatherSets/DAWN";
+        string weatherName = "WeatherSets/DAwN";
 
         SettingsWind = 0;
         SettingsWindDirection = 0;
