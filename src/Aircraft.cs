@@ -1,29 +1,29 @@
 using UnityEngine;
 
 /// <summary>
-/// L'aereo del giocatore e il suo modello di volo (semplice ma reale). Ogni passo fisso: la spinta
-/// viene dai motori (EnginesManager, niente carburante niente spinta), la resistenza cresce col
-/// quadrato della velocità secondo CoefficienteAerodinamica (più carrello e aerofreno), la
-/// portanza massima secondo (velocità / StallSpeed)^2 e CoefficientePortanzaFlap; sotto la
-/// velocità di stallo la portanza non regge il peso e il muso scende. Le ruote (Wheel) chiamano
-/// Atterraggio al contatto; il gancio (Hook) chiama AgganciatoCavo. Velocità in m/s, angoli in
-/// gradi, Altitude è la quota sul livello del mare (y).
+/// The player's aircraft and its flight model (plain but real). Each fixed step: the thrust
+/// comes from the engines (EnginesManager; no fuel, no thrust), the drag grows with the
+/// square of the speed by CoefficienteAerodinamica (plus gear and airbrake), the
+/// maximum lift by (speed / StallSpeed)^2 and CoefficientePortanzaFlap; below the
+/// stall speed the lift does not hold the weight and the nose drops. The wheels (Wheel) call
+/// Atterraggio on contact; the hook (Hook) calls AgganciatoCavo. Speeds in m/s, angles in
+/// degrees, Altitude is the height above sea level (y).
 /// </summary>
 public class Aircraft : ReplayObject
 {
 	const float g = 9.81f;
 	/// <summary>
-	/// Resistenza per unità di coefficiente: a 330 m/s un coefficiente 2.8 frena di 12 m/s^2.
+	/// Drag per unit of coefficient: at 330 m/s a coefficient of 2.8 slows by 12 m/s^2.
 	/// </summary>
 	const float dragScale = 0.00004f;
 	/// <summary>
-	/// Strati del terreno, della pista e del ponte (13 e 15), come nel resto del gioco.
+	/// Layers of the terrain, the runway and the deck (13 and 15), as in the rest of the game.
 	/// </summary>
 	const int groundLayers = 1 << 13 | 1 << 15;
 
-	#region Parametri del velivolo (prefab)
+	#region Aircraft parameters (prefab)
 	/// <summary>
-	/// Accelerazione della spinta a piena potenza, m/s^2.
+	/// Thrust acceleration at full power, m/s^2.
 	/// </summary>
 	public float MaxThrust = 12;
 	public float StallSpeed = 80;
@@ -32,20 +32,20 @@ public class Aircraft : ReplayObject
 	public float GearDrag = 1;
 	public float AirbrakeDrag = 6;
 	/// <summary>
-	/// Decelerazione dei freni delle ruote (a terra l'aerofreno frena anche le ruote), m/s^2.
+	/// Deceleration of the wheel brakes (on the ground the airbrake also brakes the wheels), m/s^2.
 	/// </summary>
 	public float WheelBrake = 8;
 	public float InitialFuel = 4000;
 	/// <summary>
-	/// Carburante consumato al secondo a piena potenza.
+	/// Fuel burnt per second at full power.
 	/// </summary>
 	public float FuelConsumption = 6;
 	/// <summary>
-	/// Massima velocità di discesa al contatto, m/s; oltre è un atterraggio duro.
+	/// Maximum sink rate at touchdown, m/s; beyond it the landing is a hard one.
 	/// </summary>
 	public float MaxLandingVerticalSpeed = 5;
 	/// <summary>
-	/// Decelerazione del cavo d'arresto, m/s^2.
+	/// Deceleration of the arresting wire, m/s^2.
 	/// </summary>
 	public float ArrestDeceleration = 25;
 	public float PitchRate = 30;
@@ -53,12 +53,12 @@ public class Aircraft : ReplayObject
 	public bool ExponentialThrottle = true;
 	public bool HookEnabled;
 	/// <summary>
-	/// Punto del gancio dove si attacca il cavo.
+	/// Point of the hook where the wire catches.
 	/// </summary>
 	public Transform Wire;
 	#endregion
 
-	#region Stato
+	#region State
 	public eAereoState Stato = eAereoState.INVOLO;
 	public eGearState LandingGearState = eGearState.DOWN;
 	public float FuelLeft;
@@ -73,7 +73,7 @@ public class Aircraft : ReplayObject
 	public bool Agganciato;
 	public int WireNumber;
 	/// <summary>
-	/// La cloche presa dall'InputManager: AsseH rollio (destra +), AsseV beccheggio (muso su +).
+	/// The stick taken from the InputManager: AsseH roll (right +), AsseV pitch (nose up +).
 	/// </summary>
 	public float AsseH;
 	public float AsseV;
@@ -119,9 +119,9 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// Memorizza i flap; i tipi di aereo impostano poi stallo, resistenza e portanza della loro
-	/// fascia. Qui una regola generica per i tipi senza classe: 40 gradi abbassano lo stallo del
-	/// 10%, triplicano la resistenza e aggiungono 0.2 di portanza.
+	/// Stores the flaps; the aircraft types then set the stall speed, drag and lift of their
+	/// band. Here a generic rule for the types without a class: 40 degrees lower the stall speed by
+	/// 10%, triple the drag and add 0.2 of lift.
 	/// </summary>
 	public virtual void SetFlaps(float Value)
 	{
@@ -207,9 +207,9 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// Prima del primo passo di gioco: un aereo le cui ruote toccano resta a terra (sul ponte della
-	/// portaerei lo tiene la catapulta fino al lancio), uno in aria parte a una volta e mezza la
-	/// velocità di stallo.
+	/// Before the first step of play: an aircraft whose wheels touch stays on the ground (on the
+	/// carrier's deck the catapult holds it until the launch), one in the air starts at one and a half
+	/// times the stall speed.
 	/// </summary>
 	void StartFlight(float groundY)
 	{
@@ -249,8 +249,8 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// Beccheggio e rollio dai comandi. A terra niente rollio, il muso si alza solo vicino alla
-	/// velocità di stallo e AsseH sterza il ruotino. In stallo il muso cade.
+	/// Pitch and roll from the controls. On the ground there is no roll, the nose rises only near the
+	/// stall speed and AsseH steers the nose wheel. Stalled, the nose drops.
 	/// </summary>
 	void Attitude(float dt)
 	{
@@ -280,9 +280,9 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// Contatto col suolo. Al primo contatto si decide: il mare, carrello non giù, ala o muso che toccano,
-	/// oppure dentro il terreno (un pendio preso in pieno) è una collisione; l'ultima velocità di
-	/// discesa resta per Atterraggio. A terra l'aereo poggia sulle ruote, rotola, frena e si ferma col cavo.
+	/// Contact with the ground. At the first contact it is decided: the sea, gear not down, a wing or the nose
+	/// touching, or inside the terrain (a slope hit head-on) is a collision; the last sink
+	/// rate is kept for Atterraggio. On the ground the aircraft rests on its wheels, rolls, brakes and stops on the wire.
 	/// </summary>
 	void Ground(float groundY, float dt)
 	{
@@ -355,8 +355,8 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// Chiamata dalle ruote a ogni contatto: la prima volta dopo il volo decide se il contatto è
-	/// sul ponte della portaerei o a terra, o se la discesa era troppo forte.
+	/// Called by the wheels on every contact: the first time after flight it decides whether the contact is
+	/// on the carrier's deck or on the ground, or whether the descent was too hard.
 	/// </summary>
 	public void Atterraggio(Collider other)
 	{
@@ -379,7 +379,7 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// Il gancio ha preso il cavo wireNumber: il cavo frena l'aereo fino a fermarlo.
+	/// The hook caught wire wireNumber: the wire brakes the aircraft until it stops.
 	/// </summary>
 	public virtual void AgganciatoCavo(int wireNumber)
 	{
@@ -390,7 +390,7 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// La catapulta lascia l'aereo e lo spinge lungo il muso fino alla velocità di lancio.
+	/// The catapult releases the aircraft and pushes it along the nose up to the launch speed.
 	/// </summary>
 	public void Catapulta(float speed, float acceleration)
 	{
@@ -400,7 +400,7 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// Fine del volo (per esempio un'esplosione vicina); reason è la chiave del messaggio di fine.
+	/// End of the flight (for example a nearby explosion); reason is the key of the end message.
 	/// </summary>
 	public void Collisione(string reason)
 	{
@@ -422,7 +422,7 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// In pausa la replay ferma i suoni dell'aereo, alla ripresa li riavvia.
+	/// On pause the replay stops the aircraft's sounds; on resume it restarts them.
 	/// </summary>
 	public void ReplayPauseChanged(bool paused)
 	{
@@ -456,7 +456,7 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// All'inizio della replay il corpo diventa cinematico: lo muovono solo i frame.
+	/// At the start of the replay the body becomes kinematic: only the frames move it.
 	/// </summary>
 	public override void InitReplay(ObjectFrame Frame)
 	{

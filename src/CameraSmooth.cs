@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Tiene il gruppo della telecamera dietro l'aereo: la rotazione lo raggiunge con un ritardo
-/// morbido e la posizione sta a Offset dall'aereo in quella rotazione. La replay lo spegne e muove
-/// il gruppo dai frame.
+/// Keeps the camera group behind the aircraft: the rotation catches up with it with a smooth
+/// lag and the position stays at Offset from the aircraft in that rotation. The replay turns it off and moves
+/// the group from the frames.
 /// </summary>
 public class CameraSmooth : MonoBehaviour
 {

@@ -1,27 +1,27 @@
 using UnityEngine;
 
 /// <summary>
-/// La portaerei: due catapulte. Launch lancia l'aereo del giocatore fermo sul ponte (il livello lo
-/// mette sulla catapulta 1, il TakeoffTag) nella direzione del muso; Launch2 spara la catapulta 2,
-/// quella del gregario (la velocità gliela dà il suo TrajectoryControllerAircraft).
+/// The aircraft carrier: two catapults. Launch launches the player's aircraft standing on the deck (the level
+/// puts it on catapult 1, the TakeoffTag) in the direction of the nose; Launch2 fires catapult 2,
+/// the wingman's (its TrajectoryControllerAircraft gives it the speed).
 /// </summary>
 public class Carrier : MonoBehaviour
 {
 	/// <summary>
-	/// La catapulta 2; il suo vapore (ParticleSystem) parte a ogni lancio.
+	/// Catapult 2; its steam (ParticleSystem) starts at every launch.
 	/// </summary>
 	public GameObject Catapult2;
 	/// <summary>
-	/// Accelerazione della catapulta in m/s^2.
+	/// Acceleration of the catapult in m/s^2.
 	/// </summary>
 	public float LaunchAcceleration = 25;
 	/// <summary>
-	/// Velocità di fine corsa rispetto alla velocità di stallo dell'aereo.
+	/// Speed at the end of the stroke relative to the aircraft's stall speed.
 	/// </summary>
 	public float LaunchSpeedFactor = 1.25f;
 
 	/// <summary>
-	/// Lancia l'aereo attivo se è sul ponte quasi fermo; altrimenti non fa nulla.
+	/// Launches the active aircraft if it is on the deck and nearly still; otherwise does nothing.
 	/// </summary>
 	public void Launch()
 	{

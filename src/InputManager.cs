@@ -6,7 +6,6 @@ using UnityEngine;
 /// at each of its physics steps; the vertical mode is handed to it at once. It also moves the
 /// gear and the folding wings through their travel, pauses and resumes the game, and switches the
 /// camera views.
-/// On a remote client there is no aircraft: the requests are only held (the network reads them).
 /// </summary>
 public class InputManager : MonoBehaviour
 {
@@ -42,7 +41,10 @@ public class InputManager : MonoBehaviour
 	/// The aircraft itself: UP in flight, DOWN on the ground or a deck (the gear may move only in
 	/// flight).
 	/// </summary>
-	public eGearState StatoAereo = eGearState.DOWN;
+	public eGearState StatoAereo
+	{
+		get { return Level.ActiveLevel.ActiveAircraft.Stato == eAereoState.INVOLO ? eGearState.UP : eGearState.DOWN; }
+	}
 
 	// Seconds the gear and the wings take from one end to the other.
 	private const float GearTime = 5f;
@@ -66,22 +68,14 @@ public class InputManager : MonoBehaviour
 
 	private void Start()
 	{
-		if (Level.ActiveLevel != null)
-		{
-			Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
-			Potenza = aircraft.Potenza;
-			StatoLandingGear = aircraft.LandingGearState;
-			gearPosition = StatoLandingGear == eGearState.DOWN || StatoLandingGear == eGearState.TOUP ? 1 : 0;
-		}
+		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+		Potenza = aircraft.Potenza;
+		StatoLandingGear = aircraft.LandingGearState;
+		gearPosition = StatoLandingGear == eGearState.DOWN || StatoLandingGear == eGearState.TOUP ? 1 : 0;
 	}
 
 	private void Update()
 	{
-		if (Level.ActiveLevel != null)
-		{
-			StatoAereo = Level.ActiveLevel.ActiveAircraft.Stato == eAereoState.INVOLO ? eGearState.UP : eGearState.DOWN;
-		}
-
 		if (Master.Paused)
 			return;
 
@@ -173,10 +167,7 @@ public class InputManager : MonoBehaviour
 	/// </summary>
 	public void SetVertical(bool vertical)
 	{
-		if (Level.ActiveLevel != null)
-		{
-			Level.ActiveLevel.ActiveAircraft.Vertical = vertical;
-		}
+		Level.ActiveLevel.ActiveAircraft.Vertical = vertical;
 	}
 
 	/// <summary>
@@ -226,7 +217,6 @@ public class InputManager : MonoBehaviour
 	private void SetView(int view)
 	{
 		Master.CameraView = view;
-		Level.ActiveLevel.CameraView = view;
 		Level.ActiveLevel.SetView(view);
 	}
 

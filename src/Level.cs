@@ -18,7 +18,6 @@ public class Level : MonoBehaviour
 	public float StartX;
 	public float StartZ;
 	public float StartRotationY;
-	public float StartAltitude = 1000f;
 
 	public string BriefingText = string.Empty;
 	public bool IsTutorial;
@@ -35,7 +34,6 @@ public class Level : MonoBehaviour
 
 	public List<LevelStep> Steps = new List<LevelStep>();
 	public LevelStep CurrentStep;
-	protected int currentStepIndex;
 
 	public Aircraft ActiveAircraft;
 	public AircraftItem AircraftItem;
@@ -120,15 +118,14 @@ public class Level : MonoBehaviour
 	protected virtual void Start()
 	{
 		PlaceAircraft();
-		CameraView = Master.CameraView;
-		SetView(CameraView);
+		SetView(Master.CameraView);
 		SetGUIEnabled(false);
 		Time.timeScale = 0;
 	}
 
 	/// <summary>
 	/// The first step decides the start: an airbase take-off at its StartPosition, a carrier
-	/// take-off on the carrier's TakeoffTag, anything else in the air at StartX/StartZ (the
+	/// take-off on the carrier's TakeoffTag, anything else 1000 m up at StartX/StartZ (the
 	/// aircraft then starts flying by itself).
 	/// </summary>
 	protected void PlaceAircraft()
@@ -148,7 +145,7 @@ public class Level : MonoBehaviour
 		}
 		else
 		{
-			aircraft.position = new Vector3(StartX, StartAltitude, StartZ);
+			aircraft.position = new Vector3(StartX, 1000f, StartZ);
 			aircraft.eulerAngles = new Vector3(0, StartRotationY, 0);
 		}
 	}
@@ -183,7 +180,7 @@ public class Level : MonoBehaviour
 	protected virtual void LoadWeatherSet()
 	{
 		string weatherSet;
-		if (PlayerPrefs.GetString("weatherengine", "random") == "settings")
+		if (Master.WeatherEngine == "settings")
 		{
 			weatherSet = PlayerPrefs.GetString("weathertime", "day").ToUpper();
 			SettingsClouds = PlayerPrefs.GetFloat("weatherclouds", 0.4f);
@@ -238,7 +235,6 @@ public class Level : MonoBehaviour
 	/// </summary>
 	public virtual void SetStep(int StepIndex)
 	{
-		currentStepIndex = StepIndex;
 		CurrentStep = Steps[StepIndex];
 		CurrentStep.Begin();
 
@@ -272,10 +268,11 @@ public class Level : MonoBehaviour
 			if (CurrentStep.IsLanding)
 				AddLandingStatistic(true);
 			Radio.AddAudioOkMessage();
-			if (currentStepIndex == Steps.Count - 1)
+			int next = Steps.IndexOf(CurrentStep) + 1;
+			if (next == Steps.Count)
 				Win();
 			else
-				SetStep(currentStepIndex + 1);
+				SetStep(next);
 			return;
 		}
 
@@ -328,7 +325,6 @@ public class Level : MonoBehaviour
 		if (Master.GameState != eGameState.PLAYING)
 			return;
 		Master.GameState = eGameState.WIN;
-		CurrentStep.Accomplished = true;
 
 		if (!string.IsNullOrEmpty(NextLevel))
 			PlayerPrefs.SetInt("locked_" + NextLevel, 1);
@@ -407,9 +403,7 @@ public class Level : MonoBehaviour
 		if (cockpit)
 		{
 			// The cockpit mount is part of the aircraft's prefab.
-			global::AircraftCamera mount = ActiveAircraft.GetComponentInChildren<global::AircraftCamera>();
-			if (mount != null)
-				mount.Init();
+			ActiveAircraft.GetComponentInChildren<global::AircraftCamera>().Init();
 		}
 		else
 		{

@@ -72,8 +72,6 @@ public class LevelStep_TakeOff : LevelStep
 	public float StartAngle;
 	protected Vector3 stepStart;
 
-	public LevelStep_TakeOff() {}
-
 	public override void Begin()
 	{
 		stepStart = Aircraft.transform.position;
@@ -91,7 +89,6 @@ public class LevelStep_TakeOff : LevelStep
 /// </summary>
 public class LevelStep_TakeOffCarrier : LevelStep_TakeOff
 {
-	public LevelStep_TakeOffCarrier() {}
 }
 
 /// <summary>
@@ -100,13 +97,11 @@ public class LevelStep_TakeOffCarrier : LevelStep_TakeOff
 /// </summary>
 public class LevelStep_TakeOffCarrierSetup : LevelStep_Message
 {
-	public LevelStep_TakeOffCarrierSetup() {}
 }
 
 /// <summary>Catapult launch: ends once airborne and Distance away from where the step began.</summary>
 public class LevelStep_Launch : LevelStep_TakeOff
 {
-	public LevelStep_Launch() {}
 }
 
 /// <summary>Ends when the aircraft is within Distance of the target.</summary>
@@ -130,8 +125,6 @@ public class LevelStep_FlyUnder : LevelStep
 {
 	public float timeLeft = 30f;
 
-	public LevelStep_FlyUnder() {}
-
 	public override bool IsCompleted()
 	{
 		timeLeft -= Time.deltaTime;
@@ -146,8 +139,6 @@ public class LevelStep_FlyUnder : LevelStep
 public class LevelStep_Follow : LevelStep
 {
 	protected bool completed;
-
-	public LevelStep_Follow() {}
 
 	public void Complete()
 	{
@@ -170,7 +161,6 @@ public class LevelStep_Follow : LevelStep
 /// <summary>Never ends by itself; leaving through the pause view counts as a win.</summary>
 public class LevelStep_FreeFlight : LevelStep
 {
-	public LevelStep_FreeFlight() {}
 }
 
 /// <summary>
@@ -179,9 +169,7 @@ public class LevelStep_FreeFlight : LevelStep
 /// </summary>
 public class LevelStep_Recoinssance : LevelStep
 {
-	public float RecoinssanceTimeLeft = 10f;
-
-	public LevelStep_Recoinssance() {}
+	public float RecoinssanceTimeLeft;
 
 	public override void Begin()
 	{
@@ -226,8 +214,6 @@ public class LevelStep_LandingAirbase : LevelStep
 /// <summary>Ends when the aircraft is on the carrier deck with the hook on a wire.</summary>
 public class LevelStep_LandingCarrier : LevelStep
 {
-	public LevelStep_LandingCarrier() {}
-
 	public override bool IsCompleted()
 	{
 		return Aircraft.Stato == eAereoState.APPONTATO && Aircraft.Agganciato;
@@ -242,8 +228,6 @@ public class LevelStep_LandingCarrier : LevelStep
 /// <summary>Ends when the aircraft has stopped, on the ground or a deck, within Distance of the target.</summary>
 public class LevelStep_LandingNear : LevelStep
 {
-	public LevelStep_LandingNear() {}
-
 	public override bool IsCompleted()
 	{
 		return (Aircraft.Stato == eAereoState.ATERRA || Aircraft.Stato == eAereoState.APPONTATO)
@@ -305,8 +289,6 @@ public class LevelStep_Message : LevelStep
 /// <summary>Ends when the throttle is at full power.</summary>
 public class LevelStep_ThrottleMax : LevelStep
 {
-	public LevelStep_ThrottleMax() {}
-
 	public override bool IsCompleted()
 	{
 		return InputManager.ActiveInputManager.Potenza >= 0.99f;

@@ -8,7 +8,6 @@ using UnityEngine;
 /// </summary>
 public class MenuMaster : MonoBehaviour
 {
-    [HideInInspector]
     public static MenuMaster instance;
 
     /// <summary>

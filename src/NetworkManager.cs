@@ -137,6 +137,11 @@ public class NetworkManager : MonoBehaviour
 		view.RPC ("ReplayServer", RPCMode.Server, "View");
 	}
 
+	void LaunchClient ()
+	{
+		view.RPC ("LaunchServer", RPCMode.Server);
+	}
+
 	void OnConnectedToServer ()
 	{
 		searching = false;
@@ -185,6 +190,9 @@ public class NetworkManager : MonoBehaviour
 			// while the InGame view is open (that view leaves them hidden on a client).
 			if (level.Controls == null && shown is MenuViewInGame) {
 				level.InitMission ();
+				// The launch button fires the server's catapult, where the aircraft is.
+				if (level.ActiveCarrier != null)
+					Level.FindGO (level.Controls, "LaunchButton").GetComponentsInChildren<UIButton> (true) [0].onClick.Add (new EventDelegate (this, "LaunchClient"));
 				level.SetGUIEnabled (true);
 			}
 			if (level.Controls != null)
@@ -288,6 +296,12 @@ public class NetworkManager : MonoBehaviour
 			} else if (shownView == "Pause" && !Master.Paused && active is MenuViewInGame)
 				input.SetPaused ();
 		}
+	}
+
+	[RPC]
+	void LaunchServer ()
+	{
+		Level.ActiveLevel.ActiveCarrier.GetComponent<Carrier> ().Launch ();
 	}
 
 	[RPC]

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Ruota la telecamera principale attorno all'aereo secondo l'angolo di panoramica impostato con
-/// CameraGroupReplayController.SetPanAngle (un input pieno vale 180 gradi di imbardata e 20 di
-/// beccheggio); senza input torna alla posa di riposo. La replay lo spegne.
+/// Turns the main camera around the aircraft by the pan angle set with
+/// CameraGroupReplayController.SetPanAngle (a full input is worth 180 degrees of yaw and 20 of
+/// pitch); with no input it goes back to the resting pose. The replay turns it off.
 /// </summary>
 public class RotateAR2 : MonoBehaviour
 {

@@ -27,12 +27,12 @@ public class SingleControlManager : MonoBehaviour
 
 	private bool isDimmed;
 
-	protected virtual void Start()
+	private void Start()
 	{
 		Inizialized = true;
 	}
 
-	protected virtual void Update()
+	private void Update()
 	{
 		foreach (UIButton button in GetComponentsInChildren<UIButton>())
 		{

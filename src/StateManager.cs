@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// What the HUD shows, refreshed every frame from the active aircraft and the current step's
 /// target. Lengths in metres, speeds in metres per second, angles in degrees.
-/// On a remote client there is no flight here: nothing is refreshed and the network writes these
-/// fields (and calls SetTargetName) from the server's state.
+/// On a remote client nothing is refreshed here: the network writes these fields (and calls
+/// SetTargetName) from the server's state.
 /// </summary>
 public class StateManager : MonoBehaviour
 {
@@ -79,7 +79,7 @@ public class StateManager : MonoBehaviour
 
 	private void Update()
 	{
-		if (Network.isClient || Level.ActiveLevel == null)
+		if (Network.isClient)
 			return;
 
 		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
@@ -125,22 +125,8 @@ public class StateManager : MonoBehaviour
 		// A carrier is the target of a carrier landing step or one tagged with landing lights.
 		TargetTag tag = targetObject != null ? targetObject.GetComponent<TargetTag>() : null;
 		bool carrier = targetObject != null && (step is LevelStep_LandingCarrier || (tag != null && tag.HasIflols));
-		if (carrier)
-		{
-			IflolsState = Approach(CarrierGlideSlope, CarrierApproachDistance) - 1;
-		}
-		else
-		{
-			IflolsState = -2;
-		}
-		if (!carrier && targetObject != null && step is LevelStep_LandingAirbase)
-		{
-			ILSState = Approach(AirbaseGlideSlope, AirbaseApproachDistance);
-		}
-		else
-		{
-			ILSState = 0;
-		}
+		IflolsState = carrier ? Approach(CarrierGlideSlope, CarrierApproachDistance) - 1 : -2;
+		ILSState = !carrier && targetObject != null && step is LevelStep_LandingAirbase ? Approach(AirbaseGlideSlope, AirbaseApproachDistance) : 0;
 	}
 
 	/// <summary>
@@ -148,7 +134,7 @@ public class StateManager : MonoBehaviour
 	/// </summary>
 	private void FixedUpdate()
 	{
-		if (Network.isClient || Level.ActiveLevel == null || Time.deltaTime <= 0)
+		if (Network.isClient)
 			return;
 
 		float speed = Level.ActiveLevel.ActiveAircraft.Velocita;
@@ -179,13 +165,9 @@ public class StateManager : MonoBehaviour
 	public void SetTargetName(string name)
 	{
 		TargetName = name;
-		LevelStep step = null;
-		if (Level.ActiveLevel != null)
-		{
-			step = Level.ActiveLevel.CurrentStep;
-			foreach (GUILabelTarget label in Level.ActiveLevel.Gui.GetComponentsInChildren<GUILabelTarget>(true))
-				label.GetComponent<UILabel>().text = name;
-		}
+		LevelStep step = Level.ActiveLevel.CurrentStep;
+		foreach (GUILabelTarget label in Level.ActiveLevel.Gui.GetComponentsInChildren<GUILabelTarget>(true))
+			label.GetComponent<UILabel>().text = name;
 		if (string.IsNullOrEmpty(name))
 		{
 			targetObject = null;

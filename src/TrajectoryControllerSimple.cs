@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Segue una traiettoria: i figli di Trajectory sono i punti. Parte da StartFromPoint (o a caso),
-/// vola verso NextTarget girando a velocità limitata e porta la velocità verso TargetSpeed. I
-/// TrajectoryTrigger dei punti cambiano NextTarget quando l'aereo li attraversa.
+/// Follows a trajectory: the children of Trajectory are the points. It starts from StartFromPoint (or at random),
+/// flies towards NextTarget turning at a limited rate and brings the speed towards TargetSpeed. The
+/// points' TrajectoryTrigger change NextTarget when the aircraft passes through them.
 /// </summary>
 public class TrajectoryControllerSimple : MonoBehaviour
 {
@@ -11,13 +11,13 @@ public class TrajectoryControllerSimple : MonoBehaviour
 	public Transform NextTarget;
 	public float TargetSpeed = 100;
 	/// <summary>
-	/// Quanto in fretta la velocità raggiunge TargetSpeed.
+	/// How quickly the speed reaches TargetSpeed.
 	/// </summary>
 	public float SpeedFactor = 1;
 	public bool RandomStart;
 	public int StartFromPoint;
 	/// <summary>
-	/// Gradi al secondo di virata.
+	/// Degrees per second of turn.
 	/// </summary>
 	public float TurnRate = 20;
 

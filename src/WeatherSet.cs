@@ -54,7 +54,6 @@ public class WeatherSet : MonoBehaviour
 		for (var i = 0; i < lmd.Length; i++) {
 			var lightmapData = new LightmapData ();
 			lightmapData.lightmapFar = (Texture2D)Resources.Load (string.Format ("Lightmaps/{0}{1}{2}", Application.loadedLevelName, Name, i));
-			lightmapData.lightmapNear = null;
 			lmd [i] = lightmapData;
 		}
 		LightmapSettings.lightmaps = lmd;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Stato dell'aereo: integro, in volo, sul ponte della portaerei, appontato (fermato dal cavo),
-/// a terra, esploso, collisione col terreno.
+/// State of the aircraft: intact, in flight, on the carrier's deck, landed on the carrier (stopped by the wire),
+/// on the ground, exploded, collision with the terrain.
 /// </summary>
 public enum eAereoState
 {

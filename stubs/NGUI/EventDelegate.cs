@@ -11,8 +11,6 @@ public class EventDelegate
 	public string methodName;
 	Callback mCallback;
 
-	public EventDelegate() { }
-
 	public EventDelegate(Callback call) { mCallback = call; }
 
 	public EventDelegate(MonoBehaviour target, string methodName)
@@ -31,15 +29,11 @@ public class EventDelegate
 		}
 		if (target == null || string.IsNullOrEmpty(methodName)) return;
 
-		for (System.Type t = target.GetType(); t != null; t = t.BaseType)
+		MethodInfo m = Messages.Find(target.GetType(), methodName, 0);
+		if (m != null)
 		{
-			MethodInfo m = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public |
-				BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, System.Type.EmptyTypes, null);
-			if (m != null)
-			{
-				m.Invoke(target, null);
-				return;
-			}
+			m.Invoke(target, null);
+			return;
 		}
 		Debug.Log("EventDelegate: " + target.GetType() + " has no method " + methodName);
 	}

@@ -6,8 +6,6 @@ public class UIButtonKeys : MonoBehaviour
 	public bool startsSelected = false;
 	public UIButtonKeys selectOnUp;
 	public UIButtonKeys selectOnDown;
-	public UIButtonKeys selectOnLeft;
-	public UIButtonKeys selectOnRight;
 
 	protected virtual void Start()
 	{

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-	public enum ControlScheme { Mouse, Touch, Controller }
+	public enum ControlScheme { Mouse, Controller }
 
 	public static ControlScheme currentScheme = ControlScheme.Mouse;
 

@@ -1,13 +1,10 @@
-// Stand-in for NGUI's UIGrid: lays its children out in cells, in rows or columns of maxPerLine.
+// Stand-in for NGUI's UIGrid: lays its children out in cells, in rows of maxPerLine.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
@@ -47,9 +44,7 @@ public class UIGrid : MonoBehaviour
 		foreach (Transform t in list)
 		{
 			float depth = t.localPosition.z;
-			t.localPosition = (arrangement == Arrangement.Horizontal) ?
-				new Vector3(cellWidth * x, -cellHeight * y, depth) :
-				new Vector3(cellWidth * y, -cellHeight * x, depth);
+			t.localPosition = new Vector3(cellWidth * x, -cellHeight * y, depth);
 
 			if (++x >= maxPerLine && maxPerLine > 0)
 			{

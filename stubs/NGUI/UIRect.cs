@@ -1,7 +1,4 @@
-// Stand-in for NGUI's UIRect: the base of widgets and panels, which carry an alpha.
+// Stand-in for NGUI's UIRect: the base of widgets and panels.
 using UnityEngine;
 
-public abstract class UIRect : MonoBehaviour
-{
-	public abstract float alpha { get; set; }
-}
+public abstract class UIRect : MonoBehaviour { }

@@ -1,5 +1,4 @@
 // Stand-in for NGUI's UISprite: a widget showing the atlas sprite named by spriteName.
-using UnityEngine;
 
 public class UISprite : UIBasicSprite
 {

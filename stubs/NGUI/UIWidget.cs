@@ -1,4 +1,4 @@
-// Stand-in for NGUI's UIWidget: a drawn rectangle with a tint, a size and a depth.
+// Stand-in for NGUI's UIWidget: a drawn rectangle with a tint and a size.
 using UnityEngine;
 
 public class UIWidget : UIRect
@@ -6,7 +6,6 @@ public class UIWidget : UIRect
 	protected Color mColor = Color.white;
 	protected int mWidth = 100;
 	protected int mHeight = 100;
-	protected int mDepth = 0;
 
 	public Color color
 	{
@@ -14,7 +13,7 @@ public class UIWidget : UIRect
 		set { mColor = value; }
 	}
 
-	public override float alpha
+	public float alpha
 	{
 		get { return mColor.a; }
 		set { mColor.a = value; }
@@ -30,11 +29,5 @@ public class UIWidget : UIRect
 	{
 		get { return mHeight; }
 		set { mHeight = value < 2 ? 2 : value; }
-	}
-
-	public int depth
-	{
-		get { return mDepth; }
-		set { mDepth = value; }
 	}
 }

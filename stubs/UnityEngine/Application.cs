@@ -3,12 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum NetworkReachability
-    {
-        NotReachable,
-        ReachableViaCarrierDataNetwork,
-        ReachableViaLocalAreaNetwork
-    }
+    public enum NetworkReachability { NotReachable }
 
     public static class Application
     {

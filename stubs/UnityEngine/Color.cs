@@ -24,10 +24,10 @@ namespace UnityEngine
             return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
         }
 
-        // Straight interpolation, t clamped to 0..1 (used by Gradient and the bilinear texture read).
+        // Straight interpolation, t clamped to 0..1 (used by the bilinear texture read).
         internal static Color Lerp(Color a, Color b, float t)
         {
-            t = t < 0f ? 0f : (t > 1f ? 1f : t);
+            t = Mathf.Clamp01(t);
             return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
         }
 

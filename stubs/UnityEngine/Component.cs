@@ -1,8 +1,6 @@
 // Stands in for Unity 4's Component, Behaviour and MonoBehaviour (life cycle, Invoke, coroutines, messages) and the yield instructions.
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -24,39 +22,25 @@ namespace UnityEngine
         }
 
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-        public bool CompareTag(string tag) { return m_gameObject.CompareTag(tag); }
 
         // Unity 4's shortcut properties.
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public Light light { get { return GetComponent<Light>(); } }
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
         public GUIText guiText { get { return GetComponent<GUIText>(); } }
-        public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-        public Component[] GetComponents(Type type) { return m_gameObject.GetComponents(type); }
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
-        public Component GetComponentInChildren(Type type) { return m_gameObject.GetComponentInChildren(type); }
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return m_gameObject.GetComponentsInChildren(type, includeInactive); }
 
         public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
         public void SendMessage(string methodName, SendMessageOptions options) { m_gameObject.SendMessage(methodName, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { m_gameObject.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName) { m_gameObject.BroadcastMessage(methodName); }
-        public void BroadcastMessage(string methodName, object parameter) { m_gameObject.BroadcastMessage(methodName, parameter); }
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, options); }
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) { m_gameObject.BroadcastMessage(methodName, parameter, options); }
 
         // Behaviours answer their enabled flag; other components are always on.
         internal virtual bool IsOn { get { return true; } }
@@ -82,7 +66,7 @@ namespace UnityEngine
                 m_onEnabled = false;
                 Messages.Call(this, "OnDisable");
             }
-            EngineLoop.StopCoroutines(this, null);
+            EngineLoop.StopCoroutines(this);
         }
 
         internal override void DestroyNow()
@@ -125,8 +109,6 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        public static void print(object message) { Debug.Log(message); }
-
         // ---- Invoke (game time; runs on disabled behaviours too, ends with the object) ----
 
         public void Invoke(string methodName, float time)
@@ -146,45 +128,20 @@ namespace UnityEngine
             EngineLoop.invokes.RemoveAll(i => i.owner == (object)this && i.method == methodName);
         }
 
-        public bool IsInvoking() { return EngineLoop.invokes.Exists(i => i.owner == (object)this); }
-
-        public bool IsInvoking(string methodName)
-        {
-            return EngineLoop.invokes.Exists(i => i.owner == (object)this && i.method == methodName);
-        }
-
         // ---- coroutines ----
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
-
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            MethodInfo m = Messages.Find(GetType(), methodName, value != null ? 1 : 0) ?? Messages.Find(GetType(), methodName, 0);
-            if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-            IEnumerator routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-            return StartCoroutine(routine, methodName);
-        }
-
-        private Coroutine StartCoroutine(IEnumerator routine, string methodName)
+        public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (!m_gameObject.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = this, routine = routine, methodName = methodName };
+            var co = new Coroutine { owner = this, routine = routine };
             EngineLoop.coroutines.Add(co);
             EngineLoop.Step(co);
             return co;
         }
-
-        public void StopCoroutine(string methodName) { EngineLoop.StopCoroutines(this, co => co.methodName == methodName); }
-
-        public void StopCoroutine(IEnumerator routine) { EngineLoop.StopCoroutines(this, co => co.routine == routine); }
-
-        public void StopAllCoroutines() { EngineLoop.StopCoroutines(this, null); }
     }
 
     public class YieldInstruction { }
@@ -193,7 +150,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal object current;
         internal float resumeAt;
         internal int steppedFrame = -1;
@@ -207,12 +163,5 @@ namespace UnityEngine
         internal readonly float m_seconds;
 
         public WaitForSeconds(float seconds) { m_seconds = seconds; }
-    }
-
-    // Anything a coroutine can yield that waits for an outcome (WWW implements it): the coroutine resumes
-    // in the first frame in which keepWaiting is false.
-    internal interface IYieldWait
-    {
-        bool keepWaiting { get; }
     }
 }

@@ -1,72 +1,10 @@
-// Stands in for Unity 4's Gradient (colour keys + alpha keys) and AnimationCurve (Hermite keyframes).
-using System;
-
+// Stands in for Unity 4's Gradient (a new one: white) and AnimationCurve (Hermite keyframes).
 namespace UnityEngine
 {
-    public struct GradientColorKey
-    {
-        public Color color;
-        public float time;
-        public GradientColorKey(Color col, float time) { color = col; this.time = time; }
-    }
-
-    public struct GradientAlphaKey
-    {
-        public float alpha;
-        public float time;
-        public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; }
-    }
-
     public class Gradient
     {
-        // Unity's new gradient: white, opaque, over the whole range.
-        private GradientColorKey[] m_colorKeys = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
-        private GradientAlphaKey[] m_alphaKeys = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
-
-        public GradientColorKey[] colorKeys { get { return m_colorKeys; } set { m_colorKeys = Sorted(value, k => k.time); } }
-        public GradientAlphaKey[] alphaKeys { get { return m_alphaKeys; } set { m_alphaKeys = Sorted(value, k => k.time); } }
-
-        public void SetKeys(GradientColorKey[] colorKeys, GradientAlphaKey[] alphaKeys)
-        {
-            this.colorKeys = colorKeys;
-            this.alphaKeys = alphaKeys;
-        }
-
-        // Colour and alpha are blended linearly between their neighbouring keys, held beyond the ends.
-        public Color Evaluate(float time)
-        {
-            Color c = m_colorKeys[m_colorKeys.Length - 1].color;
-            for (int i = 0; i < m_colorKeys.Length; i++)
-            {
-                if (time <= m_colorKeys[i].time)
-                {
-                    if (i == 0) { c = m_colorKeys[0].color; break; }
-                    GradientColorKey k0 = m_colorKeys[i - 1], k1 = m_colorKeys[i];
-                    c = Color.Lerp(k0.color, k1.color, (time - k0.time) / (k1.time - k0.time));
-                    break;
-                }
-            }
-            float a = m_alphaKeys[m_alphaKeys.Length - 1].alpha;
-            for (int i = 0; i < m_alphaKeys.Length; i++)
-            {
-                if (time <= m_alphaKeys[i].time)
-                {
-                    if (i == 0) { a = m_alphaKeys[0].alpha; break; }
-                    GradientAlphaKey k0 = m_alphaKeys[i - 1], k1 = m_alphaKeys[i];
-                    a = k0.alpha + (k1.alpha - k0.alpha) * (time - k0.time) / (k1.time - k0.time);
-                    break;
-                }
-            }
-            c.a = a;
-            return c;
-        }
-
-        private static T[] Sorted<T>(T[] keys, Func<T, float> time)
-        {
-            T[] copy = (T[])keys.Clone();
-            Array.Sort(copy, (p, q) => time(p).CompareTo(time(q)));
-            return copy;
-        }
+        // A new gradient is white and opaque over the whole range; nothing here sets keys.
+        public Color Evaluate(float time) { return Color.white; }
     }
 
     public struct Keyframe

@@ -146,12 +146,6 @@ namespace UnityEngine
             object w = co.current;
             if (w is WaitForSeconds) return Time.time >= co.resumeAt;
             if (w is Coroutine inner) return inner.done;
-            if (w is IYieldWait y) return !y.keepWaiting;
-            if (w != null)
-            {
-                PropertyInfo isDone = w.GetType().GetProperty("isDone", BindingFlags.Instance | BindingFlags.Public);
-                if (isDone != null && isDone.PropertyType == typeof(bool)) return (bool)isDone.GetValue(w);
-            }
             return true;
         }
 
@@ -173,10 +167,10 @@ namespace UnityEngine
             if (co.current is WaitForSeconds ws) co.resumeAt = Time.time + ws.m_seconds;
         }
 
-        internal static void StopCoroutines(Component owner, Predicate<Coroutine> which)
+        internal static void StopCoroutines(Component owner)
         {
             foreach (Coroutine co in coroutines)
-                if (co.owner == (object)owner && (which == null || which(co))) co.done = true;
+                if (co.owner == (object)owner) co.done = true;
         }
 
         private static void RunDestroys()

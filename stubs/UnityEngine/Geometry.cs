@@ -33,7 +33,6 @@ namespace UnityEngine
             extents = size * 0.5f;
         }
 
-        public Vector3 size { get { return extents * 2f; } }
         public Vector3 min { get { return center - extents; } }
         public Vector3 max { get { return center + extents; } }
 
@@ -51,13 +50,13 @@ namespace UnityEngine
 
         public Plane(Vector3 inNormal, Vector3 inPoint)
         {
-            normal = GeomMath.Normalize(inNormal);
-            distance = -GeomMath.Dot(normal, inPoint);
+            normal = Vector3.Normalize(inNormal);
+            distance = -Vector3.Dot(normal, inPoint);
         }
 
         public float GetDistanceToPoint(Vector3 point)
         {
-            return GeomMath.Dot(normal, point) + distance;
+            return Vector3.Dot(normal, point) + distance;
         }
     }
 
@@ -69,15 +68,13 @@ namespace UnityEngine
         public Ray(Vector3 origin, Vector3 direction)
         {
             this.origin = origin;
-            this.direction = GeomMath.Normalize(direction);
+            this.direction = Vector3.Normalize(direction);
         }
     }
 
     public struct RaycastHit
     {
         public Vector3 point { get; set; }
-        public float distance { get; set; }
-        public Collider collider { get; set; }
     }
 
     public static class GeometryUtility
@@ -88,9 +85,9 @@ namespace UnityEngine
             Transform t = camera.transform;
             Quaternion q = t.rotation;
             Vector3 c = t.position;
-            Vector3 f = GeomMath.Rotate(q, new Vector3(0, 0, 1));
-            Vector3 r = GeomMath.Rotate(q, new Vector3(1, 0, 0));
-            Vector3 u = GeomMath.Rotate(q, new Vector3(0, 1, 0));
+            Vector3 f = q * new Vector3(0, 0, 1);
+            Vector3 r = q * new Vector3(1, 0, 0);
+            Vector3 u = q * new Vector3(0, 1, 0);
             float tanV = (float)Math.Tan(camera.fieldOfView * 0.5f * Math.PI / 180.0);
             float tanH = tanV * camera.aspect;
             return new Plane[] {
@@ -117,40 +114,13 @@ namespace UnityEngine
         }
     }
 
-    // Vector and rotation arithmetic the components here need.
+    // The collider and ray geometry the physics needs.
     internal static class GeomMath
     {
-        internal static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-
-        internal static Vector3 Cross(Vector3 a, Vector3 b)
-        {
-            return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        }
-
-        internal static Vector3 Normalize(Vector3 v)
-        {
-            float m = (float)Math.Sqrt(Dot(v, v));
-            return m > 1e-5f ? v * (1f / m) : new Vector3(0, 0, 0);
-        }
-
-        internal static Vector3 Rotate(Quaternion q, Vector3 v)
-        {
-            Vector3 qv = new Vector3(q.x, q.y, q.z);
-            Vector3 t = Cross(qv, v) * 2f;
-            return v + t * q.w + Cross(qv, t);
-        }
-
-        internal static Vector3 InverseRotate(Quaternion q, Vector3 v)
-        {
-            Quaternion c = q;
-            c.x = -q.x; c.y = -q.y; c.z = -q.z;
-            return Rotate(c, v);
-        }
-
         internal static Vector3 TransformPoint(Transform t, Vector3 local)
         {
             Vector3 s = t.lossyScale;
-            return t.position + Rotate(t.rotation, new Vector3(local.x * s.x, local.y * s.y, local.z * s.z));
+            return t.position + t.rotation * new Vector3(local.x * s.x, local.y * s.y, local.z * s.z);
         }
 
         // Slab test of a ray against a box: entry and exit distances along the (unit) direction.

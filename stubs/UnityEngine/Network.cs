@@ -48,21 +48,15 @@ namespace UnityEngine
 	{
 		internal int index;
 		internal string address;
-		internal int portNumber;
 
-		internal NetworkPlayer (int index, string address, int port)
+		internal NetworkPlayer (int index, string address)
 		{
 			this.index = index;
 			this.address = address;
-			portNumber = port;
 		}
 
 		public string ipAddress {
 			get { return address ?? string.Empty; }
-		}
-
-		public int port {
-			get { return portNumber; }
 		}
 
 		public override string ToString ()
@@ -114,7 +108,6 @@ namespace UnityEngine
 		static TcpListener listener;
 		static Connection connecting;
 		static readonly List<Connection> connections = new List<Connection> ();
-		static int listenPort;
 		static int lastPlayerIndex;
 
 		/// <summary>This machine's address: the GAME_SERVER_ADDRESS setting, else loopback.</summary>
@@ -138,7 +131,7 @@ namespace UnityEngine
 		}
 
 		public static NetworkPlayer player {
-			get { return new NetworkPlayer (isServer ? 0 : -1, localAddress, isServer ? listenPort : 0); }
+			get { return new NetworkPlayer (isServer ? 0 : -1, localAddress); }
 		}
 
 		public static NetworkConnectionError InitializeServer (int connections, int listenPort, bool useNat)
@@ -152,7 +145,6 @@ namespace UnityEngine
 				listener = null;
 				return NetworkConnectionError.CreateSocketOrThreadFailure;
 			}
-			Network.listenPort = listenPort;
 			type = NetworkPeerType.Server;
 			broadcast ("OnServerInitialized", null);
 			return NetworkConnectionError.NoError;
@@ -166,7 +158,7 @@ namespace UnityEngine
 			var socket = new Socket (AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
 			socket.Blocking = false;
 			socket.NoDelay = true;
-			connecting = new Connection { socket = socket, player = new NetworkPlayer (0, IP, remotePort) };
+			connecting = new Connection { socket = socket, player = new NetworkPlayer (0, IP) };
 			type = NetworkPeerType.Connecting;
 			try {
 				socket.Connect (IPAddress.Parse (IP), remotePort);
@@ -249,7 +241,7 @@ namespace UnityEngine
 				socket.Blocking = false;
 				socket.NoDelay = true;
 				var remote = (IPEndPoint)socket.RemoteEndPoint;
-				var c = new Connection { socket = socket, player = new NetworkPlayer (++lastPlayerIndex, remote.Address.ToString (), remote.Port) };
+				var c = new Connection { socket = socket, player = new NetworkPlayer (++lastPlayerIndex, remote.Address.ToString ()) };
 				connections.Add (c);
 				events.Add (() => broadcast ("OnPlayerConnected", c.player));
 			}
@@ -343,7 +335,7 @@ namespace UnityEngine
 				foreach (var b in view.gameObject.GetComponentsInChildren<MonoBehaviour> ()) {
 					if (b.gameObject != view.gameObject)
 						continue;
-					var m = find (b.GetType (), name, args.Length);
+					var m = Messages.Find (b.GetType (), name, args.Length);
 					if (m != null && m.IsDefined (typeof(RPC), false))
 						invoke (m, b, args);
 				}
@@ -355,19 +347,10 @@ namespace UnityEngine
 		{
 			var args = arg == null ? new object[0] : new[] { arg };
 			foreach (MonoBehaviour b in Object.FindObjectsOfType (typeof(MonoBehaviour))) {
-				var m = find (b.GetType (), name, args.Length) ?? find (b.GetType (), name, 0);
+				var m = Messages.Find (b.GetType (), name, args.Length) ?? Messages.Find (b.GetType (), name, 0);
 				if (m != null)
 					invoke (m, b, m.GetParameters ().Length == 0 ? new object[0] : args);
 			}
-		}
-
-		static MethodInfo find (Type t, string name, int parameters)
-		{
-			for (; t != null; t = t.BaseType)
-				foreach (var m in t.GetMethods (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (m.Name == name && m.GetParameters ().Length == parameters)
-						return m;
-			return null;
 		}
 
 		static void invoke (MethodInfo m, object target, object[] args)

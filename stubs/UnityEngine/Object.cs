@@ -1,6 +1,5 @@
 // Stands in for Unity 4's UnityEngine.Object: names, "destroyed compares == null", Instantiate (deep copy), Destroy, Find.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -14,8 +13,6 @@ namespace UnityEngine
         internal bool m_destroyed;
 
         public virtual string name { get { return m_name; } set { m_name = value; } }
-
-        public int GetInstanceID() { return m_id; }
 
         private static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.m_destroyed; }
 
@@ -173,11 +170,6 @@ namespace UnityEngine
             EngineLoop.pendingDestroys.Add(new EngineLoop.PendingDestroy { target = obj, time = Time.time + t });
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!IsNull(obj)) obj.DestroyNow();
-        }
-
         internal virtual void DestroyNow() { m_destroyed = true; }
 
         public static void DontDestroyOnLoad(Object target)
@@ -206,16 +198,6 @@ namespace UnityEngine
         {
             Object[] all = FindObjectsOfType(type);
             return all.Length > 0 ? all[0] : null;
-        }
-
-        public static T[] FindObjectsOfType<T>() where T : Object
-        {
-            return Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
-        }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            return (T)FindObjectOfType(typeof(T));
         }
     }
 }

@@ -37,7 +37,7 @@ namespace UnityEngine
                 {
                     distance = tIn;
                     found = true;
-                    hitInfo = new RaycastHit { point = ray.origin + ray.direction * tIn, distance = tIn, collider = c };
+                    hitInfo = new RaycastHit { point = ray.origin + ray.direction * tIn };
                 }
             }
             return found;
@@ -282,7 +282,7 @@ namespace UnityEngine
                 return;
             Vector3 n = d * (1f / dist);
             Vector3 other = connectedBody != null && !connectedBody.isKinematic ? connectedBody.velocity : new Vector3(0, 0, 0);
-            float v = GeomMath.Dot(body.velocity - other, n);
+            float v = Vector3.Dot(body.velocity - other, n);
             float k = spring / body.Mass, c = damper / body.Mass;
             // Implicit step of the damped spring along n, stable for stiff settings.
             float v2 = (v - dt * k * (dist - maxDistance)) / (1f + dt * c + dt * dt * k);

@@ -57,19 +57,7 @@ namespace UnityEngine
 
         public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
 
-        public Texture GetTexture(string propertyName)
-        {
-            Texture t;
-            return textures.TryGetValue(propertyName, out t) ? t : null;
-        }
-
         public void SetTextureScale(string propertyName, Vector2 scale) { textureScales[propertyName] = scale; }
-
-        public Vector2 GetTextureScale(string propertyName)
-        {
-            Vector2 s;
-            return textureScales.TryGetValue(propertyName, out s) ? s : new Vector2(1f, 1f);
-        }
     }
 
     public class Renderer : Component
@@ -110,7 +98,7 @@ namespace UnityEngine
         public Vector3 GetPosition(int index) { return positions[index]; }
     }
 
-    public enum LightShadows { None = 0, Hard = 1, Soft = 2 }
+    public enum LightShadows { None = 0, Hard = 1 }
 
     public class Light : Behaviour
     {
@@ -132,7 +120,7 @@ namespace UnityEngine
         public static LightmapData[] lightmaps { get { return m_lightmaps; } set { m_lightmaps = value ?? new LightmapData[0]; } }
     }
 
-    public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
+    public enum FogMode { Linear = 1, ExponentialSquared = 3 }
 
     public static class RenderSettings
     {
@@ -145,12 +133,8 @@ namespace UnityEngine
 
     public static class QualitySettings
     {
-        private static int level = 3;
-
-        public static int GetQualityLevel() { return level; }
-
-        // Unity's setter; the host picks the level (default 3, "Good").
-        public static void SetQualityLevel(int index) { level = index; }
+        // The stand-in runs at level 3, "Good".
+        public static int GetQualityLevel() { return 3; }
 
         public static float shadowDistance { get; set; } = 150f;
     }

@@ -73,13 +73,8 @@ namespace UnityEngine
             }
             if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type == typeof(TextAsset)) return null;
             if (type == typeof(Texture) || type == typeof(Object)) type = typeof(Texture2D);
-            Object art;
-            if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
-                art = (Object)Activator.CreateInstance(type, true);
-            else if (type.GetConstructor(new[] { typeof(int), typeof(int) }) != null)
-                art = (Object)Activator.CreateInstance(type, 2, 2);
-            else
-                art = (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
+            // Blank art: a bare AudioClip or Material, or a 2 x 2 texture.
+            Object art = type == typeof(Texture2D) ? new Texture2D(2, 2) : (Object)Activator.CreateInstance(type, true);
             int slash = path.LastIndexOf('/');
             art.name = slash >= 0 ? path.Substring(slash + 1) : path;
             return art;
@@ -192,28 +187,24 @@ namespace UnityEngine
         }
 
         // A JSON value as a field of the given type: numbers, strings, bools, enum names, arrays (vectors, colours,
-        // arrays, lists), {"ref": path, "type": T} inside the prefab, a Resources path for an asset, or an object's fields.
+        // arrays, lists), {"ref": path, "type": T} inside the prefab, or an object's fields.
         private static object Convert(JsonElement v, Type t, GameObject root, string file)
         {
             switch (v.ValueKind)
             {
-                case JsonValueKind.Null:
-                    return null;
                 case JsonValueKind.True:
                 case JsonValueKind.False:
                     return v.GetBoolean();
                 case JsonValueKind.Number:
-                    if (t.IsEnum) return Enum.ToObject(t, v.GetInt64());
                     return System.Convert.ChangeType(v.GetDouble(), t, CultureInfo.InvariantCulture);
                 case JsonValueKind.String:
                     string s = v.GetString();
                     if (t == typeof(string) || t == typeof(object)) return s;
                     if (t.IsEnum) return Enum.Parse(t, s, true);
-                    if (typeof(Object).IsAssignableFrom(t)) return Load(s, t);
-                    return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+                    break;
                 case JsonValueKind.Array:
                     float[] n = null;
-                    if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Quaternion) || t == typeof(Color) || t == typeof(Rect))
+                    if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color))
                     {
                         var list = new List<float>();
                         foreach (JsonElement x in v.EnumerateArray()) list.Add(x.GetSingle());
@@ -221,9 +212,7 @@ namespace UnityEngine
                     }
                     if (t == typeof(Vector2)) return new Vector2(n[0], n[1]);
                     if (t == typeof(Vector3)) return new Vector3(n[0], n[1], n.Length > 2 ? n[2] : 0f);
-                    if (t == typeof(Quaternion)) return n.Length == 4 ? new Quaternion(n[0], n[1], n[2], n[3]) : Quaternion.Euler(n[0], n[1], n[2]);
                     if (t == typeof(Color)) return new Color(n[0], n[1], n[2], n.Length > 3 ? n[3] : 1f);
-                    if (t == typeof(Rect)) return new Rect(n[0], n[1], n[2], n[3]);
                     if (t.IsArray)
                     {
                         Type et = t.GetElementType();

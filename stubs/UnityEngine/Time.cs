@@ -4,7 +4,7 @@ namespace UnityEngine
     public static class Time
     {
         private static double s_time, s_fixedTime, s_realtime, s_levelLoadTime;
-        private static float s_deltaTime, s_unscaledDeltaTime;
+        private static float s_deltaTime;
         private static float s_timeScale = 1f;
         private static float s_fixedDeltaTime = 0.02f;
         private static bool s_inFixedStep;
@@ -13,8 +13,6 @@ namespace UnityEngine
         // Inside FixedUpdate, time and deltaTime are the fixed step's, as in Unity.
         public static float time { get { return (float)(s_inFixedStep ? s_fixedTime : s_time); } }
         public static float deltaTime { get { return s_inFixedStep ? s_fixedDeltaTime : s_deltaTime; } }
-        public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
-        public static float fixedTime { get { return (float)s_fixedTime; } }
         public static float fixedDeltaTime { get { return s_fixedDeltaTime; } set { s_fixedDeltaTime = value; } }
         public static float timeSinceLevelLoad { get { return (float)((s_inFixedStep ? s_fixedTime : s_time) - s_levelLoadTime); } }
         public static float realtimeSinceStartup { get { return (float)s_realtime; } }
@@ -29,7 +27,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             s_time = s_fixedTime = s_realtime = s_levelLoadTime = 0;
-            s_deltaTime = s_unscaledDeltaTime = 0f;
+            s_deltaTime = 0f;
             s_timeScale = 1f;
             s_fixedDeltaTime = 0.02f;
             s_inFixedStep = false;
@@ -40,7 +38,6 @@ namespace UnityEngine
         {
             s_frameCount++;
             s_realtime += dt;
-            s_unscaledDeltaTime = dt;
             s_deltaTime = dt * s_timeScale;
             s_time += s_deltaTime;
         }

@@ -47,9 +47,9 @@ namespace UnityEngine
             }
         }
 
-        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
-        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } }
+        public Vector3 right { get { return rotation * Vector3.right; } }
+        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 position)
         {
@@ -58,8 +58,6 @@ namespace UnityEngine
                 v = t.m_localPosition + t.m_localRotation * Vector3.Scale(t.m_localScale, v);
             return v;
         }
-
-        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 
         public Vector3 InverseTransformPoint(Vector3 position)
         {
@@ -74,26 +72,17 @@ namespace UnityEngine
             return v;
         }
 
-        public Vector3 InverseTransformPoint(float x, float y, float z) { return InverseTransformPoint(new Vector3(x, y, z)); }
-
         private static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
         public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
-        public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
-        public Vector3 InverseTransformDirection(float x, float y, float z) { return InverseTransformDirection(new Vector3(x, y, z)); }
 
         // ---- moving ----
-
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
         public void Translate(Vector3 translation, Space relativeTo)
         {
             position += relativeTo == Space.World ? translation : TransformDirection(translation);
         }
-
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
 
         public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
 
@@ -107,15 +96,6 @@ namespace UnityEngine
         public void Rotate(float xAngle, float yAngle, float zAngle) { Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self); }
         public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo) { Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo); }
 
-        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self) m_localRotation = m_localRotation * q;
-            else rotation = q * rotation;
-        }
-
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
             Quaternion q = Quaternion.AngleAxis(angle, axis);
@@ -123,8 +103,6 @@ namespace UnityEngine
             rotation = q * rotation;
         }
 
-        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-        public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
@@ -135,29 +113,27 @@ namespace UnityEngine
 
         // ---- hierarchy ----
 
-        public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
-
-        public void SetParent(Transform parent) { SetParent(parent, true); }
-
-        public void SetParent(Transform parent, bool worldPositionStays)
+        // A new parent keeps the world position, rotation and scale.
+        public Transform parent
         {
-            if (parent == m_parent) return;
-            for (Transform t = parent; t != null; t = t.m_parent)
-                if (t == this) return;
-            Vector3 p = position, s = lossyScale;
-            Quaternion r = rotation;
-            if (!ReferenceEquals(m_parent, null)) m_parent.m_children.RemoveAll(c => ReferenceEquals(c, this));
-            m_parent = parent;
-            if (parent != null) parent.m_children.Add(this);
-            if (worldPositionStays)
+            get { return m_parent; }
+            set
             {
+                if (value == m_parent) return;
+                for (Transform t = value; t != null; t = t.m_parent)
+                    if (t == this) return;
+                Vector3 p = position, s = lossyScale;
+                Quaternion r = rotation;
+                if (!ReferenceEquals(m_parent, null)) m_parent.m_children.RemoveAll(c => ReferenceEquals(c, this));
+                m_parent = value;
+                if (value != null) value.m_children.Add(this);
                 position = p;
                 rotation = r;
-                Vector3 ps = parent != null ? parent.lossyScale : Vector3.one;
+                Vector3 ps = value != null ? value.lossyScale : Vector3.one;
                 m_localScale = new Vector3(Div(s.x, ps.x), Div(s.y, ps.y), Div(s.z, ps.z));
+                if (value != null && value.m_gameObject.m_inScene && !m_gameObject.m_inScene) m_gameObject.EnterScene();
+                m_gameObject.UpdateActivation();
             }
-            if (parent != null && parent.m_gameObject.m_inScene && !m_gameObject.m_inScene) m_gameObject.EnterScene();
-            m_gameObject.UpdateActivation();
         }
 
         public Transform root
@@ -168,13 +144,6 @@ namespace UnityEngine
                 while (t.m_parent != null) t = t.m_parent;
                 return t;
             }
-        }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.m_parent)
-                if (t == parent) return true;
-            return false;
         }
 
         public int childCount { get { return m_children.Count; } }

@@ -1,7 +1,7 @@
 // Stands in for Unity 4's WWW: there is no internet here, so every request ends one frame later with an error and no data.
 namespace UnityEngine
 {
-    public class WWW : IYieldWait
+    public class WWW
     {
         private readonly string url;
         private readonly int startedAt;
@@ -21,8 +21,5 @@ namespace UnityEngine
 
         // Nothing was downloaded.
         public Texture2D texture { get { return null; } }
-
-        // A coroutine that yields this WWW resumes once it is done.
-        bool IYieldWait.keepWaiting { get { return !isDone; } }
     }
 }
