@@ -190,9 +190,12 @@ public class NetworkManager : MonoBehaviour
 			// while the InGame view is open (that view leaves them hidden on a client).
 			if (level.Controls == null && shown is MenuViewInGame) {
 				level.InitMission ();
-				// The launch button fires the server's catapult, where the aircraft is.
-				if (level.ActiveCarrier != null)
-					Level.FindGO (level.Controls, "LaunchButton").GetComponentsInChildren<UIButton> (true) [0].onClick.Add (new EventDelegate (this, "LaunchClient"));
+				// The launch button fires the server's catapult, where the aircraft is, not this one's.
+				if (level.ActiveCarrier != null) {
+					var launch = Level.FindGO (level.Controls, "LaunchButton").GetComponentsInChildren<UIButton> (true) [0].onClick;
+					launch.Clear ();
+					launch.Add (new EventDelegate (this, "LaunchClient"));
+				}
 				level.SetGUIEnabled (true);
 			}
 			if (level.Controls != null)
