@@ -263,6 +263,12 @@ public class NetworkManager : MonoBehaviour
 		MenuMaster.PlaySceneLevel ("menu");
 	}
 
+	// Down or on its way down.
+	static bool Down (eGearState state)
+	{
+		return state == eGearState.DOWN || state == eGearState.TODOWN;
+	}
+
 	[RPC]
 	void ControlsServer (float potenza, float flaps, float airbrake, float asseH, float asseV, int gear, int wings, string shownView)
 	{
@@ -272,18 +278,13 @@ public class NetworkManager : MonoBehaviour
 
 		remoteControls = new[] { potenza, flaps, airbrake, asseH, asseV };
 
-		bool gearDown = (eGearState)gear == eGearState.DOWN || (eGearState)gear == eGearState.TODOWN;
-		bool serverGearDown = input.StatoLandingGear == eGearState.DOWN || input.StatoLandingGear == eGearState.TODOWN;
-		if (gearDown && !serverGearDown)
+		if (Down ((eGearState)gear) && !Down (input.StatoLandingGear))
 			input.AnimLandingGearDown ();
-		else if (!gearDown && serverGearDown)
+		else if (!Down ((eGearState)gear) && Down (input.StatoLandingGear))
 			input.AnimLandingGearUp ();
-
-		bool wingsDown = (eGearState)wings == eGearState.DOWN || (eGearState)wings == eGearState.TODOWN;
-		bool serverWingsDown = input.StatoWings == eGearState.DOWN || input.StatoWings == eGearState.TODOWN;
-		if (wingsDown && !serverWingsDown)
+		if (Down ((eGearState)wings) && !Down (input.StatoWings))
 			input.AnimWingsDown ();
-		else if (!wingsDown && serverWingsDown)
+		else if (!Down ((eGearState)wings) && Down (input.StatoWings))
 			input.AnimWingsUp ();
 
 		// The remote pausing (its Pause view opens) or going back to the flight (its InGame view
