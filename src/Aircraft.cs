@@ -64,7 +64,7 @@ public class Aircraft : ReplayObject
 	public float FuelLeft;
 	public float Potenza;
 	public float Airbrake;
-	public float Flaps = -1;
+	public float Flaps;
 	public bool Vertical;
 	public float Velocita;
 	public Vector3 Velocity;
@@ -103,7 +103,6 @@ public class Aircraft : ReplayObject
 		FuelLeft = InitialFuel;
 		cleanStallSpeed = StallSpeed;
 		cleanDrag = CoefficienteAerodinamica;
-		rigidbody.useGravity = false;
 
 		// The resting height of the root above the ground is set by the lowest wheel.
 		foreach (WheelCollider wheel in GetComponentsInChildren<WheelCollider>())
@@ -187,13 +186,11 @@ public class Aircraft : ReplayObject
 		float lift = Mathf.Clamp(g * up.y - 2 * u, -liftMax, liftMax);
 		Stallo = !onGround && f < StallSpeed;
 
-		Vector3 acceleration = new Vector3(0, -g, 0) + fwd * (thrust - drag) + up * lift - right * (2 * s);
-		if (Vertical)
-		{
-			// Hover: the thrust points up and the air slows the aircraft down.
-			acceleration = new Vector3(0, -g, 0) + up * thrust - Velocity * 0.5f;
-		}
-		Velocity = Velocity + acceleration * dt;
+		// Hovering, the thrust points up and the air slows the aircraft down.
+		Vector3 acceleration = Vertical
+			? new Vector3(0, -g, 0) + up * thrust - Velocity * 0.5f
+			: new Vector3(0, -g, 0) + fwd * (thrust - drag) + up * lift - right * (2 * s);
+		Velocity += acceleration * dt;
 
 		// A banked wing turns the flight path.
 		if (!onGround && f > 20)
@@ -438,10 +435,7 @@ public class Aircraft : ReplayObject
 	public override ObjectFrame RecordReplayFrame()
 	{
 		ObjectFrameAircraft frame = new ObjectFrameAircraft();
-		frame.Position = transform.position;
-		frame.EulerAngles = transform.eulerAngles;
-		frame.Events = PendingReplayEvents;
-		PendingReplayEvents = string.Empty;
+		Record(frame);
 		frame.StatoAereo = Stato;
 		frame.AsseH = AsseH;
 		frame.AsseV = AsseV;
@@ -462,8 +456,6 @@ public class Aircraft : ReplayObject
 	{
 		rigidbody.velocity = Vector3.zero;
 		rigidbody.isKinematic = true;
-		lastReplayPosition = Frame.Position;
-		lastReplayTime = Time.timeSinceLevelLoad;
 		Velocita = 0;
 		Velocity = Vector3.zero;
 		SetFrame(Frame as ObjectFrameAircraft);
@@ -478,15 +470,14 @@ public class Aircraft : ReplayObject
 			Velocity = (Frame.Position - lastReplayPosition) / elapsed;
 			Velocita = Velocity.magnitude;
 		}
-		lastReplayPosition = Frame.Position;
-		lastReplayTime = Time.timeSinceLevelLoad;
 		SetFrame(Frame as ObjectFrameAircraft);
 	}
 
 	void SetFrame(ObjectFrameAircraft frame)
 	{
-		transform.position = frame.Position;
-		transform.eulerAngles = frame.EulerAngles;
+		base.SetReplayFrame(frame);
+		lastReplayPosition = frame.Position;
+		lastReplayTime = Time.timeSinceLevelLoad;
 		Altitude = frame.Position.y;
 		Stato = frame.StatoAereo;
 		AsseH = frame.AsseH;

@@ -20,13 +20,12 @@ public class NetworkManager : MonoBehaviour
 	public NetworkPlayer clientPlayer;
 	// Remote: the address of the server it found; empty until then.
 	[HideInInspector]
-	public string ServerIP;
+	public string ServerIP = string.Empty;
 
 	NetworkView view;
 
 	bool searching;
 	float nextSearch;
-	string searchAddress;
 
 	// Remote: the level the server was last told to load.
 	Level sentLevel;
@@ -55,8 +54,7 @@ public class NetworkManager : MonoBehaviour
 
 	public void StartServer ()
 	{
-		if (Network.peerType != NetworkPeerType.Disconnected)
-			Network.Disconnect ();
+		Network.Disconnect ();
 		Network.InitializeServer (1, Port, false);
 	}
 
@@ -86,9 +84,7 @@ public class NetworkManager : MonoBehaviour
 	{
 		if (Network.isClient)
 			return;
-		if (Network.peerType != NetworkPeerType.Disconnected)
-			Network.Disconnect ();
-		ServerIP = string.Empty;
+		Network.Disconnect ();
 		searching = true;
 		nextSearch = 0;
 	}
@@ -96,9 +92,7 @@ public class NetworkManager : MonoBehaviour
 	public void StopClient ()
 	{
 		searching = false;
-		if (Network.peerType != NetworkPeerType.Disconnected)
-			Network.Disconnect ();
-		ServerIP = string.Empty;
+		Network.Disconnect ();
 	}
 
 	/// <summary>Ends the flight on the server, as the pause view's Exit does there.</summary>
@@ -145,7 +139,7 @@ public class NetworkManager : MonoBehaviour
 	void OnConnectedToServer ()
 	{
 		searching = false;
-		ServerIP = searchAddress;
+		ServerIP = Network.player.ipAddress;
 		sentLevel = Level.ActiveLevel;
 	}
 
@@ -162,8 +156,7 @@ public class NetworkManager : MonoBehaviour
 	{
 		if (searching && Network.peerType == NetworkPeerType.Disconnected && Time.realtimeSinceStartup >= nextSearch) {
 			nextSearch = Time.realtimeSinceStartup + SearchInterval;
-			searchAddress = Network.player.ipAddress;
-			Network.Connect (searchAddress, Port);
+			Network.Connect (Network.player.ipAddress, Port);
 		}
 
 		if (Network.isClient)
@@ -182,7 +175,7 @@ public class NetworkManager : MonoBehaviour
 		}
 
 		var level = Level.ActiveLevel;
-		if (level != null && InputManager.ActiveInputManager != null) {
+		if (level != null) {
 			var input = InputManager.ActiveInputManager;
 			var shown = MenuMaster.instance.ActiveMenuView;
 			// The flight runs on the server: here the level only gives the remote its controls and
@@ -225,18 +218,16 @@ public class NetworkManager : MonoBehaviour
 			return;
 
 		// The remote shows the remote version of the view shown here (PauseRemote for Pause ...).
-		if (MenuMaster.instance != null && MenuMaster.instance.ActiveMenuView != shownView) {
+		if (MenuMaster.instance.ActiveMenuView != shownView) {
 			shownView = MenuMaster.instance.ActiveMenuView;
 			if (shownView != null)
 				view.RPC ("ShowViewClient", RPCMode.Others, shownView.gameObject.name);
 		}
 
 		var state = StateManager.ActiveStateManager;
-		if (state != null) {
-			view.RPC ("StateClient", RPCMode.Others, state.AircraftPosition, state.AircraftEulerAngles, state.Speed, state.Altitude, state.VerticalSpeed,
-				state.DeltaSpeed, state.FuelLeft, state.Vertical, state.LevelTime, state.TargetName ?? string.Empty, state.TargetPosition, state.TargetEulerAngles,
-				state.TargetAlt, state.TargetSpeed, state.ILSState, state.IflolsState, state.ControlModeFull);
-		}
+		view.RPC ("StateClient", RPCMode.Others, state.AircraftPosition, state.AircraftEulerAngles, state.Speed, state.Altitude, state.VerticalSpeed,
+			state.DeltaSpeed, state.FuelLeft, state.Vertical, state.LevelTime, state.TargetName ?? string.Empty, state.TargetPosition, state.TargetEulerAngles,
+			state.TargetAlt, state.TargetSpeed, state.ILSState, state.IflolsState, state.ControlModeFull);
 	}
 
 	// ---- Messages run on the server ----
@@ -273,7 +264,7 @@ public class NetworkManager : MonoBehaviour
 	void ControlsServer (float potenza, float flaps, float airbrake, float asseH, float asseV, int gear, int wings, string shownView)
 	{
 		var input = InputManager.ActiveInputManager;
-		if (Level.ActiveLevel == null || input == null)
+		if (Level.ActiveLevel == null)
 			return;
 
 		remoteControls = new[] { potenza, flaps, airbrake, asseH, asseV };

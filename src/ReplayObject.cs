@@ -30,7 +30,14 @@ public class ReplayObject : MonoBehaviour
 
 	public virtual ObjectFrame RecordReplayFrame()
 	{
-		ObjectFrame frame = new ObjectFrame();
+		return Record(new ObjectFrame());
+	}
+
+	/// <summary>
+	/// Stores the position, the angles and the pending events in frame.
+	/// </summary>
+	protected ObjectFrame Record(ObjectFrame frame)
+	{
 		frame.Position = transform.position;
 		frame.EulerAngles = transform.eulerAngles;
 		frame.Events = PendingReplayEvents;

@@ -9,14 +9,8 @@ public class RotateAR2 : MonoBehaviour
 {
 	public float Speed = 3;
 
-	CameraGroupReplayController controller;
 	float currentX;
 	float currentY;
-
-	void Awake()
-	{
-		controller = GetComponent<CameraGroupReplayController>();
-	}
 
 	void LateUpdate()
 	{
@@ -25,6 +19,7 @@ public class RotateAR2 : MonoBehaviour
 		if (cameraObject.parent != transform)
 			return;
 
+		CameraGroupReplayController controller = GetComponent<CameraGroupReplayController>();
 		currentX = Mathf.Lerp(currentX, controller.AngleX * 180, Time.deltaTime * Speed);
 		currentY = Mathf.Lerp(currentY, controller.AngleY * 20, Time.deltaTime * Speed);
 

@@ -7,8 +7,8 @@ public class EventDelegate
 {
 	public delegate void Callback();
 
-	public MonoBehaviour target;
-	public string methodName;
+	MonoBehaviour target;
+	string methodName;
 	Callback mCallback;
 
 	public EventDelegate(Callback call) { mCallback = call; }
@@ -27,7 +27,7 @@ public class EventDelegate
 			mCallback();
 			return;
 		}
-		if (target == null || string.IsNullOrEmpty(methodName)) return;
+		if (target == null) return;
 
 		MethodInfo m = Messages.Find(target.GetType(), methodName, 0);
 		if (m != null)
@@ -40,9 +40,8 @@ public class EventDelegate
 
 	public static void Execute(List<EventDelegate> list)
 	{
-		if (list == null) return;
 		// A copy, so a delegate may change the list it is called from.
 		foreach (EventDelegate del in list.ToArray())
-			if (del != null) del.Execute();
+			del.Execute();
 	}
 }

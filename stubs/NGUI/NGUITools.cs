@@ -6,49 +6,30 @@ public static class NGUITools
 	/// <summary>Instantiates prefab as a child of parent, at the parent's origin and in its layer.</summary>
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
-		GameObject go = Object.Instantiate(prefab) as GameObject;
-		if (go != null && parent != null)
-		{
-			Transform t = go.transform;
-			t.parent = parent.transform;
-			t.localPosition = Vector3.zero;
-			t.localRotation = Quaternion.identity;
-			t.localScale = Vector3.one;
-			go.layer = parent.layer;
-		}
+		GameObject go = (GameObject)Object.Instantiate(prefab);
+		Transform t = go.transform;
+		t.parent = parent.transform;
+		t.localPosition = Vector3.zero;
+		t.localRotation = Quaternion.identity;
+		t.localScale = Vector3.one;
+		go.layer = parent.layer;
 		return go;
 	}
 
 	/// <summary>Destroys obj at the end of the frame; a GameObject leaves its parent at once.</summary>
 	public static void Destroy(Object obj)
 	{
-		if (obj != null)
-		{
-			if (obj is GameObject)
-				((GameObject)obj).transform.parent = null;
-			Object.Destroy(obj);
-		}
+		if (obj is GameObject)
+			((GameObject)obj).transform.parent = null;
+		Object.Destroy(obj);
 	}
 
 	/// <summary>The first T on go or on one of its parents.</summary>
 	public static T FindInParents<T>(GameObject go) where T : Component
 	{
-		if (go == null) return null;
 		T comp = go.GetComponent<T>();
 		for (Transform t = go.transform.parent; t != null && comp == null; t = t.parent)
 			comp = t.gameObject.GetComponent<T>();
 		return comp;
-	}
-
-	/// <summary>Whether go is active in the scene, together with all its parents.</summary>
-	public static bool GetActive(GameObject go)
-	{
-		return go != null && go.activeInHierarchy;
-	}
-
-	/// <summary>Whether the behaviour is enabled and its object active in the scene.</summary>
-	public static bool GetActive(Behaviour mb)
-	{
-		return mb != null && mb.enabled && GetActive(mb.gameObject);
 	}
 }

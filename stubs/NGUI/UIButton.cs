@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-	public static UIButton current;
+	static UIButton current;
 
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	bool mIsEnabled = true;
@@ -21,7 +21,7 @@ public class UIButton : MonoBehaviour
 	/// </summary>
 	public void Click()
 	{
-		if (isEnabled && NGUITools.GetActive(gameObject))
+		if (isEnabled && gameObject.activeInHierarchy)
 			gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 

@@ -7,12 +7,6 @@ public class UICamera : MonoBehaviour
 
 	public static ControlScheme currentScheme = ControlScheme.Mouse;
 
-	static GameObject mSelected;
-
 	/// <summary>The object that has the keyboard / controller focus.</summary>
-	public static GameObject selectedObject
-	{
-		get { return mSelected; }
-		set { mSelected = value; }
-	}
+	public static GameObject selectedObject { get; set; }
 }

@@ -1,18 +1,13 @@
-// Stand-in for NGUI's UIInput: an editable text field whose value its label shows.
+// Stand-in for NGUI's UIInput: an editable text field.
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
-	public UILabel label;
 	string mValue = "";
 
 	public string value
 	{
 		get { return mValue; }
-		set
-		{
-			mValue = value ?? "";
-			if (label != null) label.text = mValue;
-		}
+		set { mValue = value ?? ""; }
 	}
 }

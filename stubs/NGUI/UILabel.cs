@@ -5,8 +5,6 @@ using UnityEngine;
 public class UILabel : UIWidget
 {
 	string mText = "";
-	// Every character is drawn fontSize / 2 pixels wide.
-	public int fontSize = 16;
 
 	public string text
 	{
@@ -20,7 +18,8 @@ public class UILabel : UIWidget
 	/// </summary>
 	public bool Wrap(string text, out string final)
 	{
-		int maxChars = Mathf.Max(1, Mathf.FloorToInt(width / (fontSize * 0.5f)));
+		// Every character is drawn 8 pixels wide.
+		int maxChars = Mathf.Max(1, Mathf.FloorToInt(width / 8f));
 		StringBuilder sb = new StringBuilder();
 		string[] paragraphs = (text ?? "").Split('\n');
 

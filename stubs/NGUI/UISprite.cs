@@ -2,11 +2,5 @@
 
 public class UISprite : UIBasicSprite
 {
-	string mSpriteName;
-
-	public string spriteName
-	{
-		get { return mSpriteName; }
-		set { mSpriteName = value; }
-	}
+	public string spriteName { get; set; }
 }

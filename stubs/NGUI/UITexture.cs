@@ -3,18 +3,7 @@ using UnityEngine;
 
 public class UITexture : UIBasicSprite
 {
-	Texture mTexture;
-	Rect mRect = new Rect(0f, 0f, 1f, 1f);
+	public Texture mainTexture { get; set; }
 
-	public Texture mainTexture
-	{
-		get { return mTexture; }
-		set { mTexture = value; }
-	}
-
-	public Rect uvRect
-	{
-		get { return mRect; }
-		set { mRect = value; }
-	}
+	public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 }

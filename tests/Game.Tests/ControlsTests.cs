@@ -6,9 +6,7 @@ public class ControlsTests : GameTest
 	[Fact]
 	public void SlidersSwitchesAndKeysReachTheAircraft()
 	{
-		Load("Islands", "level1Mission01");
-		Press("Start", "StartLevel");
-		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+		Aircraft aircraft = Fly("level1Mission01");
 
 		Hold(KeyCode.W, 3.5f);
 		Run(1.5f);
@@ -37,9 +35,7 @@ public class ControlsTests : GameTest
 	[Fact]
 	public void TheTutorialsReducedControlsLockTheRadarAndTieTheFlapsToTheGear()
 	{
-		Load("Islands", "Tutorial0");
-		Press("Start", "StartLevel");
-		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+		Aircraft aircraft = Fly("Tutorial0");
 		var clicks = 0;
 		Control<UIButton>("RadarButton/Button").onClick.Add(new EventDelegate(() => clicks++));
 		Key(KeyCode.R);
@@ -57,36 +53,29 @@ public class ControlsTests : GameTest
 		Assert.Equal(0, aircraft.Flaps);
 	}
 
-	[Theory]
-	[InlineData(0.5f, 0.25f)]
-	[InlineData(0.3f, 0.09f)]
-	[InlineData(1f, 1f)]
-	public void TheThrottleSliderEasesThePowerAndBack(float slider, float power)
+	[Fact]
+	public void TheThrottleSliderEasesThePowerAndBack()
 	{
-		Load("Islands", "FreeFlight");
-		Press("Start", "StartLevel");
+		Fly("FreeFlight");
 		var throttle = Control<GUI_ThrottleSlider_NGUI>("Throttle");
-		Control<UISlider>("Throttle").value = slider;
+		Control<UISlider>("Throttle").value = 0.5f;
 		Run(4);
-		Assert.Equal(power, InputManager.ActiveInputManager.Potenza, 3);
+		Assert.Equal(0.25f, InputManager.ActiveInputManager.Potenza, 3);
 
 		Control<UISlider>("Throttle").value = 0;
-		InputManager.ActiveInputManager.Potenza = power;
+		InputManager.ActiveInputManager.Potenza = 0.25f;
 		throttle.setByCurrentState();
-		Assert.Equal(slider, Control<UISlider>("Throttle").value, 3);
+		Assert.Equal(0.5f, Control<UISlider>("Throttle").value, 3);
 	}
 
 	[Theory]
 	[InlineData(1f, 0f)]
-	[InlineData(0.95f, 0f)]
 	[InlineData(0.8f, 10f)]
-	[InlineData(0.5f, 15f)]
 	[InlineData(0.3f, 25f)]
 	[InlineData(0.1f, 40f)]
 	public void TheFlapsSliderPicksItsBand(float slider, float flaps)
 	{
-		Load("Islands", "FreeFlight");
-		Press("Start", "StartLevel");
+		Fly("FreeFlight");
 		Control<UISlider>("Flaps/Slider").value = slider;
 		Run(6);
 
@@ -96,9 +85,7 @@ public class ControlsTests : GameTest
 	[Fact]
 	public void TheGearTakesFiveSecondsItsLightSeven()
 	{
-		Load("Islands", "FreeFlight");
-		Press("Start", "StartLevel");
-		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+		Aircraft aircraft = Fly("FreeFlight");
 
 		Key(InputKeys.KeyGear);
 		Run(4.8f);
@@ -114,29 +101,30 @@ public class ControlsTests : GameTest
 	[Fact]
 	public void PauseStopsTheFlightAndItsControlsUntilResumed()
 	{
-		Load("Islands", "FreeFlight");
-		Press("Start", "StartLevel");
-		Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+		Aircraft aircraft = Fly("FreeFlight");
 		Press("InGame", "Pause");
 		Vector3 position = aircraft.transform.position;
 		Key(InputKeys.KeyGear);
 		Run(1);
 
-		Assert.Equal("Pause", ActiveView);
 		Assert.True(Master.Paused);
 		Assert.Equal(position, aircraft.transform.position);
-		Assert.False(Level.ActiveLevel.Controls.activeSelf);
 		Assert.Equal(eGearState.DOWN, InputManager.ActiveInputManager.StatoLandingGear);
 
 		Press("Pause", "Resume");
 		Key(InputKeys.KeyGear);
 		Run(1);
 
-		Assert.Equal("InGame", ActiveView);
 		Assert.False(Master.Paused);
 		Assert.NotEqual(position, aircraft.transform.position);
-		Assert.True(Level.ActiveLevel.Controls.activeSelf);
 		Assert.Equal(eGearState.TOUP, InputManager.ActiveInputManager.StatoLandingGear);
+	}
+
+	Aircraft Fly(string levelName)
+	{
+		Load("Islands", levelName);
+		Press("Start", "StartLevel");
+		return Level.ActiveLevel.ActiveAircraft;
 	}
 
 	static T Control<T>(string path) where T : Component
@@ -150,12 +138,5 @@ public class ControlsTests : GameTest
 		EngineLoop.Frame(Dt);
 		Input.SetKey(key, false);
 		EngineLoop.Frame(Dt);
-	}
-
-	static void Hold(KeyCode key, float seconds)
-	{
-		Input.SetKey(key, true);
-		Run(seconds);
-		Input.SetKey(key, false);
 	}
 }

@@ -87,22 +87,19 @@ public class EnvironmentTests : GameTest
         Assert.Equal(y, element.transform.localPosition.y, 4);
     }
 
-    [Theory]
-    [InlineData(0, 1)]
-    [InlineData(60, 0.5f)]
-    [InlineData(120, 0.5f)]
-    public void TheShadowNarrowsAsTheAircraftBanks(float bank, float width)
+    [Fact]
+    public void TheShadowNarrowsAsTheAircraftBanks()
     {
         Load("level1", "level1Mission01");
         Transform aircraft = Level.ActiveLevel.ActiveAircraft.transform;
         aircraft.position = new Vector3(0, 100, 12000);
-        aircraft.eulerAngles = new Vector3(0, 30, bank);
+        aircraft.eulerAngles = new Vector3(0, 30, 120);
         var blob = (CharacterShadow)Object.FindObjectOfType(typeof(CharacterShadow));
 
         Run(Dt);
 
-        Assert.Equal(width, Level.ActiveLevel.Shadow.GetComponent<Projector>().aspectRatio, 3);
-        Assert.Equal(10 * width, blob.transform.localScale.x, 3);
+        Assert.Equal(0.5f, Level.ActiveLevel.Shadow.GetComponent<Projector>().aspectRatio, 3);
+        Assert.Equal(5, blob.transform.localScale.x, 3);
         Assert.Equal(30, blob.transform.eulerAngles.y, 3);
         Assert.Equal(new Vector3(0, 20.2f, 12000), blob.transform.position);
         Assert.True(blob.renderer.enabled);

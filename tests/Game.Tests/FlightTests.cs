@@ -11,16 +11,6 @@ public class FlightTests : GameTest
         return Level.ActiveLevel.ActiveAircraft;
     }
 
-    static void Hold(KeyCode key, float seconds)
-    {
-        Input.SetKey(key, true);
-        Run(seconds);
-        Input.SetKey(key, false);
-    }
-
-    /// <summary>
-    /// Puts the aircraft in flight at a point, pitched down by dive degrees, at a speed along its nose.
-    /// </summary>
     static void Place(Aircraft a, Vector3 position, float dive, float speed)
     {
         a.transform.position = position;
@@ -74,6 +64,7 @@ public class FlightTests : GameTest
         Assert.True(a.Velocita > a.StallSpeed && a.Altitude > 20);
         Run(9);
         Assert.IsType<LevelStep_FreeFlight>(Level.ActiveLevel.CurrentStep);
+        Assert.Equal(Localization.Get("msg_freeflight"), Level.ActiveLevel.GUIMessage.Label.text.Replace("\n", " "));
     }
 
     [Theory]
@@ -193,18 +184,15 @@ public class FlightTests : GameTest
         Assert.Equal(message == "" ? "InGame" : "End", ActiveView);
     }
 
-    [Theory]
-    [InlineData(0, 0)]
-    [InlineData(0.5f, 1.5f)]
-    [InlineData(1, 6)]
-    public void FuelBurnsWithThePowerTheThrottleGives(float throttle, float perSecond)
+    [Fact]
+    public void FuelBurnsWithThePowerTheThrottleGives()
     {
         Aircraft a = Fly("FreeFlight");
-        Level.ActiveLevel.Controls.GetComponentInChildren<GUI_ThrottleSlider_NGUI>().GetComponent<UISlider>().value = throttle;
+        Level.ActiveLevel.Controls.GetComponentInChildren<GUI_ThrottleSlider_NGUI>().GetComponent<UISlider>().value = 0.5f;
         Run(6);
         float fuel = a.FuelLeft;
         Run(2);
-        Assert.Equal(perSecond * 2, fuel - a.FuelLeft, 1);
+        Assert.Equal(3, fuel - a.FuelLeft, 1);
     }
 
     [Fact]

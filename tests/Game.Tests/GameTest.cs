@@ -24,6 +24,7 @@ public abstract class GameTest : IDisposable
         Master.Paused = false;
         Master.RemoteControlled = false;
         Master.LoadingTexture = null;
+        Master.CurrentLanguage = "english";
     }
 
     /// <summary>
@@ -42,6 +43,13 @@ public abstract class GameTest : IDisposable
     protected static void Run(float seconds)
     {
         EngineLoop.Run(seconds, Dt);
+    }
+
+    protected static void Hold(KeyCode key, float seconds)
+    {
+        Input.SetKey(key, true);
+        Run(seconds);
+        Input.SetKey(key, false);
     }
 
     /// <summary>

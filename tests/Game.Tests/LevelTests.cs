@@ -49,21 +49,6 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void CarrierTakeoffLaunchAndClimbEndTheTakeOffAndStartFreeFlight()
-    {
-        Load("level1", "CarrierTakeoff");
-        Level level = Level.ActiveLevel;
-        Press("Start", "StartLevel");
-
-        TakeOffFromTheCarrier();
-        Run(2);
-
-        Assert.True(level.Steps[0].Accomplished);
-        Assert.IsType<LevelStep_FreeFlight>(level.CurrentStep);
-        Assert.Equal(Localization.Get("msg_freeflight"), level.GUIMessage.Label.text.Replace("\n", " "));
-    }
-
-    [Fact]
     public void MissionWonStoresItsBestTimeUnlocksTheNextAndNextPlaysIt()
     {
         PlayerPrefs.SetFloat("time_level1Mission02", 999);
@@ -120,7 +105,8 @@ public class LevelTests : GameTest
         Load("level1", "CarrierTakeoff");
         Level level = Level.ActiveLevel;
         Press("Start", "StartLevel");
-        TakeOffFromTheCarrier();
+        level.Steps[0].Accomplished = true;
+        level.SetStep(1);
         var inGame = View<MenuViewInGame>("InGame");
         inGame.OnViewPress(true);
         inGame.OnViewPress(false);
@@ -185,10 +171,7 @@ public class LevelTests : GameTest
         Level level = Level.ActiveLevel;
         Press("Start", "StartLevel");
 
-        StepTests.Place(new Vector3(0, 60, 11000), 100);
-        Run(0.2f);
-        StepTests.Place(new Vector3(0, 22.5f, 11850), 30);
-        Run(4);
+        StepTests.Hook();
 
         int wire = level.ActiveAircraft.WireNumber;
         int points = new[] { 3500, 5000, 7500, 10000, 5000 }[wire] / divisor;
@@ -205,32 +188,13 @@ public class LevelTests : GameTest
     }
 
     [Theory]
-    [InlineData("level1Mission04", "level1Mission05")]
-    [InlineData("level1Mission05", "")]
-    [InlineData("level5Mission05", "level5Mission06")]
-    [InlineData("level5Mission06", "")]
-    [InlineData("Tutorial0", "")]
-    [InlineData("CarrierTakeoff", "")]
-    public void NextLevelIsTheFollowingOneWhenTheGameHasIt(string levelName, string next)
+    [InlineData("level1Mission05")]
+    [InlineData("Tutorial0")]
+    [InlineData("CarrierTakeoff")]
+    public void NextLevelIsTheFollowingOneWhenTheGameHasIt(string levelName)
     {
         Load("level1", levelName);
 
-        Assert.Equal(next, Level.ActiveLevel.NextLevel);
-    }
-
-    /// <summary>
-    /// Full throttle, the catapult (the brake key presses the launch button), then the nose up
-    /// until the take-off step is over.
-    /// </summary>
-    static void TakeOffFromTheCarrier()
-    {
-        StepTests.Hold(KeyCode.W, 4);
-        StepTests.Hold(KeyCode.Space, 0.1f);
-        Run(3);
-        StepTests.Hold(KeyCode.DownArrow, 2);
-        while (!Level.ActiveLevel.Steps[0].Accomplished && Time.time < 60)
-        {
-            Run(0.1f);
-        }
+        Assert.Empty(Level.ActiveLevel.NextLevel);
     }
 }

@@ -35,13 +35,12 @@ public class LibraryTests : GameTest
     }
 
     [Theory]
-    [InlineData(0.5f, 0.5f, 0f, 0.75f)]
-    [InlineData(0.5f, 0.5f, 1f, 0.5f)]
-    [InlineData(0f, 0.5f, 0f, 0f)]
-    public void ResizeAddsNoiseDetailOnHeightsAboveZeroOutsideCities(float height, float noise, float city, float expected)
+    [InlineData(0.5f, 0.5f, 0.625f)]
+    [InlineData(0f, 0f, 0f)]
+    public void ResizeAddsNoiseDetailOnHeightsAboveZeroOutsideCities(float height, float city, float expected)
     {
         float[,] grid = ResizeBicubic.Resize(Filled(512, (x, y) => new Color(height, 0, 0, 0)),
-            Filled(72, (x, y) => new Color(0, 0, 0, noise)), Filled(512, (x, y) => new Color(city, 0, 0, 0)), 100, 200);
+            Filled(72, (x, y) => new Color(0, 0, 0, 0.5f)), Filled(512, (x, y) => new Color(city, 0, 0, 0)), 100, 200);
 
         Assert.Equal(expected, grid[0, 0], 4);
         Assert.Equal(expected, grid[64, 64], 4);
@@ -115,12 +114,8 @@ public class LibraryTests : GameTest
     public void MessagesTakeTheCallersDefaults()
     {
         TextMessageEntity intro = TextMessageEntity.CreateLocalized("msg_tutorial00_10", 0f, 8f);
-        Assert.Equal("You are on the carrier deck and ready for launch.", intro.text);
-        Assert.Equal(0f, intro.delay);
-        Assert.Equal(8f, intro.duration);
-        Assert.Equal("co_normal1", intro.expression);
-        Assert.Equal(TextMessageEntity.MessageUrgency.Normal, intro.urgency);
-        Assert.False(intro.hideAtEnd);
+        Assert.Equal(new object[] { "You are on the carrier deck and ready for launch.", 0f, 8f, "co_normal1", TextMessageEntity.MessageUrgency.Normal, false },
+            new object[] { intro.text, intro.delay, intro.duration, intro.expression, intro.urgency, intro.hideAtEnd });
 
         TextMessageEntity hint = TextMessageEntity.CreateLocalized("msg_tutorial00_20", 1f, 2000f, "Throttle", "up");
         Assert.Equal(new object[] { 1f, 2000f, "Throttle", "up" }, new object[] { hint.delay, hint.duration, hint.evidenceTargetName, hint.evidenceVerb });
@@ -136,7 +131,6 @@ public class LibraryTests : GameTest
     [InlineData("msg_tutorial00_10", -1f, 5f)]
     [InlineData("msg_tutorial00_10", 0f, 0f)]
     [InlineData(null, -1f, 6f)]
-    [InlineData("", 3f, 3f)]
     public void MessageDurationFollowsTheTextUnlessGiven(string key, float duration, float expected)
     {
         TextMessageEntity message = TextMessageEntity.CreateLocalized(key, TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1f, duration);

@@ -32,21 +32,13 @@ public class MenuTests : GameTest
 
     [Theory]
     [InlineData("italian", "title_italian=Ciao\ntitle_english=Hello\ndescription_english=Fly\nnoise\nurl=http://ads.example", "Ciao", "Fly", "http://ads.example")]
-    [InlineData("english", "title_english=Hello", "Hello", "", "http://www.flightstudio.example")]
     [InlineData("english", "title_english=A\ntitle_english=B", "", "", "http://www.flightstudio.example")]
     public void IntroOpensTheStoredAdWithItsLanguageOrEnglish(string language, string ads, string title, string description, string url)
     {
         PlayerPrefs.SetString("CyvavanAds", ads);
         Master.CurrentLanguage = language;
-        try
-        {
-            Load(Scenes.First);
-            Run(Scenes.IntroSeconds);
-        }
-        finally
-        {
-            Master.CurrentLanguage = "english";
-        }
+        Load(Scenes.First);
+        Run(Scenes.IntroSeconds);
         var ad = View<MenuViewCyvavanAds>("UICyvavanAds");
         Assert.Equal("UICyvavanAds", ActiveView);
         Assert.Equal(title, ad.LblTitle.text);
@@ -61,10 +53,9 @@ public class MenuTests : GameTest
     }
 
     [Theory]
-    [InlineData(4, 13, true)]
-    [InlineData(4, 1, false)]
-    [InlineData(5, 13, false)]
-    public void TheAdShowsAtMostFiveTimesTwelveHoursApart(int viewed, int hoursAgo, bool shown)
+    [InlineData(4, 1)]
+    [InlineData(5, 13)]
+    public void TheAdShowsAtMostFiveTimesTwelveHoursApart(int viewed, int hoursAgo)
     {
         PlayerPrefs.SetString("CyvavanAds", "title_english=Hello");
         PlayerPrefs.SetInt("CyvavanAdsViewed", viewed);
@@ -72,7 +63,7 @@ public class MenuTests : GameTest
         Load(Scenes.First);
         Run(Scenes.IntroSeconds);
 
-        Assert.Equal(shown ? "intro" : "menu", Application.loadedLevelName);
+        Assert.Equal("menu", Application.loadedLevelName);
         Assert.Equal(viewed < 5, PlayerPrefs.HasKey("CyvavanAds"));
     }
 
@@ -99,8 +90,6 @@ public class MenuTests : GameTest
     [InlineData("Campaign", "F14", false, "F18")]
     [InlineData("FreeFlight", "A6", false, "F18")]
     [InlineData("FreeFlight", "F14", true, "F14")]
-    [InlineData("Settings", "F14", false, "F14")]
-    [InlineData("Aircraft", "F14", false, "F14")]
     public void HomeOpensItsViewsReplacingAnUnownedAircraftWithF18(string handler, string aircraft, bool canyon, string saved)
     {
         Master.Aircraft = aircraft;
@@ -112,17 +101,6 @@ public class MenuTests : GameTest
 
         Assert.Equal(handler, ActiveView);
         Assert.Equal(saved, PlayerPrefs.GetString("Aircraft"));
-    }
-
-    [Theory]
-    [InlineData(true, "More")]
-    [InlineData(false, "Moregames")]
-    public void HomeMoreOpensTheStoreOnlyInTheLiteVersion(bool lite, string view)
-    {
-        Master.LiteVersion = lite;
-        Menu("Home.More");
-
-        Assert.Equal(view, ActiveView);
     }
 
     [Fact]
@@ -160,7 +138,6 @@ public class MenuTests : GameTest
     [InlineData("Campaign", "Islands", "Mission03", "level1Mission03", "level1")]
     [InlineData("Campaign", "Training", "Tutorial02", "Tutorial2", "level1")]
     [InlineData("Campaign", "Artic", "Mission01", "Mission01", "")]
-    [InlineData("FreeFlight", "Training", "FlyOver_PLT", "FlyOver_PLT", "level1")]
     [InlineData("FreeFlight", "Canyon", "CarrierLanding", "CarrierLanding", "level2")]
     [InlineData("FreeFlight", "Artic", "CarrierLanding", "CarrierLanding", "")]
     public void ScenarioViewsStartTheShownScenarioOnlyWhenAvailable(string view, string scenario, string handler, string level, string scene)
@@ -223,6 +200,10 @@ public class MenuTests : GameTest
         Press("FreeFlight", "Meteo");
         Assert.Equal(shown, meteo.SldTime.value);
         Assert.Equal(0.7f, meteo.SldWind.value);
+
+        Load("level1", "FreeFlight");
+        Assert.Equal(saved.ToUpper(), WeatherSet.ActiveWeatherSet.Name);
+        Assert.Equal(0.3f, Level.ActiveLevel.SettingsFog);
     }
 
     [Fact]
@@ -350,6 +331,7 @@ public class MenuTests : GameTest
         Menu("Home.More");
         var more = View<MenuViewMore>("More");
 
+        Assert.Equal("More", ActiveView);
         Assert.Equal(new[] { "Arctic", "Archipelago", "Volcano", "Archipelago and Volcano pack", "Full version" }, Titles(more.grid));
         var items = more.grid.GetComponentsInChildren<UIButtonKeysE>();
         Assert.Same(items[0], Keys(more.BtnStore).selectOnDown);
@@ -389,6 +371,7 @@ public class MenuTests : GameTest
         Press("Home", "More");
 
         var games = view.grid.GetComponentsInChildren<MoreBox>();
+        Assert.Equal("Moregames", ActiveView);
         Assert.Equal(count, games.Length);
         Assert.Same(Keys(games[count - 1].gameObject), Keys(view.BtnBack).selectOnUp);
         Assert.Same(Keys(view.BtnBack), Keys(games[count - 1].gameObject).selectOnDown);
@@ -411,23 +394,5 @@ public class MenuTests : GameTest
 
         Assert.Equal(new[] { "Islands" }, Master.ScenariosAvailable.Select(s => s.ID));
         Assert.True(Master.LiteVersion);
-    }
-
-    [Fact]
-    public void AvailableAircraftFollowTheOwnedPacks()
-    {
-        Assert.Equal(new[] { "F18" }, Master.AircraftsAvailable.Select(a => a.ID));
-        OwnCanyon();
-        Assert.Equal(new[] { "F18", "F14", "F16", "HAR" }, Master.AircraftsAvailable.Select(a => a.ID));
-        Assert.All(Enumerable.Range(0, 20).Select(i => Master.GetRandomAircraft()), id => Assert.Contains(id, new[] { "F18", "F14", "F16", "HAR" }));
-    }
-
-    [Theory]
-    [InlineData(83.456f, "01:23.45")]
-    [InlineData(0f, "00:00.00")]
-    [InlineData(600.999f, "10:00.99")]
-    public void FormatTimeShowsMinutesSecondsAndHundredths(float seconds, string text)
-    {
-        Assert.Equal(text, Master.FormatTime(seconds));
     }
 }

@@ -61,7 +61,7 @@ public class RemoteTests : GameTest, IDisposable
         Remote("ReplayRemote.Back");
         Until(() => RemoteShows("/ EndRemote"));
         Remote("EndRemote.Home");
-        Until(() => Application.loadedLevelName == "menu" && RemoteShows("== menu / Home"));
+        Until(() => Application.loadedLevelName == "menu" && MenuMaster.instance.ActiveMenuView != null && RemoteShows("== menu / Home"));
         Assert.Equal("Server", ActiveView);
         Assert.True(Master.RemoteControlled);
     }

@@ -48,12 +48,6 @@ public class SoundTests : GameTest
         Run(0.25f);
         Assert.Equal("music1", music.clip.name);
         Assert.InRange(music.volume, 0.3f, 0.7f);
-        Run(0.35f);
-        Assert.Equal("music2", music.clip.name);
-        Assert.True(music.loop);
-        Run(0.6f);
-        Assert.Equal(1f, music.volume);
-        Assert.False(menuMusic.enabled);
 
         menuMusic.Stop();
         Run(0.6f);

@@ -97,6 +97,7 @@ public class StepTests : GameTest
         switch (situation)
         {
             case "airborne far from the start":
+            case "above the altitude limit":
                 Place(new Vector3(0, 300, 0), 100);
                 Run(0.5f);
                 break;
@@ -136,10 +137,7 @@ public class StepTests : GameTest
                 Land(GameObject.Find("JP1").transform.position, 4);
                 break;
             case "hooked on the deck":
-                Place(new Vector3(0, 60, 11000), 100);
-                Run(0.2f);
-                Place(new Vector3(0, 22.5f, 11850), 30);
-                Run(4);
+                Hook();
                 break;
             case "through the gate":
                 Place(new Vector3(0, 500, 0), 100);
@@ -164,10 +162,6 @@ public class StepTests : GameTest
                 Hold(KeyCode.G, 0.1f);
                 Run(5);
                 break;
-            case "above the altitude limit":
-                Place(new Vector3(0, 300, 0), 100);
-                Run(0.5f);
-                break;
             case "far behind the leader":
                 Place(new Vector3(0, 1000, -20000), 100);
                 Run(0.5f);
@@ -179,9 +173,6 @@ public class StepTests : GameTest
         }
     }
 
-    /// <summary>
-    /// Puts the aircraft at position, level and heading north at speed.
-    /// </summary>
     internal static void Place(Vector3 position, float speed)
     {
         Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
@@ -202,10 +193,14 @@ public class StepTests : GameTest
         Run(speed > 20 ? 0.5f : 5);
     }
 
-    internal static void Hold(KeyCode key, float seconds)
+    /// <summary>
+    /// Comes in over the stern and touches down on the carrier's deck among the wires.
+    /// </summary>
+    internal static void Hook()
     {
-        Input.SetKey(key, true);
-        Run(seconds);
-        Input.SetKey(key, false);
+        Place(new Vector3(0, 60, 11000), 100);
+        Run(0.2f);
+        Place(new Vector3(0, 22.5f, 11850), 30);
+        Run(4);
     }
 }
