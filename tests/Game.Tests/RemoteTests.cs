@@ -45,6 +45,8 @@ public class RemoteTests : GameTest, IDisposable
         Remote("key W down", "key RightArrow down");
         Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
         Until(() => aircraft.Potenza > 0.5f && aircraft.AsseH > 0.5f && RemoteSpeed() > 0);
+        // A flight long enough that its replay still plays while the views reach the remote.
+        Wait(5);
 
         Remote("InGame.Pause");
         Until(() => RemoteShows("/ PauseRemote"));
