@@ -3,7 +3,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     public const string First = "intro";
     public const float IntroSeconds = 6f;
@@ -33,7 +33,7 @@ public static class Scenes
         }
         else
         {
-            Level(root.transform, LevelType(Master.SelectedLevelName));
+            Level(root.transform, name, LevelType(Master.SelectedLevelName));
         }
         root.SetActive(true);
     }
@@ -158,7 +158,7 @@ public static class Scenes
     /// A level scene: the managers, sun, cameras, airbases, carrier, wingman and targets the
     /// levels look up by name, the level object and the in-level views.
     /// </summary>
-    static void Level(Transform root, Type levelType)
+    static void Level(Transform root, string scene, Type levelType)
     {
         Music();
         GameObject managers = SceneBuilder.Child(root, "GameManager");
@@ -228,6 +228,16 @@ public static class Scenes
         {
             hidden.SetActive(false);
         }
+
+        // Each scenario's scene lays its world out where its missions' coordinates say.
+        switch (scene)
+        {
+            case "level1": LayIslands(root); break;
+            case "level2": LayCanyon(root); break;
+            case "level3": LayArtic(root); break;
+            case "level4": LayArc(root); break;
+            case "level5": LayVulcano(root); break;
+        }
     }
 
     static ReplayCamera ReplayCameraAt(Transform root, string name, Vector3 position)
@@ -270,7 +280,7 @@ public static class Scenes
     }
 
     /// <summary>
-    /// The carrier: its deck (CAR) 20 m above the sea, the catapult start at the bow end, four
+    /// The carrier: its deck (CAR) 20 m above the sea, the catapult start 225 m from the bow, four
     /// arresting wires across the stern.
     /// </summary>
     static void CarrierShip(Transform root, Vector3 position)
@@ -282,7 +292,8 @@ public static class Scenes
         GameObject deck = Ground(ship.transform, "CAR", position + new Vector3(0, 19, 0), new Vector3(70, 2, 330), 15);
         // The wingman's landing point at the stern: the level takes it on board (F182Carrier).
         Point<TrajectoryTrigger>(deck.transform, "TRJCAR", position + new Vector3(0, 21, -120), "F182Carrier");
-        SceneBuilder.Child(ship.transform, "TakeoffTag").transform.position = position + new Vector3(0, 20, 60);
+        // The catapult start leaves the 225 m of deck a launch needs to reach flying speed.
+        SceneBuilder.Child(ship.transform, "TakeoffTag").transform.position = position + new Vector3(0, 20, -60);
         var carrier = ship.AddComponent<Carrier>();
         carrier.Catapult2 = SceneBuilder.Child(ship.transform, "Catapult2");
         carrier.Catapult2.AddComponent<ParticleSystem>();

@@ -12,7 +12,7 @@ public class ControlsTests : GameTest
 		Run(1.5f);
 		Assert.Equal(1, aircraft.Potenza);
 		Key(KeyCode.Space);
-		Run(3);
+		Run(5);
 		Assert.Equal(eAereoState.INVOLO, aircraft.Stato);
 		Assert.True(aircraft.Velocita > aircraft.StallSpeed);
 

@@ -59,7 +59,7 @@ public class FlightTests : GameTest
         Assert.Equal(0, a.Velocita);
 
         Hold(KeyCode.Space, 0.1f);
-        Run(3);
+        Run(5);
         Assert.Equal(eAereoState.INVOLO, a.Stato);
         Assert.True(a.Velocita > a.StallSpeed && a.Altitude > 20);
         Run(9);
