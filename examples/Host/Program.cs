@@ -4,6 +4,8 @@
 //   key G down|up     holds or releases a key
 //   tilt X Y Z        tilts the device
 //   slide Settings.SldRemote 1   moves a view's slider
+//   type Settings.InpPilot Iceman   types into a view's input field (nothing after: empty)
+//   press InGame.BtnView down|up    presses or releases a view's button
 //   2.5               runs that many seconds
 using System;
 using System.Globalization;
@@ -52,9 +54,17 @@ public static class Program
         else if (words[0] == "slide" && words.Length == 3)
         {
             // A slide-to-confirm: View.SliderField moved to the value.
-            string[] names = words[1].Split('.');
-            MenuView target = MenuMaster.instance.GetView(names[0]);
-            ((UISlider)target.GetType().GetField(names[1]).GetValue(target)).value = Parse(words[2]);
+            ((UISlider)Field(words[1])).value = Parse(words[2]);
+        }
+        else if (words[0] == "type" && words.Length >= 2)
+        {
+            ((UIInput)Field(words[1])).value = string.Join(" ", words, 2, words.Length - 2);
+        }
+        else if (words[0] == "press" && words.Length == 3)
+        {
+            // NGUI's camera sends OnPress to the pressed object.
+            ((Component)Field(words[1])).gameObject.SendMessage("OnPress", words[2] == "down", SendMessageOptions.DontRequireReceiver);
+            EngineLoop.Frame(FrameTime);
         }
         else if (words[0].Contains("."))
         {
@@ -79,6 +89,16 @@ public static class Program
             return;
         }
         target.SendMessage(handler, SendMessageOptions.RequireReceiver);
+    }
+
+    /// <summary>
+    /// A view's control: View.Field.
+    /// </summary>
+    static object Field(string name)
+    {
+        string[] names = name.Split('.');
+        MenuView target = MenuMaster.instance.GetView(names[0]);
+        return target.GetType().GetField(names[1]).GetValue(target);
     }
 
     static float Parse(string s)

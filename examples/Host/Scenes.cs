@@ -101,6 +101,12 @@ public static partial class Scenes
         var turntable = SceneBuilder.Add<RotateAR1>(aircraft.Main.transform, "Models");
         aircraft.Aircrafts = Master.Aircrafts.Select(a => SceneBuilder.Child(turntable.transform, a.ID)).ToArray();
 
+        // The Meteo view's mode and time sliders call its Mode and MeteoTime when moved.
+        var meteo = (MenuViewMeteo)master.GetView("Meteo");
+        meteo.SldMode.eventReceiver = meteo.SldTime.eventReceiver = meteo.gameObject;
+        meteo.SldMode.functionName = "Mode";
+        meteo.SldTime.functionName = "MeteoTime";
+
         var settings = (MenuViewSettings)master.GetView("Settings");
         settings.Panels = Panels(settings.Main.transform, "Profile", "System", "Controls", "Audio", "Info");
         settings.CrossFade.Target = settings.gameObject;
@@ -228,6 +234,9 @@ public static partial class Scenes
         {
             hidden.SetActive(false);
         }
+        // The view button passes its press and release on to the InGame view.
+        var inGame = (MenuViewInGame)views.GetView("InGame");
+        inGame.BtnView.gameObject.AddComponent<UIEventListener>().onPress = (go, pressed) => inGame.OnViewPress(pressed);
 
         // Each scenario's scene lays its world out where its missions' coordinates say.
         switch (scene)
