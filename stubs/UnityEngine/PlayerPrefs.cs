@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        private static string s_filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+        private static string s_filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify),
             "UnityEngineStandIn", "PlayerPrefs.json");
         // key -> [type ("int", "float", "string"), value in invariant text]
         private static Dictionary<string, string[]> s_store;

@@ -187,7 +187,6 @@ public class MenuTests : GameTest
         meteo.SldClouds.value = 0.2f;
         meteo.SldFog.value = 0.3f;
         meteo.SldWind.value = 0.7f;
-        Press("Meteo", "Mode");
         Assert.True(meteo.PanelSettings.activeSelf);
         Press("Meteo", "Home");
 
