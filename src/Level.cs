@@ -202,7 +202,7 @@ public class Level : MonoBehaviour
 
 	/// <summary>
 	/// Builds the controls for the mode chosen in the Start view, registers every
-	/// SingleControlManager in SingleControls under its object's name and wires the launch button.
+	/// SingleControlManager in SingleControls under its object's name and wires the launch and radar buttons.
 	/// </summary>
 	public virtual void InitMission()
 	{
@@ -213,6 +213,18 @@ public class Level : MonoBehaviour
 		// The launch button fires the carrier's catapult.
 		if (ActiveCarrier != null)
 			FindGO(Controls, "LaunchButton").GetComponentsInChildren<UIButton>(true)[0].onClick.Add(new EventDelegate(ActiveCarrier.GetComponent<Carrier>(), "Launch"));
+		// The radar button selects the next waypoint.
+		FindGO(Controls, "RadarButton").GetComponentsInChildren<UIButton>(true)[0].onClick.Add(new EventDelegate(this, "NextWaypoint"));
+	}
+
+	/// <summary>Makes the waypoint after RadarCurrentWaypoint in TargetTags (the first after none or the last) the radar's, and the target mark's.</summary>
+	public void NextWaypoint()
+	{
+		if (TargetTags.Count == 0)
+			return;
+		RadarCurrentWaypoint = TargetTags[(TargetTags.IndexOf(RadarCurrentWaypoint) + 1) % TargetTags.Count];
+		foreach (GUITargetMark mark in Gui.GetComponentsInChildren<GUITargetMark>(true))
+			mark.SetTargetTag(RadarCurrentWaypoint);
 	}
 
 	/// <summary>Full or reduced controls by StateManager.ControlModeFull; they stay hidden until the InGame view shows them.</summary>

@@ -82,7 +82,7 @@ public class Master
     public static bool SoundOn
     {
         get { return soundOn; }
-        set { soundOn = value; PlayerPrefs.SetInt("SoundOn", value ? 1 : 0); }
+        set { soundOn = value; AudioListener.volume = value ? 1f : 0f; PlayerPrefs.SetInt("SoundOn", value ? 1 : 0); }
     }
 
     public static bool MusicEnabled
@@ -194,6 +194,7 @@ public class Master
 
         username = PlayerPrefs.GetString("Username", "Pilot");
         soundOn = PlayerPrefs.GetInt("SoundOn", 1) == 1;
+        AudioListener.volume = soundOn ? 1f : 0f;
         musicEnabled = PlayerPrefs.GetInt("MusicEnabled", 1) == 1;
         musicVolume = PlayerPrefs.GetFloat("MusicVolume", 1f);
         audioRadioEnabled = PlayerPrefs.GetString("AudioRadioEnabled", "1") == "1";

@@ -363,7 +363,7 @@ public class NetworkManager : MonoBehaviour
 		state.DeltaSpeed = deltaSpeed;
 		state.FuelLeft = fuelLeft;
 		state.Vertical = vertical;
-		state.LevelTime = levelTime;
+		state.LevelTime = Level.ActiveLevel.LevelTime = levelTime;
 		if (state.TargetName != targetName)
 			state.SetTargetName (targetName);
 		state.TargetPosition = targetPosition;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
@@ -10,6 +11,10 @@ public class EventDelegate
 	MonoBehaviour target;
 	string methodName;
 	Callback mCallback;
+
+	// A prefab's entry ({"target": {"ref": ...}, "methodName": ...}): the loader sets its fields, and
+	// Instantiate copies it (it is Serializable) with its target pointed at the copy.
+	public EventDelegate() { }
 
 	public EventDelegate(Callback call) { mCallback = call; }
 

@@ -1,4 +1,5 @@
-// Stands in for Unity 4's AudioClip and AudioSource: no sound; a source "plays" for its clip's length of game time.
+// Stands in for Unity 4's AudioClip, AudioSource and AudioListener: no sound; a source "plays" for its clip's length
+// of game time, and what it would be heard at is its volume times AudioListener.volume (0 mutes every source).
 namespace UnityEngine
 {
     public class AudioClip : Object
@@ -16,6 +17,11 @@ namespace UnityEngine
         }
 
         public float length { get { return m_length; } }
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume = 1f;
     }
 
     public class AudioSource : Behaviour

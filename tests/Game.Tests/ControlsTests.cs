@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +52,21 @@ public class ControlsTests : GameTest
 
 		Assert.Equal(eGearState.TOUP, aircraft.LandingGearState);
 		Assert.Equal(0, aircraft.Flaps);
+	}
+
+	[Fact]
+	public void TheRadarButtonAndKeyMarkTheNextWaypointInTurn()
+	{
+		Fly("level1Mission01");
+		Level level = Level.ActiveLevel;
+		level.TargetTags.AddRange(new[] { "WP1", "PRT" }.Select(name => GameObject.Find(name).GetComponent<TargetTag>()));
+
+		Key(InputKeys.KeyRadar);
+		Assert.Equal("WP1", level.RadarCurrentWaypoint.Name);
+		Control<UIButton>("RadarButton/Button").Click();
+		Assert.Equal("PRT", level.Gui.GetComponentInChildren<GUITargetMark>().TargetID.guiText.text);
+		Key(InputKeys.KeyRadar);
+		Assert.Equal("WP1", level.RadarCurrentWaypoint.Name);
 	}
 
 	[Fact]

@@ -25,6 +25,22 @@ public class SoundTests : GameTest
     }
 
     [Fact]
+    public void MasterSwitchMutesTheListenerAndTheStoredSettingKeepsItMuted()
+    {
+        Load("menu");
+        Press("Home", "Settings");
+        View<MenuViewSettings>("Settings").SldMaster.value = 0f;
+        Press("Settings", "Home");
+        Assert.Equal(0f, AudioListener.volume);
+
+        AudioListener.volume = 1f;
+        new Master();
+        Assert.Equal(0f, AudioListener.volume);
+        Master.SoundOn = true;
+        Assert.Equal(1f, AudioListener.volume);
+    }
+
+    [Fact]
     public void MenuPlaysItsPlaylistAndAClipFadesTheLastOneOut()
     {
         Load("menu");
