@@ -48,6 +48,8 @@ public static partial class Scenes
         AudioSource jingle = intro.AddComponent<AudioSource>();
         jingle.clip = new AudioClip("intro", 3f);
         jingle.Play();
+        // The intro's typed message line and its typing sound.
+        SceneBuilder.Add<GUIMessageIntro>(intro.transform, "Message").gameObject.AddComponent<AudioSource>();
     }
 
     static void Menu(Transform root)
@@ -68,6 +70,11 @@ public static partial class Scenes
         MenuMaster master = SceneBuilder.Views(root, "Home", MenuViews);
         master.Loading = SceneBuilder.Child(root, "Loading");
         SceneBuilder.Child(master.GetView("Home").Main.transform, "Sun").AddComponent<Light>();
+        // The menus' typed message line; on Home, the full version's badge of the lite edition.
+        SceneBuilder.Add<MenuMessage>(root, "MenuMessage").gameObject.AddComponent<AudioSource>();
+        GameObject lite = SceneBuilder.Child(master.GetView("Home").Main.transform, "FullVersion");
+        lite.AddComponent<LiteControl>();
+        lite.AddComponent<UILabel>().text = Localization.Get("fullversion");
 
         // Campaign and free flight: one titled slide per scenario (the view's arrows press Next and
         // Previous), six buttons on each; the campaign adds Training, and its missions are boxes.
@@ -229,6 +236,49 @@ public static partial class Scenes
             hidden.SetActive(false);
         }
 
+        // The map camera looks straight down on a square view; its grid lines and tiled ground
+        // come with it when the Map view opens.
+        Transform mapCamera = ((MenuViewMap)views.GetView("Map")).MapCamera;
+        mapCamera.parent = root;
+        mapCamera.gameObject.SetActive(false);
+        mapCamera.position = new Vector3(0, 5000, 0);
+        mapCamera.eulerAngles = new Vector3(90, 0, 0);
+        Camera map = mapCamera.gameObject.AddComponent<Camera>();
+        map.orthographicSize = 40;
+        mapCamera.gameObject.AddComponent<CameraAspect>();
+        SceneBuilder.Child(mapCamera, "Lines").AddComponent<MapLines>().RefCamera = map;
+        SceneBuilder.Child(mapCamera, "Ground").AddComponent<MeshRenderer>().gameObject.AddComponent<MaterialTilingAutoScale>().RefCamera = map;
+
+        // The sea follows the aircraft in the material of the quality level; past Mach 1 a boom.
+        GameObject sea = SceneBuilder.Child(root, "Ocean");
+        sea.AddComponent<MeshRenderer>();
+        sea.AddComponent<QualityMaterials>().MaterialPath = "Ocean";
+        sea.AddComponent<OceanMove>();
+        GameObject boom = SceneBuilder.Child(root, "SonicBoom");
+        boom.AddComponent<AudioSource>().clip = new AudioClip("sonicboom", 3f);
+        boom.AddComponent<SonicBoom>();
+        // Landing lights, which weather sets without Lights switch off, and their blinking strobes.
+        foreach (string place in new[] { "ARP1", "ARP2", "ARP3", "Carrier" })
+        {
+            GameObject lights = SceneBuilder.Child(SceneBuilder.Child(root, place).transform, "LandingLights");
+            lights.tag = "LandingLights";
+            lights.AddComponent<Light>();
+            SceneBuilder.Child(SceneBuilder.Add<TimeLights>(lights.transform, "Strobe").transform, "Lamp").AddComponent<Light>();
+        }
+        if (scene == "level5")
+        {
+            // The volcano erupts from its crater; as the level opens it throws out rocks.
+            Transform volcano = SceneBuilder.Add<ExplosionRandomTime>(root, "VLC").transform;
+            SceneBuilder.Child(volcano, "Eruption").AddComponent<ParticleEmitter>().emit = false;
+            var rubble = SceneBuilder.Child(volcano, "Rubble").AddComponent<RubbleCreater>();
+            rubble.bits = Resources.Load<Rigidbody>("Scene/Rock");
+            rubble.useUp = true;
+            rubble.up = rubble.vel = 30;
+            var smoke = rubble.gameObject.AddComponent<DestroyRubble>();
+            smoke.particleEmitters = new[] { rubble.gameObject.AddComponent<ParticleEmitter>() };
+            smoke.time = 5;
+        }
+
         // Each scenario's scene lays its world out where its missions' coordinates say.
         switch (scene)
         {
@@ -238,6 +288,14 @@ public static partial class Scenes
             case "level4": LayArc(root); break;
             case "level5": LayVulcano(root); break;
         }
+
+        // Woods along both sides of the main runway: tree imposters come from the pool in view.
+        Transform runway = SceneBuilder.Child(root, "ARP1").transform;
+        var trees = SceneBuilder.Child(root, "Trees").AddComponent<RTreeManager>();
+        trees.transform.position = runway.position;
+        trees.ImposterPrefab = (GameObject)Resources.Load("Scene/TreeImposter");
+        trees.Materials = new[] { (Material)Resources.Load("Materials/Tree") };
+        trees.Trees = Enumerable.Range(0, 200).Select(i => new RTreeData { WorldPosition = runway.TransformPoint(new Vector3(i % 2 * 200 - 100, 1, i / 2 * 30 - 1500)), Material = trees.Materials[0] }).ToList();
     }
 
     static ReplayCamera ReplayCameraAt(Transform root, string name, Vector3 position)

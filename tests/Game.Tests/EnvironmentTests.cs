@@ -5,14 +5,10 @@ using Xunit;
 public class EnvironmentTests : GameTest
 {
     [Fact]
-    public void RainBelowTheCloudsBringsThunderAndTheVolcanoFailureEmptiesTheFuel()
+    public void RainBelowTheCloudsBringsThunder()
     {
         Load("level1", "level1Mission04");
         Press("Start", "StartLevel");
-        Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
-        var volcano = new GameObject("Volcano").AddComponent<ExplosionRandomTime>();
-        volcano.transform.position = aircraft.transform.position + new Vector3(0, 0, 1500);
-        volcano.FailureTime = 16;
 
         bool flashed = false;
         for (float t = 0; t < 15.5f; t += Dt)
@@ -25,10 +21,42 @@ public class EnvironmentTests : GameTest
         Assert.True(RainFollow.instance.IsRaining);
         Assert.True(RainFollow.instance.particleSystem.isPlaying);
         Assert.True(flashed);
+    }
+
+    [Fact]
+    public void LandingLightsAreOffByDayAndTheirStrobesBlinkOtherwise()
+    {
+        Load("level1", "level1Mission01");
+        Assert.Empty(GameObject.FindGameObjectsWithTag("LandingLights"));
+
+        Load("level1", "level1Mission04");
+        Press("Start", "StartLevel");
+        Assert.Equal(4, GameObject.FindGameObjectsWithTag("LandingLights").Length);
+        GameObject lamp = GameObject.Find("Strobe").transform.GetChild(0).gameObject;
+        var blinks = Enumerable.Range(0, 4).Select(i => { Run(1); return lamp.activeSelf; }).ToArray();
+
+        Assert.Equal(new[] { false, true, false, true }, blinks);
+    }
+
+    [Fact]
+    public void TheVolcanoThrowsRubbleAndFailsAnAircraftThatStaysNearIt()
+    {
+        Load("level5", "level5Mission01");
+        var rocks = Object.FindObjectsOfType(typeof(TimeDestroyer)).Cast<TimeDestroyer>().ToArray();
+
+        Assert.InRange(rocks.Length, 10, 19);
+        Assert.All(rocks, rock => Assert.True(rock.rigidbody.velocity.y > 0));
+        Press("Start", "StartLevel");
+        Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
+        aircraft.enabled = false;
+        aircraft.transform.position = GameObject.Find("VLC").transform.position + new Vector3(0, 1000, 2000);
+        Run(8);
+        Assert.Empty(Object.FindObjectsOfType(typeof(TimeDestroyer)));
+        Assert.Empty(Object.FindObjectsOfType(typeof(RubbleCreater)));
+        Run(11);
         Assert.True(aircraft.FuelLeft > 0);
 
         Run(1.5f);
-
         Assert.Equal(-1, aircraft.FuelLeft);
         Assert.Equal("failure", Level.ActiveLevel.Radio.audio.clip.name);
         Assert.StartsWith("The volcano", Level.ActiveLevel.GUIMessage.Label.text);

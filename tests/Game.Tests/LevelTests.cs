@@ -123,8 +123,11 @@ public class LevelTests : GameTest
         Press("Pause", "Map");
         Assert.Equal("Map", ActiveView);
         Assert.False(RenderSettings.fog);
+        Transform lines = View<MenuViewMap>("Map").MapCamera.Find("Lines");
+        Assert.Equal(26, lines.childCount);
         Press("Map", "Back");
         Assert.Equal("Pause", ActiveView);
+        Assert.Equal(0, lines.childCount);
         Assert.True(RenderSettings.fog);
         Assert.Equal(WeatherSet.ActiveWeatherSet.SunIntensity, GameObject.Find("Sun1").light.intensity);
 

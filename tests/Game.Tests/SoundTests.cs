@@ -133,10 +133,7 @@ public class SoundTests : GameTest
         Press("Start", "StartLevel");
         Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
         aircraft.enabled = false;
-        var boom = new GameObject("SonicBoom");
-        AudioSource sound = boom.AddComponent<AudioSource>();
-        sound.clip = new AudioClip("boom", 5f);
-        boom.AddComponent<SonicBoom>();
+        AudioSource sound = GameObject.Find("SonicBoom").audio;
 
         var heard = new[] { 340f, 310f, 340f, 340f, 325f, 340f, 310f, 340f }.Select(speed =>
         {
@@ -146,38 +143,37 @@ public class SoundTests : GameTest
             return sound.isPlaying;
         });
 
-        Assert.Equal(new[] { false, false, true, false, false, false, false, true }, heard.ToArray());
+        Assert.Equal(new[] { true, false, true, false, false, false, false, true }, heard.ToArray());
     }
 
     [Fact]
-    public void CanopySwingsWithItsSoundAndHoldsWhilePaused()
+    public void CanopyClosesWithItsSoundAsPlayStartsAndHoldsWhilePaused()
     {
-        var canopy = new GameObject("Canopy");
-        AudioSource sound = canopy.AddComponent<AudioSource>();
-        sound.clip = new AudioClip("canopy", 3f);
-        var move = canopy.AddComponent<CockpitMove>();
-        Master.GameState = eGameState.PLAYING;
+        Load("level1", "level1Mission01");
+        var move = (CockpitMove)Object.FindObjectOfType(typeof(CockpitMove));
+        Transform canopy = move.transform;
+        Assert.Equal(30f, canopy.localEulerAngles.x, 3);
 
-        move.Open();
-        Run(1f);
-        float halfway = canopy.transform.localEulerAngles.x;
+        Press("Start", "StartLevel");
+        Run(0.8f);
+        float halfway = canopy.localEulerAngles.x;
         Assert.InRange(halfway, 14f, 16f);
 
         Master.Paused = true;
         Run(1f);
-        Assert.Equal(halfway, canopy.transform.localEulerAngles.x);
-        Assert.False(sound.isPlaying);
+        Assert.Equal(halfway, canopy.localEulerAngles.x);
+        Assert.False(move.audio.isPlaying);
 
         Master.Paused = false;
         Run(0.5f);
-        Assert.True(sound.isPlaying);
+        Assert.True(move.audio.isPlaying);
         Run(0.6f);
-        Assert.Equal(30f, canopy.transform.localEulerAngles.x, 3);
+        Assert.Equal(0f, canopy.localEulerAngles.x, 3);
         Assert.False(move.enabled);
 
-        move.Close();
+        move.Open();
         Run(2.1f);
-        Assert.Equal(0f, canopy.transform.localEulerAngles.x, 3);
+        Assert.Equal(30f, canopy.localEulerAngles.x, 3);
         Assert.False(move.enabled);
     }
 }
