@@ -20,6 +20,10 @@ public class Aircraft : ReplayObject
 	/// Layers of the terrain, the runway and the deck (13 and 15), as in the rest of the game.
 	/// </summary>
 	const int groundLayers = 1 << 13 | 1 << 15;
+	/// <summary>
+	/// Wind speed at full strength (Level.SettingsWind 1), m/s.
+	/// </summary>
+	const float maxWind = 20;
 
 	#region Aircraft parameters (prefab)
 	/// <summary>
@@ -195,6 +199,9 @@ public class Aircraft : ReplayObject
 		// A banked wing turns the flight path.
 		if (!onGround && f > 20)
 			transform.Rotate(0, Mathf.Rad2Deg * lift * Mathf.Sin(roll * Mathf.Deg2Rad) / f * dt, 0, Space.World);
+		// In the air the level's wind carries the aircraft along the wind's heading.
+		if (!onGround)
+			transform.position += Quaternion.Euler(0, Level.ActiveLevel.SettingsWindDirection, 0) * Vector3.forward * (Level.ActiveLevel.SettingsWind * maxWind * dt);
 
 		Ground(groundY, dt);
 
@@ -277,7 +284,7 @@ public class Aircraft : ReplayObject
 	}
 
 	/// <summary>
-	/// Contact with the ground. At the first contact it is decided: the sea, gear not down, a wing or the nose
+	/// Contact with the ground. The sea at any contact is a collision; at the first contact also gear not down, a wing or the nose
 	/// touching, or inside the terrain (a slope hit head-on) is a collision; the last sink
 	/// rate is kept for Atterraggio. On the ground the aircraft rests on its wheels, rolls, brakes and stops on the wire.
 	/// </summary>
@@ -303,7 +310,7 @@ public class Aircraft : ReplayObject
 			return;
 		}
 
-		if (!onGround)
+		if (!onGround || sea)
 		{
 			touchdownSink = -Velocity.y;
 			if (sea || LandingGearState != eGearState.DOWN || Mathf.Abs(roll) > 25 || Mathf.DeltaAngle(0, transform.eulerAngles.x) > 10 || groundY - bottom > 2)
@@ -336,7 +343,8 @@ public class Aircraft : ReplayObject
 
 		Velocity = flat * f + new Vector3(0, rise, 0);
 
-		if (Agganciato && f < 0.5f)
+		// Stopped on the deck without a wire, it has landed on wire 0.
+		if ((Agganciato || Stato == eAereoState.INPONTE && !onCatapult && catapultSpeed == 0) && f < 0.5f)
 		{
 			Velocity = Vector3.zero;
 			Stato = eAereoState.APPONTATO;

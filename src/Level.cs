@@ -372,13 +372,13 @@ public class Level : MonoBehaviour
 
 	/// <summary>
 	/// Ends the level lost (EndMessage tells why; a crash sets it from the aircraft) and opens the
-	/// End view. GameState goes back to INTRO: neither playing nor won.
+	/// End view.
 	/// </summary>
 	public void GameOver()
 	{
 		if (Master.GameState != eGameState.PLAYING)
 			return;
-		Master.GameState = eGameState.INTRO;
+		Master.GameState = eGameState.GAMEOVER;
 		if (CurrentStep.IsLanding)
 			AddLandingStatistic(false);
 

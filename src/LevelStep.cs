@@ -211,12 +211,12 @@ public class LevelStep_LandingAirbase : LevelStep
 	}
 }
 
-/// <summary>Ends when the aircraft is on the carrier deck with the hook on a wire.</summary>
+/// <summary>Ends when the aircraft has stopped on the carrier deck (on a wire, or on none: wire 0).</summary>
 public class LevelStep_LandingCarrier : LevelStep
 {
 	public override bool IsCompleted()
 	{
-		return Aircraft.Stato == eAereoState.APPONTATO && Aircraft.Agganciato;
+		return Aircraft.Stato == eAereoState.APPONTATO;
 	}
 
 	public override bool IsLanding

@@ -8,6 +8,8 @@ public class FlightTests : GameTest
         Master.Aircraft = model;
         Load("level1", levelName);
         Press("Start", "StartLevel");
+        // Calm air: free flight's weather is random.
+        Level.ActiveLevel.SettingsWind = 0;
         return Level.ActiveLevel.ActiveAircraft;
     }
 
@@ -92,6 +94,19 @@ public class FlightTests : GameTest
         Assert.Equal(wire.WireEndB.position, line.GetPosition(3));
         Assert.Equal("Win", ActiveView);
         Assert.True(PlayerPrefs.GetInt("LandScore1") > 0);
+    }
+
+    [Fact]
+    public void AStopOnTheDeckWithoutAWireIsALandingOnWire0()
+    {
+        Aircraft a = Fly("LandingCompetition", "F16");
+        Place(a, new Vector3(0, 22.5f, 11850), 0, 30);
+        Hold(KeyCode.Space, 5);
+        Run(4);
+        Assert.Equal(eAereoState.APPONTATO, a.Stato);
+        Assert.Equal(0, a.WireNumber);
+        Assert.Equal("Win", ActiveView);
+        Assert.StartsWith("Landing: 3500 points", View<MenuViewWin>("Win").LblEndText.text);
     }
 
     [Fact]
@@ -182,6 +197,29 @@ public class FlightTests : GameTest
         Assert.Equal(state, a.Stato);
         Assert.Equal(message, Level.ActiveLevel.EndMessage);
         Assert.Equal(message == "" ? "InGame" : "End", ActiveView);
+    }
+
+    [Fact]
+    public void RollingOffTheRunwayOntoTheSeaEndsAsATouchdownThere()
+    {
+        Aircraft a = Fly("FreeFlight");
+        Place(a, new Vector3(0, 15, 800), 2, 100);
+        Run(4);
+        Assert.Equal(eAereoState.ATERRA, a.Stato);
+        Run(4);
+        Assert.Equal(eAereoState.COLLISIONETERRA, a.Stato);
+        Assert.Equal("End", ActiveView);
+    }
+
+    [Fact]
+    public void InTheAirTheLevelsWindCarriesTheAircraftAlongItsHeading()
+    {
+        Aircraft a = Fly("FreeFlight");
+        Level.ActiveLevel.SettingsWind = 0.5f;
+        Level.ActiveLevel.SettingsWindDirection = 90;
+        Place(a, new Vector3(0, 500, 0), 0, 150);
+        Run(2);
+        Assert.Equal(20, a.transform.position.x, 0);
     }
 
     [Fact]

@@ -42,9 +42,9 @@ public class RemoteTests : GameTest, IDisposable
         Remote("StartRemote.StartLevel");
         Until(() => ActiveView == "InGame");
 
-        Remote("key W down", "key RightArrow down");
+        Remote("key W down", "key UpArrow down");
         Aircraft aircraft = Level.ActiveLevel.ActiveAircraft;
-        Until(() => aircraft.Potenza > 0.5f && aircraft.AsseH > 0.5f && RemoteSpeed() > 0);
+        Until(() => aircraft.Potenza > 0.5f && aircraft.AsseV < -0.5f && RemoteSpeed() > 0);
         // A flight long enough that its replay still plays while the views reach the remote.
         Wait(5);
 

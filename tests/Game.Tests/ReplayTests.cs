@@ -57,6 +57,22 @@ public class ReplayTests : GameTest
     }
 
     [Fact]
+    public void AReplayFromTheEndViewLeavesTheWheelsToTheirFrames()
+    {
+        Level_Replay level = Fly(2, "FreeFlight");
+        StepTests.Place(new Vector3(0, 500, 0), 100);
+        Run(1);
+        level.GameOver();
+        Run(0.2f);
+        Press("End", "Replay");
+        Program.Press("Replay", "replay_play5Click");
+        Run(0.2f);
+
+        Assert.Equal(eGameState.GAMEOVER, Master.GameState);
+        AssertPlayedBack(level, Frames(level)[level.replayIndex - 1]);
+    }
+
+    [Fact]
     public void RecordingKeepsTheLatest2700Frames()
     {
         Level_Replay level = Fly(1, "level1Mission01");

@@ -64,7 +64,7 @@ public class StepTests : GameTest
         Act(situation);
         Run(5.5f);
 
-        Assert.Equal(eGameState.INTRO, Master.GameState);
+        Assert.Equal(eGameState.GAMEOVER, Master.GameState);
         Assert.Equal(reason, level.EndMessage);
         Assert.Equal("End", ActiveView);
         Assert.Equal(Localization.Get(reason), View<MenuViewEnd>("End").LblEndText.text);
@@ -85,6 +85,7 @@ public class StepTests : GameTest
             gate.GetComponent<BoxCollider>().isTrigger = true;
             gate.AddComponent<Gate>();
             level.Steps.Insert(index, new LevelStep_Gate { TargetGO = gate });
+            level.SettingsWind = 0;
         }
         level.SetStep(index);
         return level;
