@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Eases the input manager's airbrake toward the slider value; holding the brake key drives the
-/// slider to full.
+/// slider to full, and releasing it back to none.
 /// </summary>
 public class GUI_BrakeSlider_NGUI : MonoBehaviour {
 	
@@ -35,6 +35,11 @@ public class GUI_BrakeSlider_NGUI : MonoBehaviour {
 		if(Input.GetKey(InputKeys.KeyBrake))
 		{
 			slider.value = 1.0f;
+			OnSliderChange();
+		}
+		else if(Input.GetKeyUp(InputKeys.KeyBrake))
+		{
+			slider.value = 0;
 			OnSliderChange();
 		}
 	}

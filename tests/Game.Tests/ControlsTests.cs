@@ -16,6 +16,7 @@ public class ControlsTests : GameTest
 		Run(5);
 		Assert.Equal(eAereoState.INVOLO, aircraft.Stato);
 		Assert.True(aircraft.Velocita > aircraft.StallSpeed);
+		Assert.Equal(0, aircraft.Airbrake);
 
 		Control<UISlider>("Airbrake/Slider").value = 0.5f;
 		Control<UISlider>("Flaps/Slider").value = 0.5f;
