@@ -22,8 +22,8 @@ public static partial class Scenes
             return t;
         }
         Ground(root, "Canyon", new Vector3(-3000, floor - 50, 26500), new Vector3(26000, 100, 24000), 13);
-        Place("ARP1", new Vector3(-3890.6f, floor - 1, 18000));
-        Place("ARP1/TakeoffTag", new Vector3(-3890.6f, floor, 19150)).eulerAngles = new Vector3(0, 180, 0);
+        // Turned round, ARP1 is landed on and taken off from southwards, from its northern end.
+        Place("ARP1", new Vector3(-3890.6f, floor - 1, 17750)).eulerAngles = new Vector3(0, 180, 0);
         Place("ARP2", new Vector3(2000, floor - 1, 26000));
         Place("ARP3", new Vector3(-10000, floor - 1, 20000));
         // Level2_Mission05's own start: ARP3's northern end, facing the sea.
