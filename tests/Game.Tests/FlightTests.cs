@@ -206,7 +206,7 @@ public class FlightTests : GameTest
     public void RollingOffTheRunwayOntoTheSeaEndsAsATouchdownThere()
     {
         Aircraft a = Fly("FreeFlight");
-        Place(a, new Vector3(0, 15, 800), 2, 100);
+        Place(a, GameObject.Find("ARP1").transform.position + new Vector3(0, 16, 800), 2, 100);
         Run(4);
         Assert.Equal(eAereoState.ATERRA, a.Stato);
         Run(4);

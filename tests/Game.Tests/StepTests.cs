@@ -103,7 +103,7 @@ public class StepTests : GameTest
                 Run(0.5f);
                 break;
             case "rolling far from the start":
-                Place(new Vector3(0, 2, -300), 20);
+                Place(GameObject.Find("ARP1").transform.position + new Vector3(0, 3, -300), 20);
                 Run(0.5f);
                 break;
             case "near the carrier":
