@@ -125,8 +125,21 @@ public class StateManager : MonoBehaviour
 		// A carrier is the target of a carrier landing step or one tagged with landing lights.
 		TargetTag tag = targetObject != null ? targetObject.GetComponent<TargetTag>() : null;
 		bool carrier = targetObject != null && (step is LevelStep_LandingCarrier || (tag != null && tag.HasIflols));
-		IflolsState = carrier ? Approach(CarrierGlideSlope, CarrierApproachDistance) - 1 : -2;
-		ILSState = !carrier && targetObject != null && step is LevelStep_LandingAirbase ? Approach(AirbaseGlideSlope, AirbaseApproachDistance) : 0;
+		IflolsState = carrier ? Approach(Touchdown(), CarrierGlideSlope, CarrierApproachDistance) - 1 : -2;
+		ILSState = !carrier && targetObject != null && step is LevelStep_LandingAirbase ? Approach(TargetPosition, AirbaseGlideSlope, AirbaseApproachDistance) : 0;
+	}
+
+	/// <summary>
+	/// Where a carrier's hook touches down: amid its arresting wires, at deck height (the target
+	/// itself for one without wires).
+	/// </summary>
+	private Vector3 Touchdown()
+	{
+		CarrierWire[] wires = targetObject.GetComponentsInChildren<CarrierWire>();
+		Vector3 sum = Vector3.zero;
+		foreach (CarrierWire wire in wires)
+			sum += wire.transform.position;
+		return wires.Length > 0 ? sum / wires.Length : TargetPosition;
 	}
 
 	/// <summary>
@@ -185,13 +198,13 @@ public class StateManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Where the aircraft is on the approach to the target, whose position is the touchdown point
-	/// and whose heading is the landing direction: 0 outside the approach (behind the point, too
-	/// far, aside or heading elsewhere), else 1 below, 2 on and 3 above the glide slope.
+	/// Where the aircraft is on the approach to the touchdown point, the target's heading being the
+	/// landing direction: 0 outside the approach (behind the point, too far, aside or heading
+	/// elsewhere), else 1 below, 2 on and 3 above the glide slope.
 	/// </summary>
-	private int Approach(float glideSlope, float approachDistance)
+	private int Approach(Vector3 touchdown, float glideSlope, float approachDistance)
 	{
-		Vector3 offset = AircraftPosition - TargetPosition;
+		Vector3 offset = AircraftPosition - touchdown;
 		float heading = TargetEulerAngles.y * Mathf.Deg2Rad;
 		Vector3 landing = new Vector3(Mathf.Sin(heading), 0, Mathf.Cos(heading));
 		Vector3 side = new Vector3(landing.z, 0, -landing.x);

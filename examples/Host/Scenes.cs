@@ -197,7 +197,7 @@ public static partial class Scenes
             }
         }
         // The wingman's loop lies north of the carrier, ahead of its catapults.
-        GameObject wingman = Wingman(root, "F182", new Vector3(-1500, 150, 15000));
+        GameObject wingman = Wingman(root, "F182", new Vector3(0, 150, 17000));
         // The airliner cruises straight on, high above its target tag's place.
         GameObject airliner = SceneBuilder.Child(root, "767");
         airliner.transform.position += new Vector3(0, 3000, 0);
@@ -205,11 +205,12 @@ public static partial class Scenes
 
         // The level's object, as its prefab holds it, with its own trajectory.
         GameObject levelObject = SceneBuilder.Child(root, Master.SelectedLevelName + "(Clone)");
-        // After its loop the wingman passes the level's point TRJ260, north of the carrier, which
-        // lowers its gear and sends it round again (Level1_Mission02 sends it on to the carrier).
+        // After its loop the wingman passes the level's point TRJ260, south of the carrier in line
+        // with its deck, which lowers its gear and sends it round again (Level1_Mission02 sends it
+        // on to the carrier).
         Transform loop = wingman.GetComponent<TrajectoryControllerAircraft>().Trajectory.transform;
         loop.GetChild(3).GetComponent<TrajectoryTrigger>().NextTarget = Point<TrajectoryTriggerAircraft2>(SceneBuilder.Child(levelObject.transform, "Trajectory").transform,
-            "TRJ260", new Vector3(1300, 150, 13800), "GearDown", loop.GetChild(0)).transform;
+            "TRJ260", new Vector3(0, 150, 6500), "GearDown", loop.GetChild(0)).transform;
         SceneBuilder.Child(levelObject.transform, "TakeoffTag");
         var level = (Level)levelObject.AddComponent(levelType);
         FieldInfoSet(level, "F182", wingman);
@@ -341,7 +342,8 @@ public static partial class Scenes
     }
 
     /// <summary>
-    /// The wingman's loop: four corners of a square flown in a Z, each sending it on to the next.
+    /// The wingman's loop: 3 km north, 4 km west, 15 km south, each point sending it on to the next;
+    /// its legs are long and its turns wide enough for the controller's turn radius of 1.4 km.
     /// At the first it raises its gear, at the second the missions that fly low get StartAltitude,
     /// at the last the follow is over (FollowCompleted); the level's trajectory takes it on from there.
     /// </summary>
@@ -349,9 +351,10 @@ public static partial class Scenes
     {
         Transform trajectory = SceneBuilder.Child(parent, name).transform;
         string[] messages = { "GearUp", "StartAltitude", string.Empty, "FollowCompleted" };
+        Vector3[] corners = { Vector3.zero, new Vector3(0, 0, 3000), new Vector3(-4000, 0, 3000), new Vector3(-4000, 0, -12000) };
         for (int i = 0; i < messages.Length; i++)
         {
-            Point<TrajectoryTrigger>(trajectory, "P" + i, start + new Vector3(i % 2 * 3000, 0, i / 2 * 3000), messages[i]);
+            Point<TrajectoryTrigger>(trajectory, "P" + i, start + corners[i], messages[i]);
         }
         for (int i = 1; i < messages.Length; i++)
         {

@@ -105,8 +105,11 @@ public class FlightTests : GameTest
         Assert.False(Wingman.rigidbody.isKinematic);
         Assert.Equal("P0", controller.NextTarget.name);
 
+        // Just before the point south of the carrier, heading north.
+        Wingman.transform.position = new Vector3(0, 150, 6200);
+        Wingman.transform.eulerAngles = Vector3.zero;
         controller.SetNextTarget(GameObject.Find("level1Mission02(Clone)/Trajectory/TRJ260").transform);
-        Run(70);
+        Run(100);
         Assert.Same(Level.ActiveLevel.ActiveCarrier.transform, Wingman.transform.parent);
         Assert.True(Wingman.rigidbody.isKinematic);
         Assert.Null(controller.NextTarget);
@@ -122,7 +125,7 @@ public class FlightTests : GameTest
         Assert.Null(Wingman.transform.parent);
         Assert.Equal(eGearState.DOWN, Wingman.GetComponent<Aircraft2>().LandingGearState);
 
-        Run(35);
+        Run(55);
         Assert.Equal("P1", Wingman.GetComponent<TrajectoryControllerAircraft>().NextTarget.name);
         Assert.Equal(eGearState.UP, Wingman.GetComponent<Aircraft2>().LandingGearState);
         Assert.False(Wingman.GetComponent<Aircraft2>().GearsGo[0].activeSelf);
@@ -177,7 +180,7 @@ public class FlightTests : GameTest
         {
             InputManager.ActiveInputManager.AnimLandingGearUp();
         }
-        Place(a, new Vector3(x, 15, -1400), dive, 100);
+        Place(a, GameObject.Find("ARP1").transform.position + new Vector3(x, 16, -1400), dive, 100);
         Run(5);
         Assert.Equal(state, a.Stato);
         Assert.Equal(message, Level.ActiveLevel.EndMessage);

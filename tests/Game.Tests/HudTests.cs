@@ -36,6 +36,18 @@ public class HudTests : GameTest
 		Assert.True(Hud<Transform>("Radar/Runway").renderer.enabled);
 	}
 
+	[Fact]
+	public void TheIflolsMeasuresTheGlideSlopeToTheWiresAtDeckHeight()
+	{
+		Load("Islands", "LandingCompetition");
+		Press("Start", "StartLevel");
+		// 600 m before the middle of the wires (z 11890), 36.7 m above the deck (y 20): 3.5 degrees.
+		Hold(new Vector3(0, 56.7f, 11290), 0);
+		Run(0.5f);
+
+		Assert.Equal("IFLOLS_2", Hud<UISprite>("IFLOLS").spriteName);
+	}
+
 	[Theory]
 	[InlineData(-3000, 50, 0, 1, "RADAR_1")]
 	[InlineData(-3000, 156, 0, 2, "RADAR_2")]
