@@ -320,7 +320,8 @@ public static partial class Scenes
     /// <summary>
     /// An AI aircraft that flies its trajectory: a body (child 0, the part that banks), the
     /// trigger collider its trajectory's points react to, its gear, smoke and afterburner flames,
-    /// and the trajectory itself. It waits, gear down, until its level gives it a speed.
+    /// and the trajectory itself. It waits, gear down, until its level gives it a speed; a level
+    /// that does not place it finds it at its loop's last point, facing the first it sends it to.
     /// </summary>
     static GameObject Wingman(Transform root, string name, Vector3 position)
     {
@@ -337,6 +338,7 @@ public static partial class Scenes
         aircraft.SetBurnsOff();
         var controller = wingman.AddComponent<TrajectoryControllerAircraft>();
         controller.TargetSpeed = 0;
+        controller.StartFromPoint = 3;
         controller.Trajectory = Trajectory(root, name + "Trajectory", position).gameObject;
         return wingman;
     }
