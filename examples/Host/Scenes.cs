@@ -291,8 +291,9 @@ public static partial class Scenes
         ship.AddComponent<TargetTag>().Name = "CAR";
         ship.GetComponent<TargetTag>().HasIflols = true;
         GameObject deck = Ground(ship.transform, "CAR", position + new Vector3(0, 19, 0), new Vector3(70, 2, 330), 15);
-        // The wingman's landing point at the stern: the level takes it on board (F182Carrier).
-        Point<TrajectoryTrigger>(deck.transform, "TRJCAR", position + new Vector3(0, 21, -120), "F182Carrier");
+        // The wingman's landing point, its box reaching back to the stern: the level takes it on
+        // board there (F182Carrier).
+        Point<TrajectoryTrigger>(deck.transform, "TRJCAR", position + new Vector3(0, 21, -65), "F182Carrier");
         // The catapult start leaves the 225 m of deck a launch needs to reach flying speed.
         SceneBuilder.Child(ship.transform, "TakeoffTag").transform.position = position + new Vector3(0, 20, -60);
         var carrier = ship.AddComponent<Carrier>();
