@@ -358,8 +358,9 @@ public static partial class Scenes
         ship.AddComponent<TargetTag>().Name = "CAR";
         ship.GetComponent<TargetTag>().HasIflols = true;
         GameObject deck = Ground(ship.transform, "CAR", position + new Vector3(0, 19, 0), new Vector3(70, 2, 330), 15);
-        // The wingman's landing point at the stern: the level takes it on board (F182Carrier).
-        Point<TrajectoryTrigger>(deck.transform, "TRJCAR", position + new Vector3(0, 21, -120), "F182Carrier");
+        // The wingman's landing point, its box reaching back to the stern: the level takes it on
+        // board there (F182Carrier).
+        Point<TrajectoryTrigger>(deck.transform, "TRJCAR", position + new Vector3(0, 21, -65), "F182Carrier");
         // The catapult start leaves the 225 m of deck a launch needs to reach flying speed.
         SceneBuilder.Child(ship.transform, "TakeoffTag").transform.position = position + new Vector3(0, 20, -60);
         var carrier = ship.AddComponent<Carrier>();
@@ -387,7 +388,8 @@ public static partial class Scenes
     /// <summary>
     /// An AI aircraft that flies its trajectory: a body (child 0, the part that banks), the
     /// trigger collider its trajectory's points react to, its gear, smoke and afterburner flames,
-    /// and the trajectory itself. It waits, gear down, until its level gives it a speed.
+    /// and the trajectory itself. It waits, gear down, until its level gives it a speed; a level
+    /// that does not place it finds it at its loop's last point, facing the first it sends it to.
     /// </summary>
     static GameObject Wingman(Transform root, string name, Vector3 position)
     {
@@ -404,6 +406,7 @@ public static partial class Scenes
         aircraft.SetBurnsOff();
         var controller = wingman.AddComponent<TrajectoryControllerAircraft>();
         controller.TargetSpeed = 0;
+        controller.StartFromPoint = 3;
         controller.Trajectory = Trajectory(root, name + "Trajectory", position).gameObject;
         return wingman;
     }
