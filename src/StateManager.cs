@@ -66,6 +66,8 @@ public class StateManager : MonoBehaviour
 	private LevelStep targetStep;
 	private GameObject stepTargetGO;
 	private GameObject targetObject;
+	private string targetStepName;
+	private TargetTag radarWaypoint;
 	private Vector3 lastTargetPosition;
 	private bool targetTracked;
 	private float lastSpeed;
@@ -95,9 +97,12 @@ public class StateManager : MonoBehaviour
 		LevelStep step = Level.ActiveLevel.CurrentStep;
 		string stepTargetName = step != null ? step.TargetName : string.Empty;
 		GameObject stepTarget = step != null ? step.TargetGO : null;
-		if (step != targetStep || stepTarget != stepTargetGO || stepTargetName != TargetName)
+		TargetTag waypoint = Level.ActiveLevel.RadarCurrentWaypoint;
+		if (step != targetStep || stepTarget != stepTargetGO || stepTargetName != targetStepName)
 		{
+			radarWaypoint = waypoint;
 			targetStep = step;
+			targetStepName = stepTargetName;
 			stepTargetGO = stepTarget;
 			SetTargetName(stepTargetName);
 			// The HUD's target mark follows the step's radar waypoint (a step without one hides it).
@@ -106,6 +111,13 @@ public class StateManager : MonoBehaviour
 				foreach (GUITargetMark mark in Level.ActiveLevel.Gui.GetComponentsInChildren<GUITargetMark>(true))
 					mark.SetTargetTag(Level.ActiveLevel.RadarCurrentWaypoint);
 			}
+		}
+		else if (waypoint != radarWaypoint && waypoint != null)
+		{
+			// The waypoint the radar button selects becomes the target the radar and HUD show.
+			radarWaypoint = waypoint;
+			SetTargetName(waypoint.Name);
+			targetObject = waypoint.gameObject;
 		}
 
 		if (targetObject != null)

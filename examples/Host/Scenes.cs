@@ -203,6 +203,8 @@ public static partial class Scenes
             GameObject target = SceneBuilder.Child(root, targets[i]);
             target.transform.position = new Vector3(Mathf.Cos(angle) * 6000, 0, Mathf.Sin(angle) * 6000);
             target.AddComponent<TargetTag>().Name = targets[i];
+            // WP1, the airbases and the carrier are the waypoints the radar button steps through.
+            target.GetComponent<TargetTag>().IsWaypoint = targets[i] == "WP1";
             if (targets[i] == "JP1" || targets[i] == "HAN")
             {
                 // The field and the hangar the missions land near: a strip through the target.
@@ -344,6 +346,7 @@ public static partial class Scenes
     {
         GameObject airbase = Ground(root, name, position + new Vector3(0, -1, 0), new Vector3(60, 2, 3000), 13);
         airbase.AddComponent<TargetTag>().Name = name;
+        airbase.GetComponent<TargetTag>().IsWaypoint = true;
         SceneBuilder.Child(airbase.transform, "TakeoffTag").transform.position = position + new Vector3(0, 0, -1400);
     }
 
@@ -357,6 +360,7 @@ public static partial class Scenes
         ship.transform.position = position;
         ship.AddComponent<TargetTag>().Name = "CAR";
         ship.GetComponent<TargetTag>().HasIflols = true;
+        ship.GetComponent<TargetTag>().IsWaypoint = true;
         GameObject deck = Ground(ship.transform, "CAR", position + new Vector3(0, 19, 0), new Vector3(70, 2, 330), 15);
         // The wingman's landing point, its box reaching back to the stern: the level takes it on
         // board there (F182Carrier).

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -60,14 +61,18 @@ public class ControlsTests : GameTest
 	{
 		Fly("level1Mission01");
 		Level level = Level.ActiveLevel;
-		level.TargetTags.AddRange(new[] { "WP1", "PRT" }.Select(name => GameObject.Find(name).GetComponent<TargetTag>()));
+		TargetTag[] waypoints = level.TargetTags.ToArray();
+		Assert.Contains(waypoints, tag => tag.Name == "WP1");
 
 		Key(InputKeys.KeyRadar);
-		Assert.Equal("WP1", level.RadarCurrentWaypoint.Name);
+		TargetTag first = level.RadarCurrentWaypoint;
 		Control<UIButton>("RadarButton/Button").Click();
-		Assert.Equal("PRT", level.Gui.GetComponentInChildren<GUITargetMark>().TargetID.guiText.text);
-		Key(InputKeys.KeyRadar);
-		Assert.Equal("WP1", level.RadarCurrentWaypoint.Name);
+		Run(0.1f);
+		TargetTag second = waypoints[(Array.IndexOf(waypoints, first) + 1) % waypoints.Length];
+		Assert.Equal(second, level.RadarCurrentWaypoint);
+		Assert.Equal(second.Name, level.Gui.GetComponentInChildren<GUITargetMark>().TargetID.guiText.text);
+		Assert.Equal(second.Name, StateManager.ActiveStateManager.TargetName);
+		Assert.Equal(second.transform.position, StateManager.ActiveStateManager.TargetPosition);
 	}
 
 	[Fact]
