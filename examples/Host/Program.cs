@@ -6,6 +6,7 @@
 //   slide Settings.SldRemote 1   moves a view's slider
 //   type Settings.InpPilot Iceman   types into a view's input field (nothing after: empty)
 //   press InGame.BtnView down|up    presses or releases a view's button
+//   tap More.grid1 0  touches a view's list entry (its grid, the entry's number)
 //   2.5               runs that many seconds
 using System;
 using System.Globalization;
@@ -66,6 +67,12 @@ public static class Program
             ((Component)Field(words[1])).gameObject.SendMessage("OnPress", words[2] == "down", SendMessageOptions.DontRequireReceiver);
             EngineLoop.Frame(FrameTime);
         }
+        else if (words[0] == "tap" && words.Length == 3)
+        {
+            // A touch on a list's entry (View.GridField, entry number): NGUI's camera sends it OnClick.
+            ((GameObject)Field(words[1])).transform.GetChild(int.Parse(words[2])).gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+            EngineLoop.Run(0.5f, FrameTime);
+        }
         else if (words[0].Contains("."))
         {
             Press(words[0].Substring(0, words[0].IndexOf('.')), words[0].Substring(words[0].IndexOf('.') + 1));
@@ -111,6 +118,11 @@ public static class Program
         var view = MenuMaster.instance != null ? MenuMaster.instance.ActiveMenuView : null;
         Console.WriteLine("== " + Application.loadedLevelName + (view != null ? " / " + view.name : ""));
         Console.WriteLine(SceneBuilder.Screen());
+        foreach (string url in Application.OpenedUrls)
+        {
+            Console.WriteLine("opens " + url);
+        }
+        Application.OpenedUrls.Clear();
         foreach (Exception e in EngineLoop.Errors)
         {
             Console.WriteLine("! " + e.GetType().Name + ": " + e.Message);
