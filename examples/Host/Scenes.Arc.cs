@@ -5,5 +5,28 @@ public static partial class Scenes
 {
     static void LayArc(Transform root)
     {
+        WingmanSquare(root, "BNK");
+        // "Street", the apron before the hangar HAN: the take-off from the hangar starts on it.
+        SceneBuilder.Child(root, "Street").transform.position = SceneBuilder.Child(root, "HAN").transform.position + new Vector3(0, -1, 1400);
+    }
+
+    /// <summary>
+    /// The wingman's loop of the Arc and Vulcano scenes: a square north-west of the carrier, wide
+    /// enough for the controller's 1.4 km turns, flown anticlockwise from P3 north to P0 and back
+    /// to P3 (FollowCompleted), then on through TRJ260. A wingman that waits for the player (its
+    /// level sends it to P0 when the follow begins) waits on P3 facing P0, with the player coming up
+    /// behind it; one launched from the carrier climbs to P0 clear of P3. The target it leads the
+    /// player to lies just past P3.
+    /// </summary>
+    static void WingmanSquare(Transform root, string target)
+    {
+        Transform loop = SceneBuilder.Child(root, "F182Trajectory").transform;
+        for (int i = 0; i < 4; i++)
+        {
+            loop.GetChild(i).position = new Vector3(i == 1 || i == 2 ? -4700 : -1500, 150, i < 2 ? 18200 : 15000);
+        }
+        loop.GetChild(3).GetComponent<TrajectoryTrigger>().NextTarget.position = new Vector3(1700, 150, 15000);
+        SceneBuilder.Child(root, "F182").GetComponent<TrajectoryControllerAircraft>().StartFromPoint = 3;
+        SceneBuilder.Child(root, target).transform.position = new Vector3(1000, 0, 15000);
     }
 }

@@ -5,5 +5,9 @@ public static partial class Scenes
 {
     static void LayVulcano(Transform root)
     {
+        WingmanSquare(root, "SAM");
+        // The field by LND where Level5_Mission06 lands and takes off again.
+        Transform field = SceneBuilder.Child(root, "LND").transform;
+        Ground(field, "Strip", field.position + new Vector3(0, -1, 0), new Vector3(60, 2, 3000), 13);
     }
 }
