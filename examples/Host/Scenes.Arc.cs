@@ -6,6 +6,9 @@ public static partial class Scenes
     static void LayArc(Transform root)
     {
         WingmanSquare(root, "BNK");
+        // The radar plane keeps pace with its escort: Level4_Mission01 gives it 250 m/s, about
+        // the A7's top speed.
+        SceneBuilder.Child(root, "F182").GetComponent<TrajectoryControllerAircraft>().SimplifyFollow = true;
         // "Street", the apron before the hangar HAN: the take-off from the hangar starts on it.
         SceneBuilder.Child(root, "Street").transform.position = SceneBuilder.Child(root, "HAN").transform.position + new Vector3(0, -1, 1400);
     }
@@ -23,10 +26,12 @@ public static partial class Scenes
         Transform loop = SceneBuilder.Child(root, "F182Trajectory").transform;
         for (int i = 0; i < 4; i++)
         {
-            loop.GetChild(i).position = new Vector3(i == 1 || i == 2 ? -4700 : -1500, 150, i < 2 ? 18200 : 15000);
+            loop.GetChild(i).position = new Vector3(i == 1 || i == 2 ? -5200 : -2000, 150, i < 2 ? 27200 : 24000);
         }
-        loop.GetChild(3).GetComponent<TrajectoryTrigger>().NextTarget.position = new Vector3(1700, 150, 15000);
+        loop.GetChild(3).GetComponent<TrajectoryTrigger>().NextTarget.position = new Vector3(1200, 150, 24000);
         SceneBuilder.Child(root, "F182").GetComponent<TrajectoryControllerAircraft>().StartFromPoint = 3;
-        SceneBuilder.Child(root, target).transform.position = new Vector3(1000, 0, 15000);
+        SceneBuilder.Child(root, target).transform.position = new Vector3(500, 0, 24000);
+        // The second airbase, where the radar plane's escorts land.
+        SceneBuilder.Child(root, "ARP2").transform.position = new Vector3(6000, -1, 21000);
     }
 }
