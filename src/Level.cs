@@ -217,14 +217,12 @@ public class Level : MonoBehaviour
 		FindGO(Controls, "RadarButton").GetComponentsInChildren<UIButton>(true)[0].onClick.Add(new EventDelegate(this, "NextWaypoint"));
 	}
 
-	/// <summary>Makes the waypoint after RadarCurrentWaypoint in TargetTags (the first after none or the last) the radar's, and the target mark's.</summary>
+	/// <summary>Makes the waypoint after RadarCurrentWaypoint in TargetTags (the first after none or the last) the radar's; StateManager hands it to the radar and the target mark.</summary>
 	public void NextWaypoint()
 	{
 		if (TargetTags.Count == 0)
 			return;
 		RadarCurrentWaypoint = TargetTags[(TargetTags.IndexOf(RadarCurrentWaypoint) + 1) % TargetTags.Count];
-		foreach (GUITargetMark mark in Gui.GetComponentsInChildren<GUITargetMark>(true))
-			mark.SetTargetTag(RadarCurrentWaypoint);
 	}
 
 	/// <summary>Full or reduced controls by StateManager.ControlModeFull; they stay hidden until the InGame view shows them.</summary>

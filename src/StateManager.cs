@@ -98,26 +98,29 @@ public class StateManager : MonoBehaviour
 		string stepTargetName = step != null ? step.TargetName : string.Empty;
 		GameObject stepTarget = step != null ? step.TargetGO : null;
 		TargetTag waypoint = Level.ActiveLevel.RadarCurrentWaypoint;
-		if (step != targetStep || stepTarget != stepTargetGO || stepTargetName != targetStepName)
+		bool stepChanged = step != targetStep || stepTarget != stepTargetGO || stepTargetName != targetStepName;
+		if (stepChanged)
 		{
-			radarWaypoint = waypoint;
 			targetStep = step;
 			targetStepName = stepTargetName;
 			stepTargetGO = stepTarget;
 			SetTargetName(stepTargetName);
-			// The HUD's target mark follows the step's radar waypoint (a step without one hides it).
-			if (Level.ActiveLevel.RadarCurrentWaypoint != null)
-			{
-				foreach (GUITargetMark mark in Level.ActiveLevel.Gui.GetComponentsInChildren<GUITargetMark>(true))
-					mark.SetTargetTag(Level.ActiveLevel.RadarCurrentWaypoint);
-			}
 		}
 		else if (waypoint != radarWaypoint && waypoint != null)
 		{
 			// The waypoint the radar button selects becomes the target the radar and HUD show.
-			radarWaypoint = waypoint;
 			SetTargetName(waypoint.Name);
 			targetObject = waypoint.gameObject;
+		}
+		if (stepChanged || waypoint != radarWaypoint)
+		{
+			radarWaypoint = waypoint;
+			// The HUD's target mark follows the radar waypoint (a step without one hides it).
+			if (waypoint != null)
+			{
+				foreach (GUITargetMark mark in Level.ActiveLevel.Gui.GetComponentsInChildren<GUITargetMark>(true))
+					mark.SetTargetTag(waypoint);
+			}
 		}
 
 		if (targetObject != null)

@@ -29,7 +29,6 @@ public static partial class Scenes
             loop.GetChild(i).position = new Vector3(i == 1 || i == 2 ? -5200 : -2000, 150, i < 2 ? 27200 : 24000);
         }
         loop.GetChild(3).GetComponent<TrajectoryTrigger>().NextTarget.position = new Vector3(1200, 150, 24000);
-        SceneBuilder.Child(root, "F182").GetComponent<TrajectoryControllerAircraft>().StartFromPoint = 3;
         SceneBuilder.Child(root, target).transform.position = new Vector3(500, 0, 24000);
         // The second airbase, where the radar plane's escorts land.
         SceneBuilder.Child(root, "ARP2").transform.position = new Vector3(6000, -1, 21000);

@@ -5,6 +5,16 @@ public static partial class Scenes
 {
     static void LayVulcano(Transform root)
     {
+        // The volcano erupts from its crater; as the level opens it throws out rocks.
+        Transform volcano = SceneBuilder.Add<ExplosionRandomTime>(root, "VLC").transform;
+        SceneBuilder.Child(volcano, "Eruption").AddComponent<ParticleEmitter>().emit = false;
+        var rubble = SceneBuilder.Child(volcano, "Rubble").AddComponent<RubbleCreater>();
+        rubble.bits = Resources.Load<Rigidbody>("Scene/Rock");
+        rubble.useUp = true;
+        rubble.up = rubble.vel = 30;
+        var smoke = rubble.gameObject.AddComponent<DestroyRubble>();
+        smoke.particleEmitters = new[] { rubble.gameObject.AddComponent<ParticleEmitter>() };
+        smoke.time = 5;
         WingmanSquare(root, "SAM");
         // The field by LND where Level5_Mission06 lands and takes off again.
         Transform field = SceneBuilder.Child(root, "LND").transform;

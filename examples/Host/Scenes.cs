@@ -277,20 +277,6 @@ public static partial class Scenes
             lights.AddComponent<Light>();
             SceneBuilder.Child(SceneBuilder.Add<TimeLights>(lights.transform, "Strobe").transform, "Lamp").AddComponent<Light>();
         }
-        if (scene == "level5")
-        {
-            // The volcano erupts from its crater; as the level opens it throws out rocks.
-            Transform volcano = SceneBuilder.Add<ExplosionRandomTime>(root, "VLC").transform;
-            SceneBuilder.Child(volcano, "Eruption").AddComponent<ParticleEmitter>().emit = false;
-            var rubble = SceneBuilder.Child(volcano, "Rubble").AddComponent<RubbleCreater>();
-            rubble.bits = Resources.Load<Rigidbody>("Scene/Rock");
-            rubble.useUp = true;
-            rubble.up = rubble.vel = 30;
-            var smoke = rubble.gameObject.AddComponent<DestroyRubble>();
-            smoke.particleEmitters = new[] { rubble.gameObject.AddComponent<ParticleEmitter>() };
-            smoke.time = 5;
-        }
-
         // Each scenario's scene lays its world out where its missions' coordinates say.
         switch (scene)
         {
