@@ -1,4 +1,4 @@
-// Stand-in for NGUI's EventDelegate: a method to call on a target behaviour (or a C# callback).
+// Stand-in for NGUI's EventDelegate: a method to call on a target behaviour.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -6,17 +6,12 @@ using UnityEngine;
 [System.Serializable]
 public class EventDelegate
 {
-	public delegate void Callback();
-
 	MonoBehaviour target;
 	string methodName;
-	Callback mCallback;
 
 	// A prefab's entry ({"target": {"ref": ...}, "methodName": ...}): the loader sets its fields, and
 	// Instantiate copies it (it is Serializable) with its target pointed at the copy.
 	public EventDelegate() { }
-
-	public EventDelegate(Callback call) { mCallback = call; }
 
 	public EventDelegate(MonoBehaviour target, string methodName)
 	{
@@ -24,14 +19,9 @@ public class EventDelegate
 		this.methodName = methodName;
 	}
 
-	/// <summary>Calls the parameterless method methodName (any access level) on target, or the callback.</summary>
+	/// <summary>Calls the parameterless method methodName (any access level) on target.</summary>
 	public void Execute()
 	{
-		if (mCallback != null)
-		{
-			mCallback();
-			return;
-		}
 		if (target == null) return;
 
 		MethodInfo m = Messages.Find(target.GetType(), methodName, 0);

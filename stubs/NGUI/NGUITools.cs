@@ -3,16 +3,11 @@ using UnityEngine;
 
 public static class NGUITools
 {
-	/// <summary>Instantiates prefab as a child of parent, at the parent's origin and in its layer.</summary>
+	/// <summary>A copy of prefab placed under parent (a list's grid lays its items out).</summary>
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
 		GameObject go = (GameObject)Object.Instantiate(prefab);
-		Transform t = go.transform;
-		t.parent = parent.transform;
-		t.localPosition = Vector3.zero;
-		t.localRotation = Quaternion.identity;
-		t.localScale = Vector3.one;
-		go.layer = parent.layer;
+		go.transform.parent = parent.transform;
 		return go;
 	}
 

@@ -3,11 +3,12 @@ using UnityEngine;
 
 public class UIBasicSprite : UIWidget
 {
-	protected float mFillAmount = 1f;
+	float fill = 1f;
 
+	// How much of the sprite is drawn, 0..1.
 	public float fillAmount
 	{
-		get { return mFillAmount; }
-		set { mFillAmount = Mathf.Clamp01(value); }
+		get { return fill; }
+		set { fill = Mathf.Clamp01(value); }
 	}
 }

@@ -4,8 +4,6 @@ using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-	static UIButton current;
-
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 	bool mIsEnabled = true;
 
@@ -27,11 +25,7 @@ public class UIButton : MonoBehaviour
 
 	protected virtual void OnClick()
 	{
-		if (current == null && isEnabled)
-		{
-			current = this;
-			try { EventDelegate.Execute(onClick); }
-			finally { current = null; }
-		}
+		if (isEnabled)
+			EventDelegate.Execute(onClick);
 	}
 }

@@ -3,31 +3,13 @@ using UnityEngine;
 
 public class UIWidget : UIRect
 {
-	protected Color mColor = Color.white;
-	protected int mWidth = 100;
-	protected int mHeight = 100;
-
-	public Color color
-	{
-		get { return mColor; }
-		set { mColor = value; }
-	}
+	public Color color = Color.white;
+	public int width = 100;
+	public int height = 100;
 
 	public float alpha
 	{
-		get { return mColor.a; }
-		set { mColor.a = value; }
-	}
-
-	public int width
-	{
-		get { return mWidth; }
-		set { mWidth = value < 2 ? 2 : value; }
-	}
-
-	public int height
-	{
-		get { return mHeight; }
-		set { mHeight = value < 2 ? 2 : value; }
+		get { return color.a; }
+		set { color.a = value; }
 	}
 }

@@ -134,7 +134,7 @@ namespace UnityEngine
         {
             if (!m_gameObject.activeInHierarchy)
             {
-                Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!");
+                Debug.LogError("StartCoroutine on inactive " + name);
                 return null;
             }
             var co = new Coroutine { owner = this, routine = routine };

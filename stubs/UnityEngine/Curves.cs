@@ -29,10 +29,11 @@ namespace UnityEngine
             this.keys = keys;
         }
 
+        // A straight line between the two points: both keys take its slope on both sides.
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
         {
             float slope = (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, slope), new Keyframe(timeEnd, valueEnd, slope, 0f));
+            return new AnimationCurve(new Keyframe(timeStart, valueStart, slope, slope), new Keyframe(timeEnd, valueEnd, slope, slope));
         }
 
         // Cubic Hermite between the neighbouring keys; clamped to the end values outside the keys.

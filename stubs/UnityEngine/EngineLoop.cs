@@ -125,7 +125,7 @@ namespace UnityEngine
                 if (inv.repeat > 0f) inv.time += inv.repeat;
                 else invokes.Remove(inv);
                 if (!Messages.Call(inv.owner, inv.method))
-                    Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
+                    Debug.LogError("Invoke: no method " + inv.owner.GetType().Name + "." + inv.method);
             }
         }
 

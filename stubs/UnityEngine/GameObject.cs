@@ -184,7 +184,7 @@ namespace UnityEngine
             foreach (Component c in m_components.ToArray())
                 received |= Messages.Send(c, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+                Debug.LogError("SendMessage: no receiver for " + methodName + " on " + name);
         }
 
         // ---- find ----

@@ -89,8 +89,7 @@ namespace UnityEngine
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
         public override bool Equals(object other) { return other is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z); }
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
-        public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
+        public override int GetHashCode() { return System.HashCode.Combine(x, y, z); }
     }
 
     // Rotations as Unity composes them: Euler angles apply z, then x, then y (degrees); left-handed axes.
@@ -295,11 +294,12 @@ namespace UnityEngine
         }
     }
 
+    // The layers a field selects, one bit each; the code sets and reads it as an int.
     public struct LayerMask
     {
-        private int m_Mask;
+        private int bits;
 
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-        public static implicit operator LayerMask(int intVal) { LayerMask m; m.m_Mask = intVal; return m; }
+        public static implicit operator int(LayerMask mask) { return mask.bits; }
+        public static implicit operator LayerMask(int bits) { return new LayerMask { bits = bits }; }
     }
 }

@@ -21,8 +21,7 @@ namespace UnityEngine
 	{
 		NoError = 0,
 		AlreadyConnectedToAnotherServer = -1,
-		CreateSocketOrThreadFailure = -2,
-		ConnectionFailed = 15
+		CreateSocketOrThreadFailure = -2
 	}
 
 	public enum NetworkDisconnection
@@ -34,8 +33,7 @@ namespace UnityEngine
 	public enum RPCMode
 	{
 		Server = 0,
-		Others = 1,
-		All = 2
+		Others = 1
 	}
 
 	/// <summary>Marks a method that a NetworkView.RPC may call.</summary>
@@ -146,11 +144,10 @@ namespace UnityEngine
 				return NetworkConnectionError.CreateSocketOrThreadFailure;
 			}
 			type = NetworkPeerType.Server;
-			broadcast ("OnServerInitialized", null);
 			return NetworkConnectionError.NoError;
 		}
 
-		/// <summary>Starts connecting without waiting: OnConnectedToServer or OnFailedToConnect follows.</summary>
+		/// <summary>Starts connecting without waiting: OnConnectedToServer follows once it is connected.</summary>
 		public static NetworkConnectionError Connect (string IP, int remotePort)
 		{
 			if (type != NetworkPeerType.Disconnected)
@@ -190,10 +187,10 @@ namespace UnityEngine
 
 		internal static void SendRPC (string name, RPCMode mode, object[] args)
 		{
-			if (mode == RPCMode.All || (mode == RPCMode.Server && isServer))
+			if (mode == RPCMode.Server && isServer) {
 				dispatch (name, args);
-			if (mode == RPCMode.Server && isServer)
 				return;
+			}
 
 			var stream = new MemoryStream ();
 			var w = new BinaryWriter (stream);
@@ -315,7 +312,6 @@ namespace UnityEngine
 			connecting.socket.Close ();
 			connecting = null;
 			type = NetworkPeerType.Disconnected;
-			broadcast ("OnFailedToConnect", NetworkConnectionError.ConnectionFailed);
 		}
 
 		static void flush (Connection c)

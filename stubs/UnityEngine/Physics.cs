@@ -183,22 +183,6 @@ namespace UnityEngine
         }
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center = new Vector3(0, 0, 0);
-        public float radius = 0.5f;
-
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 s = transform.lossyScale;
-                float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
-                return new Bounds(GeomMath.TransformPoint(transform, center), new Vector3(2 * r, 2 * r, 2 * r));
-            }
-        }
-    }
-
     public struct WheelHit
     {
         public Vector3 point { get; set; }

@@ -9,17 +9,10 @@ namespace UnityEngine
 {
     public static class PlayerPrefs
     {
-        private static string s_filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify),
+        private static readonly string s_filePath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.DoNotVerify),
             "UnityEngineStandIn", "PlayerPrefs.json");
         // key -> [type ("int", "float", "string"), value in invariant text]
         private static Dictionary<string, string[]> s_store;
-
-        // Where the store is kept; setting it drops what was read and reads that file next time.
-        public static string FilePath
-        {
-            get { return s_filePath; }
-            set { s_filePath = value; s_store = null; }
-        }
 
         private static Dictionary<string, string[]> Store
         {

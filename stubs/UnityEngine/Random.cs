@@ -1,16 +1,9 @@
-// Stands in for Unity 4's Random: one seedable generator.
+// Stands in for Unity 4's Random: one generator, seeded from the clock.
 namespace UnityEngine
 {
     public static class Random
     {
-        private static int s_seed = System.Environment.TickCount;
-        private static System.Random s_random = new System.Random(s_seed);
-
-        public static int seed
-        {
-            get { return s_seed; }
-            set { s_seed = value; s_random = new System.Random(value); }
-        }
+        private static System.Random s_random = new System.Random(System.Environment.TickCount);
 
         // 0..1, both ends included.
         public static float value { get { return (float)(s_random.Next(0, 16777217) / 16777216.0); } }

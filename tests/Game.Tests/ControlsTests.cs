@@ -39,10 +39,9 @@ public class ControlsTests : GameTest
 	public void TheTutorialsReducedControlsLockTheRadarAndTieTheFlapsToTheGear()
 	{
 		Aircraft aircraft = Fly("Tutorial0");
-		var clicks = 0;
-		Control<UIButton>("RadarButton/Button").onClick.Add(new EventDelegate(() => clicks++));
+		TargetTag waypoint = Level.ActiveLevel.RadarCurrentWaypoint;
 		Key(KeyCode.R);
-		Assert.Equal(0, clicks);
+		Assert.Same(waypoint, Level.ActiveLevel.RadarCurrentWaypoint);
 		Assert.Null(Level.ActiveLevel.Controls.transform.Find("Flaps"));
 		Assert.Equal(40, aircraft.Flaps);
 

@@ -122,7 +122,7 @@ public class EnvironmentTests : GameTest
         Transform aircraft = Level.ActiveLevel.ActiveAircraft.transform;
         aircraft.position = new Vector3(0, 100, 12000);
         aircraft.eulerAngles = new Vector3(0, 30, 120);
-        var blob = (CharacterShadow)Object.FindObjectOfType(typeof(CharacterShadow));
+        var blob = (CharacterShadow)Object.FindObjectsOfType(typeof(CharacterShadow))[0];
 
         Run(Dt);
 

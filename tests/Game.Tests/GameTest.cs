@@ -1,6 +1,7 @@
 // The base of every test: a fresh engine stand-in and prefs store, and the host's scenes.
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -9,12 +10,18 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     protected const float Dt = 1f / 30f;
-    readonly string prefs = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".json");
+
+    // The tests keep their prefs in a data folder of their own, not the user's.
+    [ModuleInitializer]
+    internal static void UseOwnDataFolder()
+    {
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")));
+    }
 
     protected GameTest()
     {
         EngineLoop.Reset();
-        PlayerPrefs.FilePath = prefs;
+        PlayerPrefs.DeleteAll();
         EngineLoop.SceneBuilder = Scenes.Build;
         new Master();
         Master.SelectedLevelName = string.Empty;
@@ -75,6 +82,5 @@ public abstract class GameTest : IDisposable
     {
         Assert.Empty(EngineLoop.Errors);
         EngineLoop.Reset();
-        File.Delete(prefs);
     }
 }

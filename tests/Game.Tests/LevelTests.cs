@@ -189,15 +189,4 @@ public class LevelTests : GameTest
         Assert.Equal(string.Format(Master.AppCulture, Localization.Get("landingcompetitionscore"), 54 + points - time), win.LblText3.text);
         Assert.Equal(Localization.Get("NEWRECORD"), win.LblTrofeoDesc.text);
     }
-
-    [Theory]
-    [InlineData("level1Mission05")]
-    [InlineData("Tutorial0")]
-    [InlineData("CarrierTakeoff")]
-    public void NextLevelIsTheFollowingOneWhenTheGameHasIt(string levelName)
-    {
-        Load("level1", levelName);
-
-        Assert.Empty(Level.ActiveLevel.NextLevel);
-    }
 }

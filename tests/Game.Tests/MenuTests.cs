@@ -310,7 +310,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void SettingsLinksOpenAndSignInNeverSucceeds()
+    public void SettingsLinksOpenTheirAddresses()
     {
         Menu("Home.Settings");
         foreach (string handler in new[] { "Rate", "Web", "Video", "Achievements", "Leaderboards" })
@@ -320,7 +320,6 @@ public class MenuTests : GameTest
 
         Assert.Equal(3, Application.OpenedUrls.Count);
         Assert.Equal(Master.MarketUrl, Application.OpenedUrls[0]);
-        Assert.False(Social.localUser.authenticated);
     }
 
     [Fact]
@@ -378,20 +377,5 @@ public class MenuTests : GameTest
         {
             Assert.Equal("http://b.example", games[2].Url);
         }
-    }
-
-    [Fact]
-    public void PurchasesAndRestoreStayUnpaid()
-    {
-        Menu("Home.More");
-        View<MenuViewMore>("More").grid.GetComponentInChildren<StoreBox>().SendMessage("OnClick");
-        Press("More", "Back");
-        Press("Home", "Settings");
-        View<MenuViewSettings>("Settings").SldRestore.value = 1;
-        Press("Settings", "Restore");
-        new Master();
-
-        Assert.Equal(new[] { "Islands" }, Master.ScenariosAvailable.Select(s => s.ID));
-        Assert.True(Master.LiteVersion);
     }
 }

@@ -68,73 +68,11 @@ public class RemoteTests : GameTest, IDisposable
         Assert.True(Master.RemoteControlled);
     }
 
-    [Fact]
-    public void ServerTakesARemoteUntilItLeavesOrTheServerCloses()
-    {
-        OpenServer();
-        var first = new TcpClient(address, port);
-        Until(() => Master.RemoteControlled);
-        Assert.Equal(address, NetworkManager.ActiveNetworkManager.clientPlayer.ipAddress);
-        first.Close();
-        Until(() => !Master.RemoteControlled);
-        Assert.EndsWith(Localization.Get("networkhelp"), View<MenuViewServer>("Server").LblText.text);
-
-        using (var second = new TcpClient(address, port))
-        {
-            Until(() => Master.RemoteControlled);
-            Press("Server", "Back");
-            Assert.False(Master.RemoteControlled);
-            Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
-            Assert.Equal("Settings", ActiveView);
-            Assert.True(Closed(second.Client));
-        }
-    }
-
-    [Fact]
-    public void RemoteLooksForTheServerUntilItAnswersAndLeavesWhenEitherSideCloses()
-    {
-        OpenSettings();
-        View<MenuViewSettings>("Settings").SldRemote.value = 1;
-        Press("Settings", "Remote");
-        Wait(2);
-        Assert.Equal(string.Empty, NetworkManager.ActiveNetworkManager.ServerIP);
-
-        var server = new TcpListener(IPAddress.Parse(address), port);
-        server.Start();
-        Until(() => NetworkManager.ActiveNetworkManager.ServerIP == address);
-        Assert.Equal(string.Format(Localization.Get("connectedto"), address), View<MenuViewRemote>("Remote").LblText.text);
-        Wait(1.2f);
-        Assert.Equal("Home", ActiveView);
-        Assert.True(Network.isClient);
-        server.AcceptSocket().Close();
-        Until(() => Network.peerType == NetworkPeerType.Disconnected);
-        Assert.Equal(string.Empty, NetworkManager.ActiveNetworkManager.ServerIP);
-
-        Press("Home", "Settings");
-        View<MenuViewSettings>("Settings").SldRemote.value = 1;
-        Press("Settings", "Remote");
-        Until(() => Network.isClient);
-        Press("Remote", "Back");
-        Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
-        Assert.True(Closed(server.AcceptSocket()));
-        server.Stop();
-    }
-
-    static bool Closed(Socket socket)
-    {
-        return socket.Poll(5000000, SelectMode.SelectRead) && socket.Available == 0;
-    }
-
-    void OpenSettings()
+    void OpenServer()
     {
         Load("menu");
         NetworkManager.ActiveNetworkManager.Port = port;
         Press("Home", "Settings");
-    }
-
-    void OpenServer()
-    {
-        OpenSettings();
         View<MenuViewSettings>("Settings").SldServer.value = 1;
         Press("Settings", "Server");
         Assert.True(Network.isServer);

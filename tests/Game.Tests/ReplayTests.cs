@@ -77,7 +77,6 @@ public class ReplayTests : GameTest
     {
         Level_Replay level = Fly(1, "level1Mission01");
         ReplayFrame first = Frames(level)[0];
-        Time.fixedDeltaTime = 0.04f;
         EngineLoop.Run(108, 0.5f);
 
         Assert.Equal(eGameState.PLAYING, Master.GameState);

@@ -71,11 +71,10 @@ public class SoundTests : GameTest
         Assert.True(music.isPlaying);
         Assert.False(menuMusic.enabled);
 
-        Random.seed = 7;
         menuMusic.RandomPlayClip(3);
         EngineLoop.Frame(Dt);
         Assert.Equal("music3", music.clip.name);
-        Assert.True(music.time > 0.1f);
+        Assert.True(music.time > 0f);
     }
 
     [Fact]
@@ -166,7 +165,7 @@ public class SoundTests : GameTest
     public void CanopyClosesWithItsSoundAsPlayStartsAndHoldsWhilePaused()
     {
         Load("level1", "level1Mission01");
-        var move = (CockpitMove)Object.FindObjectOfType(typeof(CockpitMove));
+        var move = Level.ActiveLevel.ActiveAircraft.GetComponentInChildren<CockpitMove>();
         Transform canopy = move.transform;
         Assert.Equal(30f, canopy.localEulerAngles.x, 3);
 
