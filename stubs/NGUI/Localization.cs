@@ -5,14 +5,14 @@ using UnityEngine;
 
 public static class Localization
 {
-	static Dictionary<string, string> mDictionary;
+	static Dictionary<string, string> texts;
 
 	/// <summary>The text for key; a key with no text comes back as the key itself.</summary>
 	public static string Get(string key)
 	{
-		if (mDictionary == null) Load();
+		if (texts == null) Load();
 		string val;
-		if (key != null && mDictionary != null && mDictionary.TryGetValue(key, out val)) return val;
+		if (key != null && texts != null && texts.TryGetValue(key, out val)) return val;
 		return key;
 	}
 
@@ -25,13 +25,13 @@ public static class Localization
 		TextAsset asset = Resources.Load("Localization") as TextAsset;
 		if (asset == null) return;
 
-		mDictionary = new Dictionary<string, string>();
+		texts = new Dictionary<string, string>();
 		string[] lines = asset.text.Replace("\r", "").Split('\n');
 		for (int i = 1; i < lines.Length; i++)
 		{
 			List<string> cells = ReadCsvLine(lines[i]);
 			if (cells.Count < 2 || cells[0].Length == 0) continue;
-			mDictionary[cells[0]] = cells[1].Replace("\\n", "\n");
+			texts[cells[0]] = cells[1].Replace("\\n", "\n");
 		}
 	}
 

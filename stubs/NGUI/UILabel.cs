@@ -4,12 +4,12 @@ using UnityEngine;
 
 public class UILabel : UIWidget
 {
-	string mText = "";
+	string shownText = "";
 
 	public string text
 	{
-		get { return mText; }
-		set { mText = value ?? ""; }
+		get { return shownText; }
+		set { shownText = value ?? ""; }
 	}
 
 	/// <summary>

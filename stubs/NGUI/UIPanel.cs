@@ -3,11 +3,11 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
-	float mAlpha = 1f;
+	float fade = 1f;
 
 	public float alpha
 	{
-		get { return mAlpha; }
-		set { mAlpha = Mathf.Clamp01(value); }
+		get { return fade; }
+		set { fade = Mathf.Clamp01(value); }
 	}
 }

@@ -3,15 +3,15 @@ using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
-	Vector3 mStartPosition;
+	Vector3 startPosition;
 
 	void Awake()
 	{
-		mStartPosition = transform.localPosition;
+		startPosition = transform.localPosition;
 	}
 
 	public void ResetPosition()
 	{
-		transform.localPosition = mStartPosition;
+		transform.localPosition = startPosition;
 	}
 }

@@ -22,8 +22,8 @@ public class ControlsTests : GameTest
 		Control<UISlider>("Airbrake/Slider").value = 0.5f;
 		Control<UISlider>("Flaps/Slider").value = 0.5f;
 		Key(InputKeys.KeyGear);
-		Control<UIButton>("Vertical").Click();
-		Control<UIButton>("EngineFire").Click();
+		Control<UIButton>("Vertical").SendMessage("OnClick");
+		Control<UIButton>("EngineFire").SendMessage("OnClick");
 		Input.SetKey(KeyCode.RightArrow, true);
 		Run(3);
 
@@ -65,7 +65,7 @@ public class ControlsTests : GameTest
 
 		Key(InputKeys.KeyRadar);
 		TargetTag first = level.RadarCurrentWaypoint;
-		Control<UIButton>("RadarButton/Button").Click();
+		Control<UIButton>("RadarButton/Button").SendMessage("OnClick");
 		Run(0.1f);
 		TargetTag second = waypoints[(Array.IndexOf(waypoints, first) + 1) % waypoints.Length];
 		Assert.Equal(second, level.RadarCurrentWaypoint);
