@@ -37,8 +37,7 @@ namespace UnityEngine
         // x, y: 0..1 across the view (bottom-left 0,0); z: distance in front of the camera (negative behind it).
         public Vector3 WorldToViewportPoint(Vector3 position)
         {
-            Quaternion q = transform.rotation;
-            Vector3 p = new Quaternion(-q.x, -q.y, -q.z, q.w) * (position - transform.position);
+            Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
             float tanV = (float)Math.Tan(fieldOfView * 0.5f * Math.PI / 180.0);
             float x = p.x / (p.z * tanV * aspect);
             float y = p.y / (p.z * tanV);

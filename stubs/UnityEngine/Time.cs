@@ -6,14 +6,14 @@ namespace UnityEngine
         private static double s_time, s_fixedTime, s_realtime, s_levelLoadTime;
         private static float s_deltaTime;
         private static float s_timeScale = 1f;
-        private const float s_fixedDeltaTime = 0.02f;
+        private const float FixedStep = 0.02f;
         private static bool s_inFixedStep;
         private static int s_frameCount;
 
         // Inside FixedUpdate, time and deltaTime are the fixed step's, as in Unity.
         public static float time { get { return (float)(s_inFixedStep ? s_fixedTime : s_time); } }
-        public static float deltaTime { get { return s_inFixedStep ? s_fixedDeltaTime : s_deltaTime; } }
-        public static float fixedDeltaTime { get { return s_fixedDeltaTime; } }
+        public static float deltaTime { get { return s_inFixedStep ? FixedStep : s_deltaTime; } }
+        public static float fixedDeltaTime { get { return FixedStep; } }
         public static float timeSinceLevelLoad { get { return (float)((s_inFixedStep ? s_fixedTime : s_time) - s_levelLoadTime); } }
         public static float realtimeSinceStartup { get { return (float)s_realtime; } }
         public static int frameCount { get { return s_frameCount; } }
@@ -44,8 +44,8 @@ namespace UnityEngine
         // Advances fixed time by one step while it is behind game time.
         internal static bool NextFixedStep()
         {
-            if (s_fixedTime + s_fixedDeltaTime > s_time + 1e-6) return false;
-            s_fixedTime += s_fixedDeltaTime;
+            if (s_fixedTime + FixedStep > s_time + 1e-6) return false;
+            s_fixedTime += FixedStep;
             s_inFixedStep = true;
             return true;
         }
