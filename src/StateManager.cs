@@ -141,7 +141,7 @@ public class StateManager : MonoBehaviour
 		TargetTag tag = targetObject != null ? targetObject.GetComponent<TargetTag>() : null;
 		bool carrier = targetObject != null && (step is LevelStep_LandingCarrier || (tag != null && tag.HasIflols));
 		IflolsState = carrier ? Approach(Touchdown(), CarrierGlideSlope, CarrierApproachDistance) - 1 : -2;
-		ILSState = !carrier && targetObject != null && step is LevelStep_LandingAirbase ? Approach(TargetPosition, AirbaseGlideSlope, AirbaseApproachDistance) : 0;
+		ILSState = !carrier && targetObject != null && step is LevelStep_LandingAirbase ? Approach(RunwayTouchdown(), AirbaseGlideSlope, AirbaseApproachDistance) : 0;
 	}
 
 	/// <summary>
@@ -155,6 +155,16 @@ public class StateManager : MonoBehaviour
 		foreach (CarrierWire wire in wires)
 			sum += wire.transform.position;
 		return wires.Length > 0 ? sum / wires.Length : TargetPosition;
+	}
+
+	/// <summary>
+	/// Where an airbase's glide slope meets its runway: the take-off point near the approach end
+	/// (the target itself for one without).
+	/// </summary>
+	private Vector3 RunwayTouchdown()
+	{
+		GameObject takeoff = Level.FindGO(targetObject, "TakeoffTag");
+		return takeoff != null ? takeoff.transform.position : TargetPosition;
 	}
 
 	/// <summary>

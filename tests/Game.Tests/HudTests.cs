@@ -49,11 +49,12 @@ public class HudTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(-3000, 50, 0, 1, "RADAR_1")]
-	[InlineData(-3000, 156, 0, 2, "RADAR_2")]
-	[InlineData(-3000, 300, 0, 3, "RADAR_3")]
-	[InlineData(-3000, 156, 90, 0, "RADAR_0")]
-	[InlineData(1000, 156, 0, 0, "RADAR_0")]
+	// The glide slope meets the runway at its take-off point (z -1400): 3 km before it lies z -4400.
+	[InlineData(-4400, 50, 0, 1, "RADAR_1")]
+	[InlineData(-4400, 156, 0, 2, "RADAR_2")]
+	[InlineData(-4400, 300, 0, 3, "RADAR_3")]
+	[InlineData(-4400, 156, 90, 0, "RADAR_0")]
+	[InlineData(-1000, 156, 0, 0, "RADAR_0")]
 	public void TheIlsTellsWhereTheGlideSlopeIs(float z, float height, float heading, int state, string sprite)
 	{
 		Load("Islands", "level1Mission01");
