@@ -190,14 +190,14 @@ public class Aircraft2 : ReplayObject
                 go.SetActive(false);
             LandingGearState = eGearState.UP;
         }
-        // se l'aereo è integro
-        if (frame.StatoAereo == eAereoState.INTEGRO)
+        // se l'aereo non è esploso
+        if (frame.StatoAereo != eAereoState.ESPLOSO)
         {
             // spengo la fumata nera
             if (Smoke != null && Smoke.particleSystem != null)
                 Smoke.particleSystem.Stop();
         }
-        // se l'aereo ha subito un danno
+        // se l'aereo è esploso
         else
         {
             // accendo la fumata nera
@@ -240,8 +240,8 @@ public class Aircraft2 : ReplayObject
         else if (frame.GearState == eGearState.UP && LandingGearState != eGearState.UP)
             GearUp();
         LandingGearState = frame.GearState;
-        // se l'aereo è integro e ha subito un danno
-        if (Stato == eAereoState.INTEGRO && frame.StatoAereo == eAereoState.ESPLOSO)
+        // se l'aereo non era esploso e ora lo è
+        if (Stato != eAereoState.ESPLOSO && frame.StatoAereo == eAereoState.ESPLOSO)
             Failure();
     }
 }

@@ -33,7 +33,7 @@ public class Aircraft_A6 : Aircraft {
 			CoefficienteAerodinamica = 8;
 			CoefficientePortanzaFlap  = 0.15f;			
 		}
-		else if (Value > 32.5f)
+		else if (Value >= 32.5f)
 		{
 			StallSpeed = 52;
 			CoefficienteAerodinamica = 10;

@@ -30,7 +30,7 @@ public class Aircraft_A7 : Aircraft {
 			CoefficienteAerodinamica = 7;
 			CoefficientePortanzaFlap  = 0.15f;			
 		}
-		else if (Value > 32.5f)
+		else if (Value >= 32.5f)
 		{
 			StallSpeed = 50;
 			CoefficienteAerodinamica = 8.5f;

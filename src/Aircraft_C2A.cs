@@ -37,7 +37,7 @@ public class Aircraft_C2A : Aircraft {
 			CoefficienteAerodinamica = 23;
 			CoefficientePortanzaFlap  = 0.15f;			
 		}
-		else if (Value > 32.5f)
+		else if (Value >= 32.5f)
 		{
 			StallSpeed = 44;
 			CoefficienteAerodinamica = 27;

@@ -34,7 +34,7 @@ public class Aircraft_F16 : Aircraft {
 			CoefficienteAerodinamica = 7;
 			CoefficientePortanzaFlap  = 0.15f;			
 		}
-		else if (Value > 32.5f)
+		else if (Value >= 32.5f)
 		{
 			StallSpeed = 70;
 			CoefficienteAerodinamica = 9;

@@ -30,7 +30,7 @@ public class Aircraft_M29 : Aircraft
 			this.CoefficienteAerodinamica = 7f;
 			this.CoefficientePortanzaFlap = 0.15f;
 		}
-		else if (Value > 32.5f)
+		else if (Value >= 32.5f)
 		{
 			this.StallSpeed = 72f;
 			this.CoefficienteAerodinamica = 9f;

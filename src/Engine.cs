@@ -72,7 +72,7 @@ public class Engine : MonoBehaviour {
 	{
 		SmokeEffect.SetActive(!SmokeEffect.activeSelf);
 		// Fire outranks smoke: while burning, the state stays Fired whatever the smoke does.
-		state = (FireEffect.activeSelf)?EngineState.Fired:EngineState.Inefficient;
+		state = (FireEffect.activeSelf)?EngineState.Fired:(SmokeEffect.activeSelf)?EngineState.Inefficient:EngineState.Started;
 		// Toggling smoke off restores full efficiency, also undoing the zero left by FireEngine.
 		efficency = SmokeEffect.activeSelf ? 0.3f : 1;
 	}

@@ -24,8 +24,8 @@ public class GUIIflols : MonoBehaviour {
 
 	void OnEnable()
     {
-        // Reset so the comparison below starts from -1 again after each enable.
-        iflolsState = -1;
+        // Reset to a state IflolsState never takes, so the first poll after each enable redraws.
+        iflolsState = -3;
         // Polls every 0.4 seconds, starting at once.
         InvokeRepeating("updateGUI", 0f, 0.4f);
     }

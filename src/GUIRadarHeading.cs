@@ -77,6 +77,7 @@ public class GUIRadarHeading : MonoBehaviour {
 			else
 			{
 				Target.renderer.enabled = false;
+				Runway.renderer.enabled = false;
 				Heading.renderer.enabled = false;
 			}
 		}

@@ -44,8 +44,7 @@ public class GUI_FlapsSlider_NGUI : MonoBehaviour {
 	{
 		//L'ordine dei valori è invertito nel database, quindi facciamo il adattamento locale
 		float val = 1-slider.value;	
-		// Values from 0.1 to just under 0.125 fall through to 40.
-		if(val < 0.1f)
+		if(val < 0.125f)
 		{
 			requestedFlapsAngle = 0f;	
 		}

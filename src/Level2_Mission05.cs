@@ -52,9 +52,7 @@ public class Level2_Mission05 : Level_Mission
 		
 		LevelStep_FlyUnder step03 = new LevelStep_FlyUnder();
 		step03.TargetName = ("CAR");
-		// Found by the name "CAR", unlike the next steps that use "Carrier"; the scene needs an
-		// object with that exact name.
-		step03.TargetGO = GameObject.Find("CAR");
+		step03.TargetGO = GameObject.Find("Carrier");
 		step03.AltLimit = 165.0f;
 		// Time setting for this low-flight step, in seconds.
 		step03.timeLeft = 20.0f;

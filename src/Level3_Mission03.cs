@@ -63,6 +63,7 @@ public class Level3_Mission03 : Level_Mission
         TakeOff.StartPosition = tag.transform.position;
         TakeOff.StartAngle = tag.transform.eulerAngles.y;
         TakeOff.Distance = 1000f;
+        TakeOff.AudioClipName = "takeoffairbase";
 
         // Steps are added in the order they are flown: take off, fly to the carrier, land.
         Steps.Add(TakeOff);

@@ -306,11 +306,10 @@ public class Level_Replay : Level
         {
             ReplayCamera mCamera = replayCameras[i];
             Debug.Log(mCamera.ReplayCameraName);
-            // The range test uses the aircraft's last recorded position, and the sight test its
-            // position in the current frame. This throws if the aircraft has no entry in either
-            // frame.
+            // The range and sight tests use the aircraft's position in the current frame. This
+            // throws if the aircraft has no entry in it.
             float distance = Vector3.Distance(mCamera.transform.position,
-                                              replayFrames[replayFrames.Count - 1].ObjectFrames[
+                                              replayFrames[replayIndex].ObjectFrames[
                                                   ActiveAircraft.gameObject].Position);
             Debug.Log(distance);
             if (mCamera != null && (distance < 6000f || mCamera.AlwaysInclude))

@@ -27,7 +27,7 @@ public class MapLines : MonoBehaviour
 
             // Width is LineWidth screen pixels in world units. Length orthographicSize*3 exceeds
             // the view height of 2*orthographicSize.
-            nLine.transform.localScale = new Vector3(1f / Screen.width * RefCamera.orthographicSize *2f * LineWidth, RefCamera.orthographicSize * 3, 1);
+            nLine.transform.localScale = new Vector3(1f / Screen.height * RefCamera.orthographicSize *2f * LineWidth, RefCamera.orthographicSize * 3, 1);
             nLine.transform.localEulerAngles = Vector3.zero;
             nLine.renderer.enabled = true;
             hLines.Add(nLine.transform);

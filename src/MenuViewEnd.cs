@@ -32,6 +32,16 @@ public class MenuViewEnd : MenuView
 		// back at 1.
 		Time.timeScale = 1f;
 		LblDescription.text = "   " + Localization.Get(string.Format("msg_{0}",Master.SelectedLevelName.ToLower()));
+		
+		// Reopening the view after the summary was already built (e.g. back from Replay) skips the
+		// wait and the fade and freezes time at once.
+		if (SummaryGo.activeSelf)
+		{
+			SummaryPanel.alpha = 1;
+			Time.timeScale = 0;
+			
+			enabled = false;
+		}
 	}
 	
 	void Update()
@@ -55,14 +65,6 @@ public class MenuViewEnd : MenuView
 			SummaryPanel.alpha = 1;
 			// The game is paused while the summary is up; Restart sets timeScale back to 1 before
 			// loading.
-			Time.timeScale = 0;
-			
-			enabled = false;
-		}
-		
-		if (SummaryGo.activeSelf)
-		{
-			SummaryPanel.alpha = 1;
 			Time.timeScale = 0;
 			
 			enabled = false;

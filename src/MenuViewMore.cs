@@ -326,11 +326,16 @@ public class MenuViewMore : MenuView
             {
                 Debug.Log(w.error);
             }
+            // Also ends a request still running after the timeout.
+            w.Dispose();
         }
 
         // Runs whether or not the download worked, and an empty moregames makes repos1 show the
         // built-in list. moregames is never cleared, so a later failed fetch keeps the text from
-        // an earlier successful one.
+        // an earlier successful one. The grid may already hold the list that a switch to the
+        // more-games panel built during the download.
+        foreach (Transform child in grid1.transform.Cast<Transform>().ToList())
+            NGUITools.Destroy(child.gameObject);
         Invoke("repos1", 0.1f);
     }
 

@@ -58,6 +58,8 @@ public class MenuViewMoregames : MenuView
             {
                 Debug.Log(w.error);
             }
+            // Also ends a request still running after the timeout.
+            w.Dispose();
         }
 
         // Invoked by name once the fetch ends, whether it succeeded or not. An empty moregames

@@ -14,6 +14,8 @@ public class TimeDestroyer : MonoBehaviour
         if (this.Delay <= 0)
         {
             Destroy(this.gameObject);
+            // No further steps run before the object goes, so Destroyed is called once.
+            this.enabled = false;
             if (Destroyed != null)
             {
                 Destroyed();

@@ -13,7 +13,7 @@ public class TimeLights : MonoBehaviour
 	{	
 		// Blinking starts only when a level and its aircraft exist; otherwise child 0 keeps its
 		// initial state.
-		if (Level.ActiveLevel != null && Level.ActiveLevel.ActiveAircraft.gameObject != null )
+		if (Level.ActiveLevel != null && Level.ActiveLevel.ActiveAircraft != null )
 		{
 			LightsGroup = transform.GetChild(0).gameObject;
 			StartCoroutine(updateValue());

@@ -64,7 +64,7 @@ public class TrajectoryControllerAircraft : TrajectoryControllerSimple
 		if (TargetSpeed>0)
 		{
 			rigidbody.isKinematic=false;
-			rigidbody.velocity = Vector3.forward * currentSpeed;
+			rigidbody.velocity = transform.forward * currentSpeed;
 		}
 		else
 		{

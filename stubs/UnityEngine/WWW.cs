@@ -21,5 +21,8 @@ namespace UnityEngine
 
         // Nothing was downloaded.
         public Texture2D texture { get { return null; } }
+
+        // No request runs, so there is nothing to end.
+        public void Dispose() { }
     }
 }

@@ -36,6 +36,21 @@ public class ControlsTests : GameTest
 	}
 
 	[Fact]
+	public void TheFuelSwitchSmokesTheEngineAndSwitchedBackItRunsCoolAgain()
+	{
+		Aircraft aircraft = Fly("FreeFlight");
+		Engine engine = aircraft.goEngineManager[0];
+		Control<UIButton>("EngineFuel").SendMessage("OnClick");
+		Run(1);
+		Assert.Equal(0.3f, engine.getCurrenOil());
+
+		Control<UIButton>("EngineFuel").SendMessage("OnClick");
+		Run(6);
+		Assert.Equal(1f, engine.getCurrenOil());
+		Assert.InRange(engine.currentTemp, 110, 130);
+	}
+
+	[Fact]
 	public void TheTutorialsReducedControlsLockTheRadarAndTieTheFlapsToTheGear()
 	{
 		Aircraft aircraft = Fly("Tutorial0");
@@ -91,6 +106,7 @@ public class ControlsTests : GameTest
 
 	[Theory]
 	[InlineData(1f, 0f)]
+	[InlineData(0.89f, 0f)]
 	[InlineData(0.8f, 10f)]
 	[InlineData(0.3f, 25f)]
 	[InlineData(0.1f, 40f)]

@@ -34,6 +34,51 @@ public class HudTests : GameTest
 		// The carrier is dead ahead: the radar arrow points up and shows the deck's direction.
 		Assert.Equal(0, Hud<GUIRadarHeading>("Radar").TargetAngle, 3);
 		Assert.True(Hud<Transform>("Radar/Runway").renderer.enabled);
+
+		StateManager.ActiveStateManager.SetTargetName(string.Empty);
+		Run(0.1f);
+		Assert.False(Hud<Transform>("Radar/Runway").renderer.enabled);
+	}
+
+	[Fact]
+	public void LandingAidsShownAgainDrawTheApproachOfThatMoment()
+	{
+		Load("Islands", "level1Mission01");
+		Press("Start", "StartLevel");
+		Level.ActiveLevel.SetStep(Level.ActiveLevel.Steps.FindIndex(s => s is LevelStep_LandingAirbase));
+		Hold(new Vector3(0, 156, -4400), 0);
+		Run(0.5f);
+		Assert.Equal("RADAR_2", Hud<UISprite>("ILS").spriteName);
+		Level.ActiveLevel.SetGUIEnabled(false);
+		Hold(new Vector3(0, 156, -4400), 90);
+		Run(0.5f);
+		Level.ActiveLevel.SetGUIEnabled(true);
+		Run(0.5f);
+		Assert.Equal("RADAR_0", Hud<UISprite>("ILS").spriteName);
+
+		Load("Islands", "LandingCompetition");
+		Press("Start", "StartLevel");
+		Hold(new Vector3(0, 156.7f, 11290), 0);
+		Run(0.5f);
+		Assert.Equal("IFLOLS_3", Hud<UISprite>("IFLOLS").spriteName);
+		Level.ActiveLevel.SetGUIEnabled(false);
+		Hold(new Vector3(0, 156.7f, 11290), 90);
+		Run(0.5f);
+		Level.ActiveLevel.SetGUIEnabled(true);
+		Run(0.5f);
+		Assert.Equal("IFLOLS_0", Hud<UISprite>("IFLOLS").spriteName);
+	}
+
+	[Fact]
+	public void TheLowLegToTheCarrierShowsTheDecksDirectionOnTheRadar()
+	{
+		Load("level2", "level2Mission05");
+		Press("Start", "StartLevel");
+		Level.ActiveLevel.SetStep(Level.ActiveLevel.Steps.FindIndex(s => s is LevelStep_FlyUnder));
+		Run(0.5f);
+
+		Assert.Equal("CAR", Label("TargetName"));
+		Assert.True(Hud<Transform>("Radar/Runway").renderer.enabled);
 	}
 
 	[Fact]

@@ -73,6 +73,24 @@ public class ReplayTests : GameTest
     }
 
     [Fact]
+    public void AWingmanThatFailedInFlightSmokesInTheReplayFromItsFailureOn()
+    {
+        Level_Replay level = Fly(1, "FreeFlight");
+        Aircraft2 wingman = GameObject.Find("F182").GetComponent<Aircraft2>();
+        wingman.SendMessage("Failure");
+        Run(1);
+        level.GameOver();
+        Run(0.2f);
+        Press("End", "Replay");
+
+        Assert.Equal(eAereoState.INVOLO, wingman.Stato);
+        Assert.False(wingman.Smoke.particleSystem.isPlaying);
+        Run(1.2f);
+        Assert.Equal(eAereoState.ESPLOSO, wingman.Stato);
+        Assert.True(wingman.Smoke.particleSystem.isPlaying);
+    }
+
+    [Fact]
     public void RecordingKeepsTheLatest2700Frames()
     {
         Level_Replay level = Fly(1, "level1Mission01");
