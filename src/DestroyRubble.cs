@@ -15,9 +15,9 @@ public class DestroyRubble : MonoBehaviour
         for (int i=0;i< particleEmitters.Length;i++)
         {
             particleEmitters[i].emit = false;
-            // Emitted particles get maxTime seconds to finish before the object goes.
-            yield return new WaitForSeconds(maxTime);
-            Destroy(gameObject);
         }
+        // Emitted particles get maxTime seconds to finish before the object goes.
+        yield return new WaitForSeconds(maxTime);
+        Destroy(gameObject);
     }
 }
