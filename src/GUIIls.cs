@@ -24,8 +24,8 @@ public class GUIIls : MonoBehaviour {
 
 	void OnEnable()
     {
-        // Cached state, reset to one ILSState never takes, so the first poll redraws. A redraw
-        // happens only when ILSState differs from it.
+        // Cached state, reset to one ILSState never takes, so the first poll after each enable
+        // redraws. A redraw happens only when ILSState differs from it.
         ilsState = -1;
         // Polls every 0.4 seconds, starting at once.
         InvokeRepeating("updateGUI", 0f, 0.4f);
