@@ -49,11 +49,7 @@ public class HudTests : GameTest
 		Hold(new Vector3(0, 156, -4400), 0);
 		Run(0.5f);
 		Assert.Equal("RADAR_2", Hud<UISprite>("ILS").spriteName);
-		Level.ActiveLevel.SetGUIEnabled(false);
-		Hold(new Vector3(0, 156, -4400), 90);
-		Run(0.5f);
-		Level.ActiveLevel.SetGUIEnabled(true);
-		Run(0.5f);
+		ShownAgainTurnedAway();
 		Assert.Equal("RADAR_0", Hud<UISprite>("ILS").spriteName);
 
 		Load("Islands", "LandingCompetition");
@@ -61,12 +57,20 @@ public class HudTests : GameTest
 		Hold(new Vector3(0, 156.7f, 11290), 0);
 		Run(0.5f);
 		Assert.Equal("IFLOLS_3", Hud<UISprite>("IFLOLS").spriteName);
+		ShownAgainTurnedAway();
+		Assert.Equal("IFLOLS_0", Hud<UISprite>("IFLOLS").spriteName);
+	}
+
+	/// <summary>
+	/// Hides the HUD, turns the aircraft off the approach where it is, then shows the HUD again.
+	/// </summary>
+	static void ShownAgainTurnedAway()
+	{
 		Level.ActiveLevel.SetGUIEnabled(false);
-		Hold(new Vector3(0, 156.7f, 11290), 90);
+		Hold(Level.ActiveLevel.ActiveAircraft.transform.position, 90);
 		Run(0.5f);
 		Level.ActiveLevel.SetGUIEnabled(true);
 		Run(0.5f);
-		Assert.Equal("IFLOLS_0", Hud<UISprite>("IFLOLS").spriteName);
 	}
 
 	[Fact]
