@@ -106,12 +106,12 @@ public class Engine : MonoBehaviour {
 	public float getCurrentTempFactor()
 	{
 		// Reads 1.0 at 840 degrees, the Fired goal temperature (120 * 7).
-		return currentTemp / (normalTemp * EngineTempMultiplier[5]);
+		return currentTemp / (normalTemp * EngineTempMultiplier[(int) EngineState.Fired]);
 	}
 
 	public float getTempScale()
 	{
-		return normalTemp * EngineTempMultiplier[5];
+		return normalTemp * EngineTempMultiplier[(int) EngineState.Fired];
 	}
 
 	void Start () {
