@@ -3,7 +3,7 @@ using UnityEngine;
 public class SonicBoom : MonoBehaviour
 {	
 	private AudioSource sonicBoom;	
-	bool Match1 = true;
+	bool supersonic = true;
 /////////////////////////////////////////////////////////////////////
 	void Start ()
 	{
@@ -12,21 +12,21 @@ public class SonicBoom : MonoBehaviour
 
     /// <summary>
     /// Plays once per crossing above 330. It rearms only after speed drops below 320, so hovering
-    /// near 330 never retriggers. Match1 starts true, so there is no boom at load.
+    /// near 330 never retriggers. The supersonic flag starts true, so there is no boom at load.
     /// </summary>
     void FixedUpdate()
     {
 		if (!Master.Replay && Level.ActiveLevel.ActiveAircraft.Velocita > 330f)
 		{
-				if (Match1 == false)
+				if (supersonic == false)
 				{
-						Match1 = true;
+						supersonic = true;
 						sonicBoom.Play();
 				}                         
 		}
 		else if (Level.ActiveLevel.ActiveAircraft.Velocita < 320f)
 		{
-				Match1 = false;
+				supersonic = false;
 		}
 	}
 /////////////////////////////////////////////////////////////////////
