@@ -42,35 +42,35 @@ public class CameraGroupReplayController : ReplayObject {
 	
 	public override void SetReplayFrame (ObjectFrame Frame)
 	{
-		ObjectFrameCameraGroup Temp =  Frame as ObjectFrameCameraGroup;
-		transform.position = Temp.Position;
-		transform.eulerAngles = Temp.EulerAngles;
-		rotationCenter = Temp.RotationCenter;
+		ObjectFrameCameraGroup frame =  Frame as ObjectFrameCameraGroup;
+		transform.position = frame.Position;
+		transform.eulerAngles = frame.EulerAngles;
+		rotationCenter = frame.RotationCenter;
 		
 		// Passes the real time between replay frames so lerp speed is independent of replay rate.
-		FixedUpdate1(Time.timeSinceLevelLoad - lastUpdateTime);
+		MoveCamera(Time.timeSinceLevelLoad - lastUpdateTime);
 		lastUpdateTime = Time.timeSinceLevelLoad;
 	}
 	
 	public override ObjectFrame RecordReplayFrame ()
 	{
-		ObjectFrameCameraGroup Temp = new ObjectFrameCameraGroup();
+		ObjectFrameCameraGroup frame = new ObjectFrameCameraGroup();
 		
-		Temp.Position = transform.position;
-		Temp.EulerAngles = transform.eulerAngles;
+		frame.Position = transform.position;
+		frame.EulerAngles = transform.eulerAngles;
 		// The center is recorded one frame ahead using velocity times deltaTime.
-		Temp.RotationCenter = Level.ActiveLevel.ActiveAircraft.transform.position + Level.ActiveLevel.ActiveAircraft.Velocity * Time.deltaTime;
-		Temp.Events = PendingReplayEvents;
+		frame.RotationCenter = Level.ActiveLevel.ActiveAircraft.transform.position + Level.ActiveLevel.ActiveAircraft.Velocity * Time.deltaTime;
+		frame.Events = PendingReplayEvents;
 		PendingReplayEvents = string.Empty;
 		
-		return Temp;
+		return frame;
 	}
 	
 	/// <summary>
 	/// With no pan input, the camera eases back to its rest pose for TimeBack seconds, then stops;
 	/// a negative timeBack snaps it there once.
 	/// </summary>
-	public void FixedUpdate1 (float localDeltaTime) {
+	public void MoveCamera (float localDeltaTime) {
 		
 		if(AngleX == 0 && AngleY == 0) {
 			if(timeBack < 0) {
