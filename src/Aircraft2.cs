@@ -102,24 +102,24 @@ public class Aircraft2 : ReplayObject
     /// <returns>Il frame creato via codice.</returns>
     public override ObjectFrame RecordReplayFrame()
     {
-        ObjectFrameAircraft topframe = new ObjectFrameAircraft();
+        ObjectFrameAircraft frame = new ObjectFrameAircraft();
         // Pending events move into this frame and are cleared, so each event is stored in exactly
         // one frame.
-        topframe.Events = PendingReplayEvents;
+        frame.Events = PendingReplayEvents;
         PendingReplayEvents = string.Empty;
         // Recorded power is 100 if either flame is visible and 90 otherwise; playback treats
         // exactly 100 as flames on and anything below as flames off.
         if ((BurnDx != null && BurnDx.activeSelf) || (BurnSx != null && BurnSx.activeSelf))
-            topframe.Potenza = 100f;
+            frame.Potenza = 100f;
         else
-            topframe.Potenza = 90f;
-        topframe.Position = transform.position;
+            frame.Potenza = 90f;
+        frame.Position = transform.position;
         // The roll is read from the first child rather than the root, because playback restores
         // root pitch and yaw with zero roll and puts the roll back on that child.
-        topframe.EulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, transform.GetChild(0).localEulerAngles.z);
-        topframe.GearState = LandingGearState;
-        topframe.StatoAereo = Stato;
-        return topframe;
+        frame.EulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, transform.GetChild(0).localEulerAngles.z);
+        frame.GearState = LandingGearState;
+        frame.StatoAereo = Stato;
+        return frame;
     }
 
     /// <summary>
