@@ -127,15 +127,15 @@ public class TrajectoryControllerAircraft : TrajectoryControllerSimple
 						// Negative means this aircraft is more than TargetDistance closer to
 						// NextTarget than the player. E.g. TargetDistance 200, own distance 500,
 						// player 1000 gives -300.
-						float targetCantGetLong = TargetDistance + Vector3.Distance(transform.position,NextTarget.position) - Vector3.Distance(Level.ActiveLevel.ActiveAircraft.transform.position, NextTarget.position);
+						float leadShortfall = TargetDistance + Vector3.Distance(transform.position,NextTarget.position) - Vector3.Distance(Level.ActiveLevel.ActiveAircraft.transform.position, NextTarget.position);
 						
-						if (DistanceToPlayer>2000 && targetCantGetLong < 0 )
+						if (DistanceToPlayer>2000 && leadShortfall < 0 )
 						{
 							// Far ahead: slow to player speed minus 100, floored at SpeedMin but
 							// not capped at SpeedMax.
 							currentTargetSpeed = Mathf.Max( Level.ActiveLevel.ActiveAircraft.Velocita-100 ,SpeedMin);
 						}
-						else if (DistanceToPlayer<2000 && DistanceToPlayer > TargetDistance && targetCantGetLong <0 )
+						else if (DistanceToPlayer<2000 && DistanceToPlayer > TargetDistance && leadShortfall <0 )
 						{
 							currentTargetSpeed = Mathf.Clamp( Level.ActiveLevel.ActiveAircraft.Velocita- SimplifyDeltaSpeed ,SpeedMin,SpeedMax);
 						}
