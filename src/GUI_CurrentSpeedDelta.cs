@@ -18,14 +18,14 @@ public class GUI_CurrentSpeedDelta : GUI_UpdateEvery {
 
 	void UpdateEvery(){
 		// DeltaSpeed is clamped to -1..1 of scale; e.g. delta -50 with scale 100 gives height 25.
-		float num = Mathf.Clamp( StateManager.ActiveStateManager.DeltaSpeed / scale,-1,1);
-		sprite.height = (int)(maxLenght * Mathf.Abs(num));
-		if(num>0){
+		float deltaFraction = Mathf.Clamp( StateManager.ActiveStateManager.DeltaSpeed / scale,-1,1);
+		sprite.height = (int)(maxLenght * Mathf.Abs(deltaFraction));
+		if(deltaFraction>0){
 			sprite.transform.localPosition = startPosition;
 		}else{
 			// When the delta is negative, the bar shifts down by its own height so it hangs below
 			// the start point.
-			sprite.transform.localPosition = startPosition - (Vector3.down*(maxLenght*num));
+			sprite.transform.localPosition = startPosition - (Vector3.down*(maxLenght*deltaFraction));
 		}
 	}
 	
