@@ -49,10 +49,10 @@ public class GUI_Ruler : MonoBehaviour {
 			currentScaleFactor = divided;
 			// Top label sits 2.5 steps above the block; e.g. 130 with step 20 gives 170, 150, 130,
 			// 110...
-			int num = currentScaleFactor*stepValue + (int)(stepValue*2.5f);
+			int labelValue = currentScaleFactor*stepValue + (int)(stepValue*2.5f);
 			foreach(UILabel lbl in labels){
-				lbl.text = num.ToString();
-				num-=stepValue;
+				lbl.text = labelValue.ToString();
+				labelValue-=stepValue;
 			}
 		}
 		// The target marker is held within 4.5 label steps either side of centre.
