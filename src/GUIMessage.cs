@@ -37,12 +37,12 @@ public class GUIMessage : MonoBehaviour {
                         Bar.width = Mathf.FloorToInt(500 * (1-((timeElapsed - delay) / (duration - delay))));
                 }
 
-                int subtrString = messageText.Length;
+                int shownChars = messageText.Length;
                 // e.g. 40 per second shows 20 characters after 0.5 s. The typing sound stops once
                 // the full text shows.
-                if (Mathf.FloorToInt((timeElapsed - delay) * CharsPerSecond) < subtrString)
+                if (Mathf.FloorToInt((timeElapsed - delay) * CharsPerSecond) < shownChars)
 				{
-                    subtrString = Mathf.FloorToInt((timeElapsed - delay) * CharsPerSecond);
+                    shownChars = Mathf.FloorToInt((timeElapsed - delay) * CharsPerSecond);
                     // The typing sound is stopped while paused, though typing itself continues in
                     // real time.
                     if (!Master.Paused)
@@ -66,9 +66,9 @@ public class GUIMessage : MonoBehaviour {
                     transform.GetComponent<AudioSource>().Stop();
                 }
                 // At zero characters the label stays empty, as DisplayMessage left it.
-                if (subtrString > 0)
+                if (shownChars > 0)
                 {
-                    Label.text = messageText.Substring(0, subtrString);
+                    Label.text = messageText.Substring(0, shownChars);
                 }
             }
 			else //if the message has the wrong state for displaying

@@ -28,12 +28,12 @@ public class GUIMessageIntro : MonoBehaviour
 		{
 			if(timeElapsed < duration)
 			{
-				int l = messageText.Length;
+				int shownChars = messageText.Length;
 				//calcola il numero di caratteri da inserire
-				if(Mathf.FloorToInt((timeElapsed-delay) * CharsPerSecond) < l)
+				if(Mathf.FloorToInt((timeElapsed-delay) * CharsPerSecond) < shownChars)
 				{
 					// Example: 1.5 s after the delay at 40 chars/s shows the first 60 characters.
-					l = Mathf.FloorToInt((timeElapsed-delay) * CharsPerSecond);
+					shownChars = Mathf.FloorToInt((timeElapsed-delay) * CharsPerSecond);
 					if(!Master.Paused)
 					{
 						if(!transform.GetComponent<AudioSource>().isPlaying)
@@ -57,8 +57,8 @@ public class GUIMessageIntro : MonoBehaviour
 						transform.GetComponent<AudioSource>().Stop();
 				}
 				
-				if(l>0)
-					Label.text = messageText.Substring(0, l);
+				if(shownChars>0)
+					Label.text = messageText.Substring(0, shownChars);
 			}
 			else
 			{
