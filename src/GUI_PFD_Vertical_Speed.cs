@@ -30,9 +30,9 @@ public class GUI_PFD_Vertical_Speed : MonoBehaviour {
 
 	void Update(){
 		// e.g. 0.508 is 100 feet per minute, which with scale 100 gives 1, the scale edge.
-		float curVel =  ( StateManager.ActiveStateManager.VerticalSpeed / 0.3048f * 60 ) /scale;
+		float targetVelocity =  ( StateManager.ActiveStateManager.VerticalSpeed / 0.3048f * 60 ) /scale;
 		
-		currentVelocity  = Mathf.Lerp(currentVelocity,curVel,Time.deltaTime);
+		currentVelocity  = Mathf.Lerp(currentVelocity,targetVelocity,Time.deltaTime);
 		float vel = Mathf.Abs(currentVelocity);
 		float val = curve.Evaluate( vel );
 		Vector3 pos = transform.localPosition;
