@@ -43,12 +43,11 @@ public class Level1_Mission04 : Level_Mission
         STO.AudioClipName = "takeoffcarrier";
         Steps.Add(STO);
 
-        // FU is reused for several step types; each casts to its own concrete type to set AltLimit
-        // and Distance.
+        // FU is reused for several step types.
         LevelStep FU = new LevelStep_FlyUnder();
         FU.TargetName = "OIL";
         FU.TargetGO = GameObject.Find("OIL");
-        (FU as LevelStep_FlyUnder).AltLimit = 165;
+        FU.AltLimit = 165;
         FU.Message = TextMessageEntity.CreateLocalized("msg_flyunder500", TextMessageEntity.Expression.Normal1,
                                                        TextMessageEntity.MessageUrgency.Normal
                                                        , 1f, -1f);
@@ -59,8 +58,8 @@ public class Level1_Mission04 : Level_Mission
         FU = new LevelStep_FlyTo();
         FU.TargetName = "OIL";
         FU.TargetGO = GameObject.Find("OIL");
-        (FU as LevelStep_FlyTo).AltLimit = 165;
-        (FU as LevelStep_FlyTo).Distance = 2500;
+        FU.AltLimit = 165;
+        FU.Distance = 2500;
         FU.Message = TextMessageEntity.CreateLocalized("msg_flytotarget", TextMessageEntity.Expression.Normal1,
                                                        TextMessageEntity.MessageUrgency.Normal
                                                        , 1f, -1f);
@@ -70,8 +69,8 @@ public class Level1_Mission04 : Level_Mission
         FU = new LevelStep_Recoinssance();
         FU.TargetName = "OIL";
         FU.TargetGO = GameObject.Find("OIL");
-        (FU as LevelStep_Recoinssance).AltLimit = 165;
-        (FU as LevelStep_Recoinssance).Distance = 2000;
+        FU.AltLimit = 165;
+        FU.Distance = 2000;
         FU.MessageBriefing = Localization.Get("msg_level1mission04_01");
         FU.Message = TextMessageEntity.CreateLocalized("msg_approachrecord", TextMessageEntity.Expression.Normal1,
                                                        TextMessageEntity.MessageUrgency.Normal
@@ -82,12 +81,12 @@ public class Level1_Mission04 : Level_Mission
 
         LevelStep FTA = new LevelStep_FlyTo();
         FTA.TargetGO = GameObject.Find("ARP1");
-        (FTA as LevelStep_FlyTo).AltLimit = 165;
+        FTA.AltLimit = 165;
         FTA.TargetName = "ARP1";
         FTA.Message = TextMessageEntity.CreateLocalized("msg_flytoairbase", TextMessageEntity.Expression.Normal1,
                                                         TextMessageEntity.MessageUrgency.Normal
                                                         , 1f, -1f);
-        (FTA as LevelStep_FlyTo).Distance = 5000f;
+        FTA.Distance = 5000f;
         FTA.AudioClipName = "flyairbase";
         Steps.Add(FTA);
 

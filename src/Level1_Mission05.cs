@@ -51,7 +51,7 @@ public class Level1_Mission05 : Level_Mission
         LevelStep FU = new LevelStep_FlyUnder();
         FU.TargetName = "PRT";
         FU.TargetGO = GameObject.Find("PRT");
-        (FU as LevelStep_FlyUnder).AltLimit = 165;
+        FU.AltLimit = 165;
         FU.Message = TextMessageEntity.CreateLocalized("msg_flyunder500", TextMessageEntity.Expression.Normal1,
                                                        TextMessageEntity.MessageUrgency.Normal
                                                        , 1f, -1f);
@@ -61,8 +61,8 @@ public class Level1_Mission05 : Level_Mission
         FU = new LevelStep_FlyTo();
          FU.TargetName = "PRT";
         FU.TargetGO = GameObject.Find("PRT");
-        (FU as LevelStep_FlyTo).AltLimit = 165;
-        (FU as LevelStep_FlyTo).Distance = 2500;
+        FU.AltLimit = 165;
+        FU.Distance = 2500;
         FU.Message = TextMessageEntity.CreateLocalized("msg_flytotarget", TextMessageEntity.Expression.Normal1,
                                                        TextMessageEntity.MessageUrgency.Normal
                                                        , 1f, -1f);
@@ -72,8 +72,8 @@ public class Level1_Mission05 : Level_Mission
         FU = new LevelStep_Recoinssance();
         FU.TargetName = "PRT";
         FU.TargetGO = GameObject.Find("PRT");
-        (FU as LevelStep_Recoinssance).AltLimit = 165;
-        (FU as LevelStep_Recoinssance).Distance = 2000;
+        FU.AltLimit = 165;
+        FU.Distance = 2000;
         FU.MessageBriefing = Localization.Get("msg_level1mission05_01");
         FU.Message = TextMessageEntity.CreateLocalized("msg_approachrecord", TextMessageEntity.Expression.Normal1,
                                                        TextMessageEntity.MessageUrgency.Normal
@@ -84,11 +84,11 @@ public class Level1_Mission05 : Level_Mission
         LevelStep FTC = new LevelStep_FlyTo();
         FTC.TargetGO = GameObject.Find("Carrier");
         FTC.TargetName = "CAR";
-        (FTC as LevelStep_FlyTo).AltLimit = 165;
+        FTC.AltLimit = 165;
         FTC.Message = TextMessageEntity.CreateLocalized("msg_flytocarrier", TextMessageEntity.Expression.Normal1,
                                                         TextMessageEntity.MessageUrgency.Normal
                                                         , 1f, -1f);
-        (FTC as LevelStep_FlyTo).Distance = 3000;
+        FTC.Distance = 3000;
         FTC.AudioClipName = "flycarrier";
         Steps.Add(FTC);
 

@@ -89,7 +89,7 @@ public class Level2_Mission02 : Level_Mission
 		if(CurrentStep is LevelStep_Follow)
 		{
 			Level.ActiveLevel.GUIMessage.DisplayMessage(Localization.Get("msg_level2mission02_03"), 8.0f);
-			(CurrentStep as LevelStep_Follow).AltLimit = 165.0f;
+			CurrentStep.AltLimit = 165.0f;
 		}
 	}
 	
