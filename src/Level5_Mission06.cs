@@ -37,13 +37,13 @@ public class Level5_Mission06 : Level_Mission {
 
         // Every step finds its target with GameObject.Find, which returns null when no active
         // object has that name.
-        LevelStep_TakeOffCarrier step_Step_TakeOffCarrier = new LevelStep_TakeOffCarrier();
-        step_Step_TakeOffCarrier.TargetName = "CAR";
-        step_Step_TakeOffCarrier.TargetGO = GameObject.Find("Carrier");
-        step_Step_TakeOffCarrier.Distance = 1000f;
-        step_Step_TakeOffCarrier.MessageBriefing = Localization.Get("msg_takeoffcarrier");
-        step_Step_TakeOffCarrier.Message = TextMessageEntity.CreateLocalized("msg_level5mission06_01", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1f, -1f, false, null, string.Empty);
-        Steps.Add(step_Step_TakeOffCarrier);
+        LevelStep_TakeOffCarrier step_TakeOffCarrier = new LevelStep_TakeOffCarrier();
+        step_TakeOffCarrier.TargetName = "CAR";
+        step_TakeOffCarrier.TargetGO = GameObject.Find("Carrier");
+        step_TakeOffCarrier.Distance = 1000f;
+        step_TakeOffCarrier.MessageBriefing = Localization.Get("msg_takeoffcarrier");
+        step_TakeOffCarrier.Message = TextMessageEntity.CreateLocalized("msg_level5mission06_01", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1f, -1f, false, null, string.Empty);
+        Steps.Add(step_TakeOffCarrier);
 
         LevelStep_FlyUnder flyUnder3 = new LevelStep_FlyUnder();
         flyUnder3.TargetName = "LND";

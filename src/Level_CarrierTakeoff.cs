@@ -10,14 +10,14 @@ public class Level_CarrierTakeoff : Level_Replay {
 
         BriefingText = Localization.Get("carriertakeoffdesc");
 
-        LevelStep_TakeOffCarrier step_Step_TakeOffCarrier = new LevelStep_TakeOffCarrier();
-        step_Step_TakeOffCarrier.TargetName = "CAR";
-        step_Step_TakeOffCarrier.TargetGO = GameObject.Find("Carrier");
+        LevelStep_TakeOffCarrier step_TakeOffCarrier = new LevelStep_TakeOffCarrier();
+        step_TakeOffCarrier.TargetName = "CAR";
+        step_TakeOffCarrier.TargetGO = GameObject.Find("Carrier");
         // Uses the same 1000 takeoff distance as the carrier takeoff in Level5_Mission06.
-        step_Step_TakeOffCarrier.Distance = 1000f;
-        step_Step_TakeOffCarrier.MessageBriefing = Localization.Get("msg_takeoffcarrier");
-        step_Step_TakeOffCarrier.Message = TextMessageEntity.CreateLocalized("msg_takeoffcarrier", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1f, -1f, false, null, string.Empty);
-        Steps.Add(step_Step_TakeOffCarrier);
+        step_TakeOffCarrier.Distance = 1000f;
+        step_TakeOffCarrier.MessageBriefing = Localization.Get("msg_takeoffcarrier");
+        step_TakeOffCarrier.Message = TextMessageEntity.CreateLocalized("msg_takeoffcarrier", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1f, -1f, false, null, string.Empty);
+        Steps.Add(step_TakeOffCarrier);
 
         LevelStep_FreeFlight step_FreeFlight = new LevelStep_FreeFlight();
         step_FreeFlight.TargetName = "CAR";
