@@ -32,17 +32,16 @@ public class Level5_Mission01 : Level_Mission
 		
 		BriefingText = Localization.Get("msg_level5mission01_00");
 
-		// Despite the variable name, this is the "TakeoffTag" child of airbase "ARP1", which fixes
-		// the start position and heading of step1.
-		GameObject carrier = FindGO(GameObject.Find("ARP1"), "TakeoffTag");
+		// The "TakeoffTag" child of airbase "ARP1" fixes the start position and heading of step1.
+		GameObject takeoffTag = FindGO(GameObject.Find("ARP1"), "TakeoffTag");
 
 		LevelStep_TakeOff step1 = new LevelStep_TakeOff();
 		step1.TargetName = "ARP1";
 		step1.TargetGO = GameObject.Find("ARP1");
 		step1.MessageBriefing = Localization.Get("msg_takeoffairbase");
 		step1.Message = TextMessageEntity.CreateLocalized("msg_takeoffairbase", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1.0f, -1, false, null, string.Empty);
-		step1.StartPosition = carrier.transform.position;
-		step1.StartAngle = carrier.transform.eulerAngles.y;
+		step1.StartPosition = takeoffTag.transform.position;
+		step1.StartAngle = takeoffTag.transform.eulerAngles.y;
 		step1.Distance = 1000;
 		step1.AudioClipName = "takeoffairbase";
 		Steps.Add(step1);
