@@ -31,7 +31,7 @@ public class Level5_Mission02 : Level_Mission
 	/// Holds the second takeoff, which is also listed in Steps, so other members can reach it
 	/// directly.
 	/// </summary>
-	private LevelStep_TakeOff sbas;
+	private LevelStep_TakeOff secondTakeOff;
 	protected override void Awake()
 	{
 		base.Awake();
@@ -66,12 +66,12 @@ public class Level5_Mission02 : Level_Mission
 		
 		// This step starts from ARP3 and sets no StartPosition, unlike the airbase takeoffs that
 		// read a TakeoffTag.
-		sbas = new LevelStep_TakeOff();
-		sbas.TargetName = "ARP3";
-		sbas.TargetGO = GameObject.Find("ARP3");
-		sbas.Message = TextMessageEntity.CreateLocalized("msg_level5mission02_02", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1.0f, -1, false, null, string.Empty);
-		sbas.Distance = 1000;
-		Steps.Add(sbas);
+		secondTakeOff = new LevelStep_TakeOff();
+		secondTakeOff.TargetName = "ARP3";
+		secondTakeOff.TargetGO = GameObject.Find("ARP3");
+		secondTakeOff.Message = TextMessageEntity.CreateLocalized("msg_level5mission02_02", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1.0f, -1, false, null, string.Empty);
+		secondTakeOff.Distance = 1000;
+		Steps.Add(secondTakeOff);
 
 		step2 = new LevelStep_FlyTo();
 		step2.TargetName = "ARP1";

@@ -9,7 +9,7 @@ public class Level5_Mission06 : Level_Mission {
     /// Kept in a field, unlike the other steps, so this airbase takeoff step stays reachable after
     /// Awake.
     /// </summary>
-    private LevelStep_TakeOff sbas;
+    private LevelStep_TakeOff secondTakeOff;
 
     public override string AircraftModel => "C2A";
 
@@ -74,12 +74,12 @@ public class Level5_Mission06 : Level_Mission {
 
         // Takeoff from the first airbase begins the second leg, so this step has to stay after the
         // LND landing step.
-        sbas = new LevelStep_TakeOff();
-        sbas.TargetName = "LND";
-        sbas.TargetGO = GameObject.Find("LND");
-        sbas.Message = TextMessageEntity.CreateLocalized("msg_level5mission06_04", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1f, -1f, false, null, string.Empty);
-        sbas.Distance = 1000f;
-        Steps.Add(sbas);
+        secondTakeOff = new LevelStep_TakeOff();
+        secondTakeOff.TargetName = "LND";
+        secondTakeOff.TargetGO = GameObject.Find("LND");
+        secondTakeOff.Message = TextMessageEntity.CreateLocalized("msg_level5mission06_04", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1f, -1f, false, null, string.Empty);
+        secondTakeOff.Distance = 1000f;
+        Steps.Add(secondTakeOff);
 
         LevelStep_FlyUnder step_FlyUnder4 = new LevelStep_FlyUnder();
         step_FlyUnder4.TargetName = "ARP3";
