@@ -32,7 +32,7 @@ public class Level5_Mission03 : Level_Mission
 		Instantiate(Resources.Load(sWeatherSet));
 	}
 
-	private LevelStep_LandingAirbase scarlnd;
+	private LevelStep_LandingAirbase airbaseLanding;
 
 	protected override void Awake()
     {
@@ -66,12 +66,12 @@ public class Level5_Mission03 : Level_Mission
 		step2.AudioClipName = "flyairbase";
 		Steps.Add(step2);
 
-		scarlnd = new LevelStep_LandingAirbase();
-		scarlnd.TargetGO = GameObject.Find("ARP2");
-		scarlnd.TargetName = "ARP2";
-		scarlnd.Message = TextMessageEntity.CreateLocalized("msg_clearedland", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1.0f, -1, false, null, string.Empty);
-		scarlnd.AudioClipName = "landairbase";
-		Steps.Add(scarlnd);
+		airbaseLanding = new LevelStep_LandingAirbase();
+		airbaseLanding.TargetGO = GameObject.Find("ARP2");
+		airbaseLanding.TargetName = "ARP2";
+		airbaseLanding.Message = TextMessageEntity.CreateLocalized("msg_clearedland", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1.0f, -1, false, null, string.Empty);
+		airbaseLanding.AudioClipName = "landairbase";
+		Steps.Add(airbaseLanding);
 	}
 
 	protected override void Start()
@@ -107,7 +107,7 @@ public class Level5_Mission03 : Level_Mission
 	{
 		if (CurrentStep is LevelStep_Follow)
 		{
-			scarlnd.MessageBriefing = Localization.Get("msg_landonairbase");
+			airbaseLanding.MessageBriefing = Localization.Get("msg_landonairbase");
 			(CurrentStep as LevelStep_Follow).Complete();
 		}
 	}
