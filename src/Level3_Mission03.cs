@@ -69,14 +69,14 @@ public class Level3_Mission03 : Level_Mission
         Steps.Add(TakeOff);
 
 
-        LevelStep FlyToSteam = new LevelStep_FlyTo();
-        FlyToSteam.TargetName = "CAR";
-        FlyToSteam.TargetGO = GameObject.Find("Carrier");
-        FlyToSteam.Distance = 3000f;
-        FlyToSteam.Message = TextMessageEntity.CreateLocalized("msg_flytotarget", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1, -1, false);
-        FlyToSteam.AudioClipName = "flycarrier";
+        LevelStep FlyToCarrier = new LevelStep_FlyTo();
+        FlyToCarrier.TargetName = "CAR";
+        FlyToCarrier.TargetGO = GameObject.Find("Carrier");
+        FlyToCarrier.Distance = 3000f;
+        FlyToCarrier.Message = TextMessageEntity.CreateLocalized("msg_flytotarget", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1, -1, false);
+        FlyToCarrier.AudioClipName = "flycarrier";
 
-        Steps.Add(FlyToSteam);
+        Steps.Add(FlyToCarrier);
 
         // LANDING CARRIER
         LevelStep_LandingCarrier landc = new LevelStep_LandingCarrier();

@@ -62,14 +62,14 @@ public class Level4_Mission04 : Level_Mission
         Steps.Add(fto);
 
         // The last step lands in the hangar instead of on a runway or carrier.
-        LevelStep_LandingHangar rect = new LevelStep_LandingHangar();
-        rect.TargetGO = GameObject.Find("HAN");
-        rect.TargetName = "HAN";
-        rect.MessageBriefing = Localization.Get("msg_level4mission04_01");
+        LevelStep_LandingHangar landHangar = new LevelStep_LandingHangar();
+        landHangar.TargetGO = GameObject.Find("HAN");
+        landHangar.TargetName = "HAN";
+        landHangar.MessageBriefing = Localization.Get("msg_level4mission04_01");
         // The same localization key is used for both the briefing and the radio message.
-        rect.Message = TextMessageEntity.CreateLocalized("msg_level4mission04_01", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1, -1, false);
+        landHangar.Message = TextMessageEntity.CreateLocalized("msg_level4mission04_01", TextMessageEntity.Expression.Normal1, TextMessageEntity.MessageUrgency.Normal, 1, -1, false);
 
-        Steps.Add(rect);
+        Steps.Add(landHangar);
     }
 
     #endregion
