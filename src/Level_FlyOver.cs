@@ -20,8 +20,7 @@ public class Level_FlyOver : Level_Replay {
         var fromToZ = targetGO.transform.position.z - startPos.z;
         // Atan2(x, z) gives the heading from +Z toward +X, and 57.29578 turns radians into
         // degrees. For example, a target at +X only gives 90.
-        var rotationY = Mathf.Atan2(fromToX, fromToZ) * 57.29578f;
-        StartRotationY = rotationY;
+        StartRotationY = Mathf.Atan2(fromToX, fromToZ) * 57.29578f;
         // The start values are set before base.Awake, so the base setup can read them.
         base.Awake();
 
