@@ -9,7 +9,7 @@ public class Level_Scenario : Level
     {
         base.Awake();
         // The result is not used here, but the lookup still needs ARP1 in the scene.
-        GameObject target = FindGO(GameObject.Find("ARP1"), "TakeoffTag");
+        FindGO(GameObject.Find("ARP1"), "TakeoffTag");
 
         LevelStep addStep = new LevelStep();
         addStep.TargetName = string.Empty;
