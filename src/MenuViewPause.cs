@@ -111,9 +111,9 @@ public class MenuViewPause : MenuView
 		// Landing competitions restart with a random aircraft and a random available scenario
 		// rather than reloading the current scene.
 		if (Master.SelectedLevelName.Contains ("LandingCompetition")) {
-			var _array = Master.ScenariosAvailable.ToArray ();
+			var scenarios = Master.ScenariosAvailable.ToArray ();
 			Master.Aircraft = Master.GetRandomAircraft ();
-			Master.SelectedSceneName = _array [UnityEngine.Random.Range (0, _array.Length)].Level;
+			Master.SelectedSceneName = scenarios [UnityEngine.Random.Range (0, scenarios.Length)].Level;
 			MenuMaster.PlaySceneLevel (Master.SelectedSceneName);
 		}
 		else

@@ -29,9 +29,9 @@ public class MenuViewPauseRemote : MenuView
 		Time.timeScale = 1;
 
 		if (Master.SelectedLevelName.Contains ("LandingCompetition")) {
-			var _array = Master.ScenariosAvailable.ToArray ();
+			var scenarios = Master.ScenariosAvailable.ToArray ();
 			Master.Aircraft = Master.GetRandomAircraft ();
-			Master.SelectedSceneName = _array [UnityEngine.Random.Range (0, _array.Length)].Level;
+			Master.SelectedSceneName = scenarios [UnityEngine.Random.Range (0, scenarios.Length)].Level;
 			MenuMaster.PlaySceneLevel (Master.SelectedSceneName);
 		}
 		else
