@@ -89,34 +89,34 @@ public class MenuViewEnd : MenuView
 			
 			if (Master.SelectedLevelName.Contains("LandingCompetition"))
 			{
-				int maxScore = 0;
+				int lastSlot = 0;
 				
 				// Counts the unbroken run of LandScore1, LandScore2, ... up to 10 and stops at the
-				// first missing key, so maxScore is 0 when none exist.
+				// first missing key, so lastSlot is 0 when none exist.
 				for (int i = 1; i <=10;i++)
 				{
 					if (!PlayerPrefs.HasKey("LandScore"+i.ToString())) 
 						break;
 					
-					maxScore = i;
+					lastSlot = i;
 				}
 				
 				var indexRes = 1;
 				// Newest score first, in orange. The first five go to LblText1 and the rest to
-				// LblText2. With maxScore 8, slots 8-4 fill LblText1 and slots 3-1 fill LblText2.
-				for (int i = maxScore; i >=1;i--)
+				// LblText2. With lastSlot 8, slots 8-4 fill LblText1 and slots 3-1 fill LblText2.
+				for (int i = lastSlot; i >=1;i--)
 				{
-					var ss = PlayerPrefs.GetInt("LandScore"+i.ToString(),0);
-					if (i==maxScore)
+					var score = PlayerPrefs.GetInt("LandScore"+i.ToString(),0);
+					if (i==lastSlot)
 					{
-						LblText1.text += string.Format(Master.AppCulture,"[FF4500]{0:00}: [b]{1:#,##0}[/b] pts\n",i,ss);
+						LblText1.text += string.Format(Master.AppCulture,"[FF4500]{0:00}: [b]{1:#,##0}[/b] pts\n",i,score);
 					}
 					else if (indexRes>5)
 					{
-						LblText2.text += string.Format(Master.AppCulture,"{0:00}: [b]{1:#,##0}[/b] pts\n",i,ss);
+						LblText2.text += string.Format(Master.AppCulture,"{0:00}: [b]{1:#,##0}[/b] pts\n",i,score);
 					}
 					else{
-						LblText1.text += string.Format(Master.AppCulture,"[FFFFFF]{0:00}: [b]{1:#,##0}[/b] pts\n",i,ss);
+						LblText1.text += string.Format(Master.AppCulture,"[FFFFFF]{0:00}: [b]{1:#,##0}[/b] pts\n",i,score);
 					}
 					indexRes++;
 				}

@@ -142,22 +142,22 @@ public class MenuViewWin : MenuView
 				}
 				LblText3.text = string.Format(Master.AppCulture, Localization.Get("landingcompetitionscore"), totalscore);
 				
-				int currentscore = 0;
+				int lastSlot = 0;
 				// Counts consecutive LandScore keys from 1; the last present one is taken as the
 				// newest score.
 				for (int i = 1; i <= 10; i++)
 				{
 					if (!PlayerPrefs.HasKey("LandScore" + i.ToString()))
 						break;
-					currentscore = i;
+					lastSlot = i;
 				}
 				int k = 1;
 				// Lists scores newest first; the newest is highlighted, the next five go in the
 				// first column, older ones in the second.
-				for (int i = currentscore; i >= 1; i--)
+				for (int i = lastSlot; i >= 1; i--)
 				{
 					int score = PlayerPrefs.GetInt("LandScore" + i.ToString(), 0);
-					if (i == currentscore)
+					if (i == lastSlot)
 					{
 						LblText1.text += string.Format(Master.AppCulture, "[7CFC00]{0:00}: [b]{1:#,##0}[/b] pts\n", i, score);
 					}
@@ -186,10 +186,10 @@ public class MenuViewWin : MenuView
 				
 				Lbl12.text = Master.FormatTime(Level.ActiveLevel.LevelTime);
 				
-				float highscore = PlayerPrefs.GetFloat(string.Format("time_{0}", Master.SelectedLevelName), 0);
-				if (highscore > 0)
+				float bestTime = PlayerPrefs.GetFloat(string.Format("time_{0}", Master.SelectedLevelName), 0);
+				if (bestTime > 0)
 				{
-					Lbl22.text = Master.FormatTime(highscore);
+					Lbl22.text = Master.FormatTime(bestTime);
 				}
 				
 				// Speeds are stored in m/s and altitude in metres; dividing converts to knots and
