@@ -58,28 +58,28 @@ public class MenuViewSettings : MenuView {
         // Stats
         var totalLandings = PlayerPrefs.GetInt("StatTotalLandings", 0);
         var totalAirbaseLandings = PlayerPrefs.GetInt("StatLandingsAirbase", 0);
-        var totalWire1Landings = PlayerPrefs.GetInt("StatLandingsWire3", 0);
+        var totalWire3Landings = PlayerPrefs.GetInt("StatLandingsWire3", 0);
         var totalWire2Landings = PlayerPrefs.GetInt("StatLandingsWire2", 0);
-        var totalWire3Landings = PlayerPrefs.GetInt("StatLandingsWire1", 0);
+        var totalWire1Landings = PlayerPrefs.GetInt("StatLandingsWire1", 0);
         var totalWire4Landings = PlayerPrefs.GetInt("StatLandingsWire4", 0);
-        var text = String.Empty;
+        var statistics = String.Empty;
         if (totalLandings > 0) {
             // Percentage of landings that hit the airbase or a wire, e.g. 3 of 4 gives 75.
-            text += String.Format("{0:0.##}\n", ((float)(totalAirbaseLandings + totalWire1Landings + totalWire2Landings + totalWire3Landings + totalWire4Landings) / (float)totalLandings) * 100f);
+            statistics += String.Format("{0:0.##}\n", ((float)(totalAirbaseLandings + totalWire3Landings + totalWire2Landings + totalWire1Landings + totalWire4Landings) / (float)totalLandings) * 100f);
         } else {
-            text += "0\n";
+            statistics += "0\n";
         }
         // Each value is one line of the result label, so this order decides which row shows which
         // number.
-        text += String.Format(Master.AppCulture, "{0:#,##0}\n", totalAirbaseLandings + totalWire1Landings + totalWire2Landings + totalWire3Landings + totalWire4Landings);
+        statistics += String.Format(Master.AppCulture, "{0:#,##0}\n", totalAirbaseLandings + totalWire3Landings + totalWire2Landings + totalWire1Landings + totalWire4Landings);
         // Landings counted in the total but not under any airbase or wire key.
-        text += String.Format(Master.AppCulture, "{0:#,##0}\n", totalLandings - (totalAirbaseLandings + totalWire1Landings + totalWire2Landings + totalWire3Landings + totalWire4Landings));
-        text += String.Format(Master.AppCulture, "{0:#,##0}\n", totalWire3Landings);
-        text += String.Format(Master.AppCulture, "{0:#,##0}\n", totalWire2Landings);
-        text += String.Format(Master.AppCulture, "{0:#,##0}\n", totalWire1Landings);
-        text += String.Format(Master.AppCulture, "{0:#,##0}\n", totalWire4Landings);
-        text += String.Format(Master.AppCulture, "{0:#,##0}", totalAirbaseLandings);
-        LabelResult.text = text;
+        statistics += String.Format(Master.AppCulture, "{0:#,##0}\n", totalLandings - (totalAirbaseLandings + totalWire3Landings + totalWire2Landings + totalWire1Landings + totalWire4Landings));
+        statistics += String.Format(Master.AppCulture, "{0:#,##0}\n", totalWire1Landings);
+        statistics += String.Format(Master.AppCulture, "{0:#,##0}\n", totalWire2Landings);
+        statistics += String.Format(Master.AppCulture, "{0:#,##0}\n", totalWire3Landings);
+        statistics += String.Format(Master.AppCulture, "{0:#,##0}\n", totalWire4Landings);
+        statistics += String.Format(Master.AppCulture, "{0:#,##0}", totalAirbaseLandings);
+        LabelResult.text = statistics;
     }
 
     /// <summary>
