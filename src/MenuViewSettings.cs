@@ -65,7 +65,7 @@ public class MenuViewSettings : MenuView {
         var statistics = String.Empty;
         if (totalLandings > 0) {
             // Percentage of landings that hit the airbase or a wire, e.g. 3 of 4 gives 75.
-            statistics += String.Format("{0:0.##}\n", ((float)(totalAirbaseLandings + totalWire3Landings + totalWire2Landings + totalWire1Landings + totalWire4Landings) / (float)totalLandings) * 100f);
+            statistics += String.Format("{0:0.##}\n", ((float)(totalAirbaseLandings + totalWire3Landings + totalWire2Landings + totalWire1Landings + totalWire4Landings) / totalLandings) * 100f);
         } else {
             statistics += "0\n";
         }
