@@ -40,37 +40,37 @@ public class MenuViewHome : MenuView
 		// lookup keeps a medal from being added twice when the view opens again.
 		if (PlayerPrefs.GetFloat("ach05",0f) >= 1 && GameObject.Find("Medal6") == null)
 		{
-			var goMedal = (GameObject)NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
+			var goMedal = NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
 			goMedal.GetComponent<UISprite>().spriteName = "m6";
 			goMedal.name = "Medal6";
 		}
 		if (PlayerPrefs.GetFloat("ach04",0f) >= 1 && GameObject.Find("Medal5") == null)
 		{
-			var goMedal = (GameObject)NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
+			var goMedal = NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
 			goMedal.GetComponent<UISprite>().spriteName = "m5";
 			goMedal.name = "Medal5";
 		}
 		if (PlayerPrefs.GetFloat("ach03",0f) >= 1 && GameObject.Find("Medal4") == null)
 		{
-			var goMedal = (GameObject)NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
+			var goMedal = NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
 			goMedal.GetComponent<UISprite>().spriteName = "m4";
 			goMedal.name = "Medal4";
 		}
 		if (PlayerPrefs.GetFloat("ach02",0f) >= 1 && GameObject.Find("Medal3") == null)
 		{
-			var goMedal = (GameObject)NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
+			var goMedal = NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
 			goMedal.GetComponent<UISprite>().spriteName = "m3";
 			goMedal.name = "Medal3";
 		}
 		if (PlayerPrefs.GetFloat("ach01",0f) >= 1 && GameObject.Find("Medal2") == null)
 		{
-			var goMedal = (GameObject)NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
+			var goMedal = NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
 			goMedal.GetComponent<UISprite>().spriteName = "m2";
 			goMedal.name = "Medal2";
 		}
 		if (PlayerPrefs.GetFloat("ach00",0f) >= 1 && GameObject.Find("Medal1") == null)
 		{
-			var goMedal = (GameObject)NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
+			var goMedal = NGUITools.AddChild(MedalsGrid.gameObject,((GameObject)Resources.Load("Menu/Medal")));
 			goMedal.GetComponent<UISprite>().spriteName = "m1";
 			goMedal.name = "Medal1";
 		}
