@@ -3,7 +3,7 @@ using System;
 
 public class MenuViewIntro: MenuView 
 {
-	protected float al = 3.5f;
+	protected float alpha = 3.5f;
 	public override void InitView()
 	{
 		// ReLoad instance 
@@ -45,8 +45,8 @@ public class MenuViewIntro: MenuView
 			Application.LoadLevel("menu");
 		}
 		else{
-			al-= Time.deltaTime;
-			GetComponent<UIPanel>().alpha = al;
+			alpha-= Time.deltaTime;
+			GetComponent<UIPanel>().alpha = alpha;
 		}
 	}
 }
