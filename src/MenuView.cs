@@ -384,15 +384,15 @@ public class MenuViewMap : MenuView
     /// </summary>
     private void restore()
     {
-        var lmd = LightmapSettings.lightmaps;
-        for (var i = 0; i < lmd.Length; i++)
+        var lightmaps = LightmapSettings.lightmaps;
+        for (var i = 0; i < lightmaps.Length; i++)
         {
             var lightmapData = new LightmapData();
             lightmapData.lightmapFar = (Texture2D)Resources.Load(string.Format("Lightmaps/{0}{1}{2}", Application.loadedLevelName, WeatherSet.ActiveWeatherSet.Name, i));
             lightmapData.lightmapNear = null;
-            lmd[i] = lightmapData;
+            lightmaps[i] = lightmapData;
         }
-        LightmapSettings.lightmaps = lmd;
+        LightmapSettings.lightmaps = lightmaps;
 
         var sun1 = GameObject.Find("Sun1");
         sun1.transform.eulerAngles = WeatherSet.ActiveWeatherSet.SunDirection;
