@@ -61,23 +61,23 @@ public class MenuViewStart : MenuView {
             LblText.text = String.Format("[b]{0}[/b]\n{1}", Level.ActiveLevel.AircraftItem.Name, Level.ActiveLevel.BriefingText);
 
             // Last Scores
-            int i = 0;
+            int lastSlot = 0;
             // Finds the highest index in an unbroken run from 1 and stops at the first gap, e.g.
-            // keys 1–4 and 6 give i = 4.
+            // keys 1–4 and 6 give lastSlot = 4.
             for (int j = 1; j <= 10; j++) {
                 // check if consecutive scores are available
                 if (!PlayerPrefs.HasKey("LandScore" + j.ToString())) {
                     break;
                 } else {
-                    i = j;
+                    lastSlot = j;
                 }
             }
             // 10 last scores
             int k = 1;
             // Lists from the highest index down. The first five go to LblText1 and the rest to
-            // LblText2, e.g. i = 8 puts 8–4 left and 3–1 right. Lines are appended to the labels'
+            // LblText2, e.g. lastSlot = 8 puts 8–4 left and 3–1 right. Lines are appended to the labels'
             // current text.
-            for (int j = i; j >= 1; j--) {
+            for (int j = lastSlot; j >= 1; j--) {
                 int score = PlayerPrefs.GetInt("LandScore" + j.ToString(), 0);
                 if (k > 5) {
                     LblText2.text += String.Format(Master.AppCulture, "{0:00}: [b]{1:#,##0}[/b] pts\n", j, score);
