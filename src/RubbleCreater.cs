@@ -30,15 +30,15 @@ public class RubbleCreater : MonoBehaviour
         for(int i=0;i<count;i++)
         {
             Rigidbody body = (Rigidbody)Instantiate (bits, transform.position, transform.rotation);
-            float tempX = Random.Range(-vel, vel);
-            float tempY = Random.Range(-vel, vel);
+            float velocityX = Random.Range(-vel, vel);
+            float velocityZ = Random.Range(-vel, vel);
 
             // With useUp and a positive up, vertical speed stays between up/2 and up, so every
             // piece rises in local space.
             if (useUp == true)
-                body.rigidbody.velocity = transform.TransformDirection(tempX, Random.Range(up/2, up),tempY);
+                body.rigidbody.velocity = transform.TransformDirection(velocityX, Random.Range(up/2, up),velocityZ);
             else
-                body.rigidbody.velocity = transform.TransformDirection(tempX, Random.Range(-up, up),tempY);
+                body.rigidbody.velocity = transform.TransformDirection(velocityX, Random.Range(-up, up),velocityZ);
         }
     }
 }
