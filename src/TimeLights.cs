@@ -16,11 +16,11 @@ public class TimeLights : MonoBehaviour
 		if (Level.ActiveLevel != null && Level.ActiveLevel.ActiveAircraft != null )
 		{
 			LightsGroup = transform.GetChild(0).gameObject;
-			StartCoroutine(updateValue());
+			StartCoroutine(blink());
 		}
 	}
 
-	IEnumerator updateValue() 
+	IEnumerator blink() 
 	{
 		while (true)
 		{
@@ -28,12 +28,12 @@ public class TimeLights : MonoBehaviour
 			LightsGroup.SetActive(LightsOn);
 			// Each cycle starts its own off timer. With OnTime at or above CicleTime the lights
 			// never go dark. The defaults give 1 s on, 1 s off.
-			StartCoroutine(updateValueOff());			
+			StartCoroutine(switchOff());			
 			yield return new WaitForSeconds(CicleTime);
 		}
 	}
 
-	IEnumerator updateValueOff() 
+	IEnumerator switchOff() 
 	{
 		yield return new WaitForSeconds(OnTime);
 		LightsOn = false;
