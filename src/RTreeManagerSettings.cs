@@ -19,6 +19,6 @@ public static class RTreeManagerSettings
 
 	static int level (int count)
 	{
-		return (int)Mathf.Clamp (QualitySettings.GetQualityLevel (), 0, count - 1);
+		return Mathf.Clamp (QualitySettings.GetQualityLevel (), 0, count - 1);
 	}
 }
