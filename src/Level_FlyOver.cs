@@ -18,9 +18,9 @@ public class Level_FlyOver : Level_Replay {
         StartZ = startPos.z;
         var fromToX = targetGO.transform.position.x - startPos.x;
         var fromToZ = targetGO.transform.position.z - startPos.z;
-        // Atan2(x, z) gives the heading from +Z toward +X, and 57.29578 turns radians into
-        // degrees. For example, a target at +X only gives 90.
-        StartRotationY = Mathf.Atan2(fromToX, fromToZ) * 57.29578f;
+        // Atan2(x, z) gives the heading from +Z toward +X, in degrees. For example, a target at
+        // +X only gives 90.
+        StartRotationY = Mathf.Atan2(fromToX, fromToZ) * Mathf.Rad2Deg;
         // The start values are set before base.Awake, so the base setup can read them.
         base.Awake();
 
