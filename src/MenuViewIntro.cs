@@ -12,8 +12,8 @@ public class MenuViewIntro: MenuView
 		base.InitView();
 		
 		Time.timeScale = 1;
-		// -2 is SleepTimeout.SystemSetting, which hands screen sleep back to the device settings.
-		Screen.sleepTimeout = -2;
+		// Hands screen sleep back to the device settings.
+		Screen.sleepTimeout = SleepTimeout.SystemSetting;
 	}
 	
 	void Update()

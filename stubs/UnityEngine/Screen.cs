@@ -1,4 +1,4 @@
-// Stands in for Unity 4's Screen: a fixed 1280 x 720 size, no display.
+// Stands in for Unity 4's Screen and SleepTimeout: a fixed 1280 x 720 size, no display.
 namespace UnityEngine
 {
     public static class Screen
@@ -6,12 +6,16 @@ namespace UnityEngine
         public static int width { get { return 1280; } }
         public static int height { get { return 720; } }
 
-        // -2 is Unity's SleepTimeout.SystemSetting.
-        public static int sleepTimeout { get; set; } = -2;
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 
         internal static void Reset()
         {
-            sleepTimeout = -2;
+            sleepTimeout = SleepTimeout.SystemSetting;
         }
+    }
+
+    public static class SleepTimeout
+    {
+        public const int SystemSetting = -2;
     }
 }
