@@ -61,7 +61,7 @@ public class AnElement : MonoBehaviour
             // square on screen.
             transform.localScale = new Vector3(scale * Screen.height / Screen.width / transform.parent.lossyScale.x, scale / transform.parent.lossyScale.y, 1);
             // OffsetH is divided by the aspect, so on 16:9 an OffsetH of 0.16 adds 0.09.
-            Off = Offset + OffsetH / ((float)Screen.width / (float)Screen.height) ;
+            Off = Offset + OffsetH / ((float)Screen.width / Screen.height) ;
         }
 
 
