@@ -205,7 +205,7 @@ public class MenuViewMoregames : MenuView
         {
             url = "http://www.cyvavan.example";
             // This fixed entry always comes before the server entries and uses the site address.
-            obj = NGUITools.AddChild(grid.gameObject, (GameObject)Resources.Load("Menu/MoreItem"));
+            obj = NGUITools.AddChild(grid, (GameObject)Resources.Load("Menu/MoreItem"));
             obj.GetComponent<MoreBox>().LoadItem("f18ii_128", "F18 Carrier Landing II MAC OSX", "The most advanced flight system ever.\nFor Mac OSX with mobile remote support.", url);
             obj.GetComponentInChildren<UIButtonKeysE>().selectOnUp = lastBtn;
             lastBtn.selectOnDown = obj.GetComponentInChildren<UIButtonKeysE>();
