@@ -20,12 +20,12 @@ public class MenuViewCyvavanAds : MenuView {
                 var dict = new Dictionary<string, string>();
                 // Stored data is one "key=value" per line. Only the text between the first and
                 // second '=' becomes the value, and lines without '=' are ignored.
-                var assets = ads.Split('\n');
-                foreach (string asset in assets) {
-                    if (asset.Contains("=")) {
+                var lines = ads.Split('\n');
+                foreach (string line in lines) {
+                    if (line.Contains("=")) {
                         // A repeated key makes Add throw, which ends in the catch below and drops
                         // the stored data.
-                        dict.Add(asset.Split('=')[0], asset.Split('=')[1]);
+                        dict.Add(line.Split('=')[0], line.Split('=')[1]);
                     }
                 }
                 string title = String.Empty;
